@@ -118,7 +118,7 @@ namespace GameStateManagement
                 // one; otherwise the fourth player picks next.
                 if (NanoSquad.GameData.numberOfPlayers == 3)
                 {
-                    ScreenManager.AddScreen(new NanoSquad.StageSelectScreen(soundManager), PlayerIndex.One);
+                    ScreenManager.AddScreen(new StageSelectScreen(soundManager), PlayerIndex.One);
                 }
                 else
                 {
@@ -139,7 +139,7 @@ namespace GameStateManagement
                 NanoSquad.GameData.attakerSelected = true;
                 if (NanoSquad.GameData.numberOfPlayers == 3)
                 {
-                    ScreenManager.AddScreen(new NanoSquad.StageSelectScreen(soundManager), PlayerIndex.One);
+                    ScreenManager.AddScreen(new StageSelectScreen(soundManager), PlayerIndex.One);
                 }
                 else
                 {
@@ -158,7 +158,7 @@ namespace GameStateManagement
                 NanoSquad.GameData.hunterSelected = true;
                 if (NanoSquad.GameData.numberOfPlayers == 3)
                 {
-                    ScreenManager.AddScreen(new NanoSquad.StageSelectScreen(soundManager), PlayerIndex.One);
+                    ScreenManager.AddScreen(new StageSelectScreen(soundManager), PlayerIndex.One);
                 }
                 else
                 {
@@ -176,7 +176,7 @@ namespace GameStateManagement
                 NanoSquad.GameData.speederSelected = true;
                 if (NanoSquad.GameData.numberOfPlayers == 3)
                 {
-                    ScreenManager.AddScreen(new NanoSquad.StageSelectScreen(soundManager), PlayerIndex.One);
+                    ScreenManager.AddScreen(new StageSelectScreen(soundManager), PlayerIndex.One);
                 }
                 else
                 {

@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using NanoSquad.GameElements;
-using NanoSquad.Screens;
 
 namespace GameStateManagement
 {

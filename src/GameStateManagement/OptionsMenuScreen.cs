@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using NanoSquad;
 using NanoSquad.GameElements;
-using NanoSquad.Screens;
 
 namespace GameStateManagement
 {

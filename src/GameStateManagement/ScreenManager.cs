@@ -311,7 +311,7 @@ namespace GameStateManagement
 
             spriteBatch.Draw(blankTexture,
                              new Rectangle(0, 0, viewport.Width, viewport.Height),
-                             new Color(0, 0, 0, (byte)alpha));
+                             new Color(0, 0, 0, (int)(byte)alpha));
 
             spriteBatch.End();
         }
@@ -327,7 +327,7 @@ namespace GameStateManagement
 
             spriteBatch.Draw(tex,
                              new Rectangle(0, 0, tex.Width, tex.Height),
-                             new Color(255, 255, 255, (byte)alpha));
+                             new Color(255, 255, 255, (int)(byte)alpha));
 
             spriteBatch.End();
         }

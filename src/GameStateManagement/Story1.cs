@@ -7,6 +7,7 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
 using NanoSquad;
+using Text = NanoSquad.Text;
 
 using NanoSquad.SoundManager;
 #endregion

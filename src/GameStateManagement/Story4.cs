@@ -3,6 +3,7 @@
 using Microsoft.Xna.Framework;
 
 using NanoSquad;
+using Text = NanoSquad.Text;
 using NanoSquad.SoundManager;
 #endregion
 

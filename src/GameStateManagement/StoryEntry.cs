@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using NanoSquad.SpriteManager;
 using NanoSquad.SoundManager;
-using NanoSquad.VectorCalculator;
 using ArabicLocalization;
 
 

@@ -3,7 +3,6 @@ using NanoSquad.SpriteManager;
 using NanoSquad.SoundManager;
 using NanoSquad.AutomatedSprites;
 using NanoSquad.Particles;
-using NanoSquad.Collisions;
 
 namespace NanoSquad.AI
 {

@@ -2,8 +2,6 @@ using Microsoft.Xna.Framework;
 using NanoSquad.AutomatedSprites;
 using NanoSquad.SpriteManager;
 using NanoSquad.SoundManager;
-using NanoSquad.AI.ShootingTypeBehavior.MovementTypeBehavior;
-using NanoSquad.AI.ShootingTypeBehavior.MovementTypeBehavior.Strategy;
 
 namespace NanoSquad.AI
 {

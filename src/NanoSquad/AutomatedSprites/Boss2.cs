@@ -98,10 +98,10 @@ namespace NanoSquad.AutomatedSprites
         {
             return new SREnemy(texture);
         }
-        public void LoadShotsOnce(SpriteManager.SpriteManager spriteManager)
+        public void LoadShotsOnce(SpriteManager spriteManager)
         {
         }
-        public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
+        public override void Update(GameTime gameTime, SpriteManager spriteManager, SoundManager soundManager)
         {
             // Backgrounds moving right slow by 0.001 each frame, and the boss takes on that
             // slowing speed.
@@ -178,7 +178,7 @@ namespace NanoSquad.AutomatedSprites
         /// <summary>
         /// Only type 1 creates a boss; the level argument is not used.
         /// </summary>
-        public static void GenerateEnemyUnits(SpriteManager.SpriteManager spriteManager, int type, int level)
+        public static void GenerateEnemyUnits(SpriteManager spriteManager, int type, int level)
         {
             if (type == 1)
             {

@@ -7,7 +7,6 @@ using NanoSquad.ControlledSprites;
 using NanoSquad.AI;
 using NanoSquad.Particles;
 using Microsoft.Xna.Framework.Media;
-using NanoSquad.Menus;
 
 namespace NanoSquad.AutomatedSprites
 {

@@ -290,7 +290,7 @@ namespace NanoSquad.AutomatedSprites
                 // offset, so all follow the boss position, rotation and shake.
                 spriteBatch.Draw(flameTexture, this.position + Shake.shakeAmount, null,
 
-                   new Color(255, 255, 255, flameOpacity),
+                   new Color(255, 255, 255, (int)flameOpacity),
 
 
                     rotation, new Vector2((flameTexture.Width / 2) + 180,
@@ -298,21 +298,21 @@ namespace NanoSquad.AutomatedSprites
 
                 spriteBatch.Draw(flameTexture, this.position + Shake.shakeAmount, null,
 
-                   new Color(255, 255, 255, flameOpacity),
+                   new Color(255, 255, 255, (int)flameOpacity),
 
 
                     rotation, new Vector2((flameTexture.Width / 2) + 210,
                         (flameTexture.Height / 2) + 240), scale * vectorScale, spriteEffect, 0);
                 spriteBatch.Draw(flameTexture, this.position + Shake.shakeAmount, null,
 
-                   new Color(255, 255, 255, flameOpacity),
+                   new Color(255, 255, 255, (int)flameOpacity),
 
 
                     rotation, new Vector2((flameTexture.Width / 2) + 180,
                         (-1 * ((flameTexture.Height / 2) + 110))), scale * vectorScale, spriteEffect, 0);
                 spriteBatch.Draw(flameTexture, this.position + Shake.shakeAmount, null,
 
-                   new Color(255, 255, 255, flameOpacity),
+                   new Color(255, 255, 255, (int)flameOpacity),
 
 
                     rotation, new Vector2((flameTexture.Width / 2) + 210,

@@ -268,16 +268,16 @@ namespace NanoSquad.AutomatedSprites
                 base.Draw(spriteBatch, gameTime);
                 // Four exhaust flames. Origin offsets place each one relative to the body, and a
                 // negated Y origin mirrors a flame onto the other side.
-                spriteBatch.Draw(flameTexture, position + Shake.shakeAmount, null, new Color(255, 255, 255, flameOpacity),
+                spriteBatch.Draw(flameTexture, position + Shake.shakeAmount, null, new Color(255, 255, 255, (int)flameOpacity),
                             rotation, new Vector2(flameTexture.Width / 2 + 180, flameTexture.Height / 2 + 170),
                             scale * vectorScale, spriteEffect, 0f);
-                spriteBatch.Draw(flameTexture, position + Shake.shakeAmount, null, new Color(255, 255, 255, flameOpacity),
+                spriteBatch.Draw(flameTexture, position + Shake.shakeAmount, null, new Color(255, 255, 255, (int)flameOpacity),
                                 rotation, new Vector2(flameTexture.Width / 2 + 210, flameTexture.Height / 2 + 240),
                                 scale * vectorScale, spriteEffect, 0f);
-                spriteBatch.Draw(flameTexture, position + Shake.shakeAmount, null, new Color(255, 255, 255, flameOpacity),
+                spriteBatch.Draw(flameTexture, position + Shake.shakeAmount, null, new Color(255, 255, 255, (int)flameOpacity),
                                 rotation, new Vector2(flameTexture.Width / 2 + 180, -1 * (flameTexture.Height / 2 + 110)),
                                 scale * vectorScale, spriteEffect, 0f);
-                spriteBatch.Draw(flameTexture, position + Shake.shakeAmount, null, new Color(255, 255, 255, flameOpacity),
+                spriteBatch.Draw(flameTexture, position + Shake.shakeAmount, null, new Color(255, 255, 255, (int)flameOpacity),
                                 rotation, new Vector2(flameTexture.Width / 2 + 210, -1 * (flameTexture.Height / 2 + 180)),
                                 scale * vectorScale, spriteEffect, 0f);
             }

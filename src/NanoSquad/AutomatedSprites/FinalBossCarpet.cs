@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 using NanoSquad.SpriteManager;
 using NanoSquad.SoundManager;
 using NanoSquad.ControlledSprites;
-using NanoSquad.GameStages;
 
 namespace NanoSquad.AutomatedSprites
 {

@@ -1,7 +1,6 @@
 using System;
 
 using NanoSquad.ControlledSprites;
-using NanoSquad.EnumTypes;
 using NanoSquad.SpriteManager;
 
 using Microsoft.Xna.Framework;
@@ -11,7 +10,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
 
 

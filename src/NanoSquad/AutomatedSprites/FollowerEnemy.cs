@@ -5,7 +5,6 @@ using NanoSquad.SpriteManager;
 using NanoSquad.SoundManager;
 using NanoSquad.ControlledSprites;
 using NanoSquad.AI;
-using NanoSquad.Collisions;
 using NanoSquad.Particles;
 using Microsoft.Xna.Framework.Audio;
 

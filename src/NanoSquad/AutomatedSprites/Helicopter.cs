@@ -9,7 +9,6 @@ using Microsoft.Xna.Framework.Media;
 
 using NanoSquad.SpriteManager;
 using NanoSquad.AutomatedSprites;
-using NanoSquad.PAIStarter;
 using NanoSquad.ControlledSprites;
 using NanoSquad.SoundManager;
 

@@ -12,7 +12,6 @@ using NanoSquad.SoundManager;
 using NanoSquad;
 using NanoSquad.ControlledSprites;
 using Microsoft.Xna.Framework.Input.Touch;
-using Microsoft.Xna.Framework.Net;
 #endregion
 
 namespace NanoSquad.AutomatedSprites

@@ -1,64 +1,38 @@
-#region Using Statements
-
-using System;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Input.Touch;
-using Microsoft.Xna.Framework.Media;
-using NanoSquad.GameElements;
-using NanoSquad.SpriteManager;
-using NanoSquad.SoundManager;
-using NanoSquad.ControlledSprites;
-using Microsoft.Xna.Framework.Net;
-
-#endregion
-
 namespace NanoSquad.AutomatedSprites
 {
+    using System;
+    using Microsoft.Xna.Framework;
+    using Microsoft.Xna.Framework.Graphics;
+    using NanoSquad.SoundManager;
+    using NanoSquad.SpriteManager;
+    using NanoSquad.Stages;
+
     /// <summary>
-    /// A basic enemy that flies left at 5 pixels a frame and fires missiles every 80 frames while
-    /// alive.
+    /// Enemy that flies left across the screen in a sine wave and fires a cannonball every 30
+    /// frames.
     /// </summary>
     public class SREnemy : Enemy
     {
-        private Missiles missiles;
-
-        bool loaded;
-        int numberOfShots;
-
-
-
-        public SREnemy(Texture2D texture) : base(texture)
+        public SREnemy(Texture2D texture)
+            : base(texture)
         {
-            // Two separate Random instances created close together can share a seed, so Y and X
-            // may come from the same sequence.
-            position.Y = new Random().Next(300, 350);
-            // Spawns 220 to 720 pixels past a 1280 wide screen, so it arrives after a delay.
-            position.X = new Random().Next(1500, 2000);
-            rotation = (float)Math.PI;
-            velocity.X = 5;
-            velocity.Y = 0;
-
-            scale = 0.2f;
-            alive = true;
-            MaxHealthPoints = HealthPoints = 20000;
-            Attack = 700;
-            numberOfShots = 0;
-            loaded = false;
-
-            rotationSpeed = 0.05f;
-            counter = 1;
-
-            Score = 10000;
-            Vector2[] triangle0 = { new Vector2(90, 0), new Vector2(-90, 55), new Vector2(-90, -55) };
-            Vector2[] triangle0relative = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            listOfRelativeTriangles.Add(triangle0);
-            listOfTriangles.Add(triangle0relative);
-            
+            this.position.X = 1280;
+            // A new Random per call seeds from the clock, so enemies built in the same instant can
+            // share a Y.
+            this.position.Y = new Random().Next(150, 570);
+            this.rotation = (float)Math.PI;
+            this.velocity.X = -2;
+            this.scale = 1;
+            this.rotationSpeed = 0.05f;
+            this.alive = true;
+            this.HealthPoints = 10000;
+            this.Attack = 600;
+            this.Score = 250;
+            Vector2[] list1, list2;
+            list1 = new Vector2[3] { new Vector2(55, 0), new Vector2(-55, 45), new Vector2(-55, -45) };
+            list2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            this.listOfRelativeTriangles.Add(list1);
+            this.listOfTriangles.Add(list2);
         }
 
         public override Sprite Clone()
@@ -66,30 +40,116 @@ namespace NanoSquad.AutomatedSprites
             return new SREnemy(texture);
         }
 
-        public void LoadShotsOnce(SpriteManager.SpriteManager spriteManager)
+        public override void Update(GameTime gameTime, SpriteManager spriteManager, SoundManager soundManager)
         {
-            missiles = new Missiles(Attack, spriteManager.spriteTexture.T_Missile, 2);
-            missiles.Owner = this;
-            // The upgraded missile variant is always used by this enemy.
-            missiles.equippedUpgrade = true;
+            this.SetTargetRotation((float)Math.PI);
+
+            // Vertical drift depends on X in degrees, so the wave repeats every 360 px with a 2 px
+            // peak step.
+            this.position += this.velocity + new Vector2(0, 2 * (float)Math.Sin(MathHelper.ToRadians(position.X)));
+            if (this.counter % 30 == 0)
+            {
+                this.FireCannonBall(spriteManager, soundManager, false, 5);
+            }
+            this.counter++;
+            base.Update(gameTime, spriteManager, soundManager);
         }
 
-        public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
+        /// <summary>
+        /// Spawns a formation: type 1 is two columns of three, type 2 a column of four, type 3 a
+        /// follower plus one of these; other types spawn nothing.
+        /// </summary>
+        public static void GenerateEnemyUnits(SpriteManager spriteManager, int type, int level)
         {
-            
-            if (!loaded)
-            {
-                LoadShotsOnce(spriteManager);
-                loaded = true;
-            }
-            
-            position.X -= velocity.X;
+            Texture2D texture;
+            // Later stages use lower-numbered textures; any stage not listed, including the
+            // tutorial, uses the first.
+            if (GameData.stage == Stages.NanoSquadStages.One)
+                texture = spriteManager.spriteTexture.T_EnemyAircraft4;
+            else if (GameData.stage == Stages.NanoSquadStages.Two)
+                texture = spriteManager.spriteTexture.T_EnemyAircraft3;
+            else if (GameData.stage == Stages.NanoSquadStages.Three)
+                texture = spriteManager.spriteTexture.T_EnemyAircraft2;
+            else
+                texture = spriteManager.spriteTexture.T_EnemyAircraft1;
 
-            if (counter % 80 == 0 && alive)
-                missiles.EnemyFire(spriteManager, soundManager);
-            base.Update(gameTime, spriteManager, soundManager);
-            
-            counter++;
-        } 
+
+            if (type == 1)
+            {
+                int YSpawn = 360;
+                Enemy sprite = new SREnemy(texture);
+                // Spawned off the right edge so the formation scrolls in; the back column at 1700
+                // trails the front one at 1340 by 360 px.
+                sprite.position.X = 1700;
+                sprite.position.Y = YSpawn;
+                sprite.LevelUp(level);
+                spriteManager.ToBeAddedSprites.Add(sprite);
+                sprite = new SREnemy(texture);
+                sprite.position.X = 1340;
+                sprite.position.Y = YSpawn;
+                sprite.LevelUp(level);
+                spriteManager.ToBeAddedSprites.Add(sprite);
+                sprite = new SREnemy(texture);
+                sprite.position.X = 1700;
+                sprite.position.Y = YSpawn + 150;
+                sprite.LevelUp(level);
+                spriteManager.ToBeAddedSprites.Add(sprite);
+                sprite = new SREnemy(texture);
+                sprite.position.X = 1340;
+                sprite.position.Y = YSpawn + 150;
+                sprite.LevelUp(level);
+                spriteManager.ToBeAddedSprites.Add(sprite);
+                sprite = new SREnemy(texture);
+                sprite.position.X = 1700;
+                sprite.position.Y = YSpawn - 150;
+                sprite.LevelUp(level);
+                spriteManager.ToBeAddedSprites.Add(sprite);
+                sprite = new SREnemy(texture);
+                sprite.position.X = 1340;
+                sprite.position.Y = YSpawn - 150;
+                sprite.LevelUp(level);
+                spriteManager.ToBeAddedSprites.Add(sprite);
+            }
+            if (type == 2)
+            {
+                Enemy sprite = new SREnemy(texture);
+                sprite.position.X = 1300;
+                sprite.position.Y = 200;
+                sprite.LevelUp(level);
+                spriteManager.ToBeAddedSprites.Add(sprite);
+                sprite = new SREnemy(texture);
+                sprite.position.X = 1300;
+                sprite.position.Y = 300;
+                sprite.LevelUp(level);
+                spriteManager.ToBeAddedSprites.Add(sprite);
+                sprite = new SREnemy(texture);
+                sprite.position.X = 1300;
+                sprite.position.Y = 400;
+                sprite.LevelUp(level);
+                spriteManager.ToBeAddedSprites.Add(sprite);
+                sprite = new SREnemy(texture);
+                sprite.position.X = 1300;
+                sprite.position.Y = 500;
+                sprite.LevelUp(level);
+                spriteManager.ToBeAddedSprites.Add(sprite);
+            }
+            if (type == 3)
+            {
+                Enemy sprite = new FollowerEnemy(texture);
+                sprite.LevelUp(level);
+                // Half the time, outside the tutorial and stage one, the follower is mirrored to
+                // enter from the left facing the other way.
+                if (new Random().Next(0, 2) == 0 && GameData.stage != NanoSquadStages.Tutorial && GameData.stage != NanoSquadStages.One && GameData.Difficulity2!=24)
+                {
+                    sprite.position.X =  -(sprite.position.X-1280) -150;
+                    sprite.rotation = (float)Math.PI;
+                }
+                spriteManager.ToBeAddedSprites.Add(sprite);
+                sprite = new SREnemy(texture);
+                sprite.position.X += 300;
+                sprite.LevelUp(level);
+                spriteManager.ToBeAddedSprites.Add(sprite);
+            }
+        }
     }
 }

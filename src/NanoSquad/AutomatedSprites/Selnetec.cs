@@ -12,7 +12,6 @@ using Microsoft.Xna.Framework.Media;
 using NanoSquad.ControlledSprites;
 using NanoSquad.SpriteManager;
 using NanoSquad.SoundManager;
-using Microsoft.Xna.Framework.Net;
 #endregion
 
 namespace NanoSquad.AutomatedSprites

@@ -273,12 +273,12 @@ namespace NanoSquad.AutomatedSprites
 
                 spriteBatch.Draw(flameTexture,
                     position + Shake.shakeAmount, null,
-                    new Color(255, 255, 255, flameOpacity), rotation,
+                    new Color(255, 255, 255, (int)flameOpacity), rotation,
                     new Vector2((float)(flameTexture.Width / 2 + 60), (float)(flameTexture.Height / 2 + 13)),
                     scale * vectorScale, spriteEffect, 0);
                 spriteBatch.Draw(flameTexture,
                     position + Shake.shakeAmount, null,
-                    new Color(255, 255, 255, flameOpacity), rotation,
+                    new Color(255, 255, 255, (int)flameOpacity), rotation,
                     new Vector2((float)(flameTexture.Width / 2 + 60), (float)(flameTexture.Height / 2 - 13)),
                     scale * vectorScale, spriteEffect, 0);
             }

@@ -1,6 +1,5 @@
 using System;
 
-using NanoSquad.VectorCalculator;
 using NanoSquad.ControlledSprites;
 using NanoSquad.SpriteManager;
 using NanoSquad.SoundManager;

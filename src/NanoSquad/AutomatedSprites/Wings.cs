@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 using NanoSquad.SpriteManager;
 using NanoSquad.SoundManager;
 using NanoSquad.AI;
-using NanoSquad.Collisions;
 using Microsoft.Xna.Framework.Media;
 
 namespace NanoSquad.AutomatedSprites

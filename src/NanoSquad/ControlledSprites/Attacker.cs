@@ -2,8 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using NanoSquad.GameScreens;
-using NanoSquad.Shooting;
-using NanoSquad.Shooting.ShipsWeapons;
 using NanoSquad.SoundManager;
 using NanoSquad.SpriteManager;
 using NanoSquad.Stages;

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using NanoSquad.SpriteManager;
 using NanoSquad.SoundManager;
-using NanoSquad.VectorCalculator;
 using NanoSquad.GameElements;
 using NanoSquad.AutomatedSprites;
 namespace NanoSquad.ControlledSprites

@@ -8,12 +8,10 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
-using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
 using NanoSquad.SpriteManager;
 using NanoSquad.SoundManager;
 using NanoSquad.GameScreens;
-using NanoSquad.DataSaver;
 
 #endregion
 

@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using NanoSquad.AutomatedSprites;
-using NanoSquad.DevelopmentTools;
 using NanoSquad.GameScreens;
 using NanoSquad.SoundManager;
 using NanoSquad.SpriteManager;
@@ -77,6 +76,11 @@ namespace NanoSquad.ControlledSprites
 
         public bool JustSpawned; //Just spawned / respawned into the level.
         public int SpawnCounter; //Counter to keep track of spawning time.
+
+        /// <summary>
+        /// Voice lines a weapon can ask for by name; the value is the line PlaySoundChat plays.
+        /// </summary>
+        public enum SoundEffects { OmranSmart = 1 }
 
         public abstract void PlayerWeapons(SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager);
 
@@ -311,25 +315,25 @@ namespace NanoSquad.ControlledSprites
                 if (shotsLoaded && this is DuoMergeAircraft)
                 {
                     spriteBatch.Draw(flameTexture, position + Shake.shakeAmount, null,
-                                 new Color(255, 255, 255, flameOpacity), rotation,
+                                 new Color(255, 255, 255, (int)flameOpacity), rotation,
                                  new Vector2(flameTexture.Width/2 +75, flameTexture.Height/2), scale*vectorScale,
                                  spriteEffect, 0);
                 }
                 else if (shotsLoaded && !(this is QuadAircraft))
                 {
                     spriteBatch.Draw(flameTexture, position + Shake.shakeAmount, null,
-                                 new Color(255, 255, 255, flameOpacity), rotation,
+                                 new Color(255, 255, 255, (int)flameOpacity), rotation,
                                  new Vector2(flameTexture.Width / 2 + 65, flameTexture.Height / 2), scale * vectorScale,
                                  spriteEffect, 0);
                 }
                 else if (shotsLoaded && this is QuadAircraft)
                 {
                     spriteBatch.Draw(flameTexture, position + Shake.shakeAmount, null,
-                                 new Color(255, 255, 255, flameOpacity), rotation,
+                                 new Color(255, 255, 255, (int)flameOpacity), rotation,
                                  new Vector2(flameTexture.Width / 2 + 80, flameTexture.Height / 2 + 13), scale * vectorScale,
                                  spriteEffect, 0);
                     spriteBatch.Draw(flameTexture, position + Shake.shakeAmount, null,
-                                 new Color(255, 255, 255, flameOpacity), rotation,
+                                 new Color(255, 255, 255, (int)flameOpacity), rotation,
                                  new Vector2(flameTexture.Width / 2 + 80, flameTexture.Height / 2 - 13), scale * vectorScale,
                                  spriteEffect, 0);
                 }

@@ -29,9 +29,9 @@ namespace NanoSquad.ControlledSprites
         public Texture2D HudAvatar;
         
 
-        public abstract void Fire(SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager);
+        public virtual void Fire(SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager) { throw new System.NotSupportedException(); }
 
-        public abstract void EnemyFire(SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager);
+        public virtual void EnemyFire(SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager) { throw new System.NotSupportedException(); }
 
         /// <summary>
         /// Truncates toward zero. Attack 7 with multiplier 1.5 gives 10. If a subclass has not set

@@ -3,8 +3,6 @@ using Microsoft.Xna.Framework.Graphics;
 using NanoSquad.SpriteManager;
 using NanoSquad.SoundManager;
 
-using NanoSquad.Sprites.Aircraft;
-using NanoSquad.Sprites.Weapons;
 using NanoSquad.Particles;
 
 namespace NanoSquad.GameScreens

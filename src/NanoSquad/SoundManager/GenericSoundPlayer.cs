@@ -13,8 +13,8 @@ namespace NanoSquad.SoundManager
         {
             audioEngine = new AudioEngine(settingFile);
             soundBank = new SoundBank(audioEngine, soundBankFile);
-            // Wave bank loaded in memory-mapped streaming form with offset 0 and packet size 16.
-            waveBank = new WaveBank(audioEngine, waveBankFile, 0, 16);
+            // Wave bank loaded in memory: MonoGame's desktop build cannot play streaming wave banks.
+            waveBank = new WaveBank(audioEngine, waveBankFile);
             // The engine needs an update after the banks are created before cues play reliably.
             Update();
         }

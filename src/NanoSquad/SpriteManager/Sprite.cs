@@ -9,11 +9,11 @@ namespace NanoSquad.SpriteManager
 {
     /// <summary>
     /// Abstract base for every on-screen object. It holds the transform, tint, opacity and hit
-    /// shapes, and each subclass supplies its own Clone.
+    /// shapes. Clone is not supported unless a subclass supplies its own.
     /// </summary>
     public abstract class Sprite
     {
-        public abstract Sprite Clone();
+        public virtual Sprite Clone() { throw new NotSupportedException(); }
 
         public Sprite(Texture2D loadedTexture)
         {

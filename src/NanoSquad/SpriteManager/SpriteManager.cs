@@ -18,8 +18,6 @@ using NanoSquad;
 using NanoSquad.Particles;
 using GameStateManagement;
 using NanoSquad.GameElements;
-using NanoSquad.Screens;
-using NanoSquad.TalreRia.XNA;
 namespace NanoSquad.SpriteManager
 {
     public class SpriteManager
@@ -373,7 +371,7 @@ namespace NanoSquad.SpriteManager
 
             // Drawn last so the blackout fade covers everything; at opacity 0 it is invisible.
             spriteBatch.Draw(spriteTexture.T_blackBackground, Vector2.Zero, null,
-                new Color(255, 255, 255, blackoutOpacity), 0f, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0f);
+                new Color(255, 255, 255, (int)blackoutOpacity), 0f, new Vector2(0, 0), 1.0f, SpriteEffects.None, 0f);
         }
         #endregion
 

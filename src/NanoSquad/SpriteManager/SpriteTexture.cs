@@ -159,6 +159,7 @@ namespace NanoSquad.SpriteManager
         public Microsoft.Xna.Framework.Graphics.Texture2D T_BossHUDShadow;
         public Microsoft.Xna.Framework.Graphics.Texture2D T_BossHUDTwinBlades;
         public Microsoft.Xna.Framework.Graphics.Texture2D T_BossHUDOmran;
+        public Microsoft.Xna.Framework.Graphics.Texture2D T_BossHUDSollatro;
         public Microsoft.Xna.Framework.Graphics.Texture2D T_Cell;
 
         public Microsoft.Xna.Framework.Graphics.Texture2D T_blackBackground;
@@ -310,6 +311,7 @@ namespace NanoSquad.SpriteManager
             T_BossHUDTwinBlades = NanoSquadGame.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Sprites\HUD-Sprites\BossHUDTwinBlades");
             T_BossHUDOmran = NanoSquadGame.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Sprites\HUD-Sprites\BossHUDOmran");
             T_BossHUDShadow = NanoSquadGame.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Sprites\HUD-Sprites\BossHUDShadow");
+            T_BossHUDSollatro = NanoSquadGame.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Sprites\HUD-Sprites\BossHUDSollatro");
 
             T_Cell = NanoSquadGame.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Sprites\cell");
 
