@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -14,7 +15,7 @@ namespace NanoSquad.Tests
     /// test run code between its frames and press keys through SDL's event queue, which the game
     /// reads as it reads a keyboard.
     /// </summary>
-    public sealed class GameHost : GameComponent
+    public sealed class GameHost : DrawableGameComponent
     {
         static GameHost instance;
         static readonly object gate = new object();
@@ -23,6 +24,8 @@ namespace NanoSquad.Tests
         long frames;
 
         public GameStateManagementGame NanoGame { get { return (GameStateManagementGame)Game; } }
+
+        public ScreenManager Screens { get { return Game.Components.OfType<ScreenManager>().First(); } }
 
         GameHost(Game game) : base(game) { UpdateOrder = -1; }
 
@@ -50,6 +53,7 @@ namespace NanoSquad.Tests
                         started.Wait();
                         instance.Frames(2);
                         PushWindowEvent(12); // focus gained: no window manager hands it over
+                        instance.Until(() => instance.Game.IsActive, 600);
                     }
                     return instance;
                 }
@@ -61,7 +65,23 @@ namespace NanoSquad.Tests
             Action action;
             while (work.TryDequeue(out action))
                 action();
+        }
+
+        /// <summary>
+        /// Frames are counted here: a slow frame runs several updates but one draw, and SDL's
+        /// events are read once before each.
+        /// </summary>
+        public override void Draw(GameTime gameTime)
+        {
             Interlocked.Increment(ref frames);
+        }
+
+        /// <summary>Leaves the given screen as the only one (call on the game thread).</summary>
+        public void ShowOnly(GameScreen screen)
+        {
+            foreach (GameScreen old in Screens.GetScreens())
+                Screens.RemoveScreen(old);
+            Screens.AddScreen(screen, null);
         }
 
         /// <summary>Runs the function on the game thread before the next frame's update.</summary>
@@ -88,7 +108,7 @@ namespace NanoSquad.Tests
             Do<bool>(() => { action(); return true; });
         }
 
-        /// <summary>Waits until the game has updated this many more frames.</summary>
+        /// <summary>Waits until the game has run this many more frames.</summary>
         public void Frames(int count)
         {
             long target = Interlocked.Read(ref frames) + count;
