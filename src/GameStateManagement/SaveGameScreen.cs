@@ -94,8 +94,8 @@ namespace GameStateManagement
                 if ((device != null) && (device.IsConnected))
                 {
                       DoSaveGame(device);
-                      // After a save the final story needs both stage Five and stage6finished. The
-                      // No path checks stage Five alone.
+                      // The final story needs both stage Five and stage6finished, here and on the
+                      // No path.
                       if (GameData.stage == NanoSquadStages.Five && GameData.stage6finished)
                       {
                           this.ScreenManager.AddScreen(new StoryFinal(soundManager), ControllingPlayer);
@@ -162,7 +162,7 @@ namespace GameStateManagement
         /// </summary>
         void NoSelected(object sender, PlayerIndexEventArgs e)
         {
-            if (GameData.stage == NanoSquadStages.Five)
+            if (GameData.stage == NanoSquadStages.Five && GameData.stage6finished)
             {
                 this.ScreenManager.AddScreen(new StoryFinal(soundManager), e.PlayerIndex);
             }

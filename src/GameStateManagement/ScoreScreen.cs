@@ -27,20 +27,21 @@ namespace GameStateManagement
             this.soundManager = soundManager;
             // Arabic uses "Menu\\score"; any other language uses the English "Menu\\scoreE".
             string scorePlane = NanoSquad.GameData.language == "ar" ? "Menu\\score" : "Menu\\scoreE";
-            // Create our menu entries.
+            // Create our menu entries. ScoreEntry takes score, kills and deaths for the attacker,
+            // defender, speed and hunter, in that order.
             ScoreEntry score = new ScoreEntry(scorePlane, scorePlane, 
                                                 NanoSquad.GameData.AttackerScore.ToString(), 
-                                                ADeaths.ToString(),
                                                 AKills.ToString(),
+                                                ADeaths.ToString(),
                                                 NanoSquad.GameData.DefenderScore.ToString(),
-                                                DDeaths.ToString(),
                                                 DKills.ToString(),
-                                                NanoSquad.GameData.HunterScore.ToString(),
-                                                HDeaths.ToString(),
-                                                HKills.ToString(),
+                                                DDeaths.ToString(),
                                                 NanoSquad.GameData.SpeedScore.ToString(),
+                                                SKills.ToString(),
                                                 SDeaths.ToString(),
-                                                SKills.ToString());
+                                                NanoSquad.GameData.HunterScore.ToString(),
+                                                HKills.ToString(),
+                                                HDeaths.ToString());
 
             score.Selected += PlayGameMenuEntrySelected;
 
