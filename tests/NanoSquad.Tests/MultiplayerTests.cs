@@ -64,48 +64,64 @@ namespace NanoSquad.Tests
         [Fact]
         public void PadPlayersJoinPickTheirAircraftAndPlayTheStageTogether()
         {
-            using (VirtualPads pads = new VirtualPads(host, 3))
+            bool stage1Completed = host.Do(() => GameData.stage1Completed);
+            try
             {
-                host.Do(() => host.ShowOnly(new AircraftSelectScreen0(host.NanoGame.soundManager)));
-                host.Frames(2);
+                using (VirtualPads pads = new VirtualPads(host, 3))
+                {
+                    // With stage 1 not yet completed the stage list preselects the tutorial.
+                    host.Do(() =>
+                    {
+                        GameData.stage1Completed = false;
+                        host.ShowOnly(new AircraftSelectScreen0(host.NanoGame.soundManager));
+                    });
+                    host.Frames(2);
 
-                // Player one takes the Attacker on the keyboard; player two moves from the Hunter
-                // to the Defender on the D-pad; player three's cursor skips the taken Defender to
-                // the Speed, and the thumbstick takes it past the taken Attacker to the Hunter.
-                host.Press(Keys.Enter);
-                host.Press(Keys.Enter);
-                pads.Press(PlayerIndex.Two, Buttons.A);
-                pads.Press(PlayerIndex.Two, Buttons.DPadRight);
-                pads.Press(PlayerIndex.Two, Buttons.A);
-                pads.Press(PlayerIndex.Three, Buttons.A);
-                pads.LeftStick(PlayerIndex.Three, 1, 0);
-                host.Frames(2);
-                pads.LeftStick(PlayerIndex.Three, 0, 0);
-                host.Frames(2);
-                pads.Press(PlayerIndex.Three, Buttons.A);
+                    // Player one takes the Attacker on the keyboard; player two moves from the
+                    // Hunter to the Defender on the D-pad; player three's cursor skips the taken
+                    // Defender to the Speed, and the thumbstick takes it past the taken Attacker
+                    // to the Hunter.
+                    host.Press(Keys.Enter);
+                    host.Press(Keys.Enter);
+                    pads.Press(PlayerIndex.Two, Buttons.A);
+                    pads.Press(PlayerIndex.Two, Buttons.DPadRight);
+                    pads.Press(PlayerIndex.Two, Buttons.A);
+                    pads.Press(PlayerIndex.Three, Buttons.A);
+                    pads.LeftStick(PlayerIndex.Three, 1, 0);
+                    host.Frames(2);
+                    pads.LeftStick(PlayerIndex.Three, 0, 0);
+                    host.Frames(2);
+                    pads.Press(PlayerIndex.Three, Buttons.A);
 
-                host.Until(() => host.Screens.GetScreens().Any(s => s is StageSelectScreen), 400);
-                Assert.Equal(3, host.Do(() => GameData.numberOfPlayers));
-                Assert.True(GameData.attakerSelected && GameData.defenderSelected && GameData.hunterSelected);
-                Assert.False(GameData.speederSelected);
-                Assert.Equal(new[] { PlayerIndex.One, PlayerIndex.Two, PlayerIndex.Three },
-                    new[] { GameData.AttakerPlayerIndex, GameData.DefenderPlayerIndex, GameData.HunterPlayerIndex });
+                    host.Until(() => host.Screens.GetScreens().Any(s => s is StageSelectScreen), 400);
+                    Assert.Equal(3, host.Do(() => GameData.numberOfPlayers));
+                    Assert.True(host.Do(() => GameData.attakerSelected && GameData.defenderSelected
+                        && GameData.hunterSelected && !GameData.speederSelected));
+                    Assert.Equal(new[] { PlayerIndex.One, PlayerIndex.Two, PlayerIndex.Three },
+                        host.Do(() => new[] { GameData.AttakerPlayerIndex, GameData.DefenderPlayerIndex,
+                            GameData.HunterPlayerIndex }));
 
-                // The tutorial is preselected on a fresh stage list.
-                host.Press(Keys.Enter);
-                host.Until(() => host.Screens.GetScreens().Any(s => s is GameplayScreen), 600);
-                SpriteManagerClass sm = host.Do(() => SpriteManagerOf(host.Screens.GetScreens().OfType<GameplayScreen>().Single()));
-                Assert.Equal(new[] { PlayerIndex.One, PlayerIndex.Two, PlayerIndex.Three },
-                    host.Do(() => sm.PlayerSprites.Select(s => s.playerIndex).ToArray()));
-                Assert.Equal(3, host.Do(() => sm.PlayerSprites.Cast<PlayerAircraft>().Select(p => p.hud).Distinct().Count()));
+                    host.Press(Keys.Enter);
+                    host.Until(() => host.Screens.GetScreens().Any(s => s is GameplayScreen), 600);
+                    SpriteManagerClass sm = host.Do(() =>
+                        SpriteManagerOf(host.Screens.GetScreens().OfType<GameplayScreen>().Single()));
+                    Assert.Equal(new[] { PlayerIndex.One, PlayerIndex.Two, PlayerIndex.Three },
+                        host.Do(() => sm.PlayerSprites.Select(s => s.playerIndex).ToArray()));
+                    Assert.Equal(3, host.Do(() =>
+                        sm.PlayerSprites.Cast<PlayerAircraft>().Select(p => p.hud).Distinct().Count()));
 
-                // Player two's stick flies the Defender and nobody else's aircraft.
-                float defenderX = host.Do(() => sm.defender.position.X);
-                float hunterX = host.Do(() => sm.hunter.position.X);
-                pads.LeftStick(PlayerIndex.Two, 1, 0);
-                host.Until(() => sm.defender.position.X > defenderX + 50, 120);
-                pads.LeftStick(PlayerIndex.Two, 0, 0);
-                Assert.Equal(hunterX, host.Do(() => sm.hunter.position.X));
+                    // Player two's stick flies the Defender and nobody else's aircraft.
+                    float defenderX = host.Do(() => sm.defender.position.X);
+                    float hunterX = host.Do(() => sm.hunter.position.X);
+                    pads.LeftStick(PlayerIndex.Two, 1, 0);
+                    host.Until(() => sm.defender.position.X > defenderX + 50, 120);
+                    pads.LeftStick(PlayerIndex.Two, 0, 0);
+                    Assert.Equal(hunterX, host.Do(() => sm.hunter.position.X));
+                }
+            }
+            finally
+            {
+                host.Do(() => { GameData.stage1Completed = stage1Completed; });
             }
         }
 
@@ -149,8 +165,10 @@ namespace NanoSquad.Tests
 
                 ShootDown(sm, duo);
                 host.Until(() => !sm.PlayerSprites.Contains(duo), 60);
-                Assert.True(host.Do(() => sm.DeadPlayerAircraft.SequenceEqual(new PlayerAircraft[] { sm.attcker, sm.defender })));
-                Assert.Equal(new[] { 1, 1 }, host.Do(() => new[] { sm.attcker.NumberOfDeaths, sm.defender.NumberOfDeaths }));
+                Assert.True(host.Do(() =>
+                    sm.DeadPlayerAircraft.SequenceEqual(new PlayerAircraft[] { sm.attcker, sm.defender })));
+                Assert.Equal(new[] { 1, 1 },
+                    host.Do(() => new[] { sm.attcker.NumberOfDeaths, sm.defender.NumberOfDeaths }));
 
                 // With every player dead, both come back together after 120 frames.
                 host.Until(() => sm.PlayerSprites.Count == 2, 400);
@@ -194,7 +212,8 @@ namespace NanoSquad.Tests
                 host.Do(() => { quad.counter = 598; });
                 host.Until(() => !sm.PlayerSprites.Contains(quad), 60);
                 host.Frames(2);
-                Assert.Equal(4, host.Do(() => sm.PlayerSprites.Cast<PlayerAircraft>().Count(p => !p.merged && p.NanoPoints < p.MaxNanoPoints)));
+                Assert.Equal(4, host.Do(() => sm.PlayerSprites.Cast<PlayerAircraft>()
+                    .Count(p => !p.merged && p.NanoPoints < p.MaxNanoPoints)));
                 Assert.False(host.Do(() => sm.PlayerShots.Contains(quad.superWeapon)));
             }
         }
