@@ -14,8 +14,8 @@ namespace GameStateManagement
 {
 
     /// <summary>
-    /// Popup message screen with accept and cancel. Accepting closes it and opens stage selection,
-    /// whatever the message was.
+    /// Popup message screen with accept and cancel. Accepting raises Accepted and closes it; the
+    /// Accepted handlers decide what comes next.
     /// </summary>
     class MessageBoxScreen : GameScreen
     {
@@ -117,12 +117,8 @@ namespace GameStateManagement
                 // Raise the accepted event, then exit the message box.
                 if (Accepted != null)
                     Accepted(this, new PlayerIndexEventArgs(playerIndex));
-                // This runs after the Accepted handlers. The box exits, then a background and a
-                // stage-select screen are added, background first so it sits beneath.
                 soundManager.Menu_SELECTED();
                 ExitScreen();
-                    ScreenManager.AddScreen(new BackgroundScreen(), ControllingPlayer);
-                    ScreenManager.AddScreen(new StageSelectScreen(soundManager), ControllingPlayer);
             }
             else if (input.IsMenuCancel(ControllingPlayer, out playerIndex))
             {
