@@ -238,18 +238,10 @@ namespace GameStateManagement
                     if ((preOne.IsButtonUp(Buttons.B) && currentOne.IsButtonDown(Buttons.B)) ||
                         (preKeyboardState.IsKeyUp(Keys.Escape) && keyboardState.IsKeyDown(Keys.Escape)))
                     {
-                        // Back after confirming first releases the role so others can take it.
+                        // Back after confirming releases the role so others can take it.
                         playerOneSelected = false;
                         characterIsSelected[playerOneIndex] = false;
                         playerOneSelection = PlayerSelection.None;
-
-                        // Only when player one is also the controlling player does this back press
-                        // leave the screen as well. Otherwise it only cancels the confirmation.
-                        if (ControllingPlayer == PlayerIndex.One)
-                        {
-                            ScreenManager.AddScreen(new MainMenuScreen(soundManager), ControllingPlayer);
-                            ScreenManager.RemoveScreen(this);
-                        }
                     }
                 }
             }
@@ -329,7 +321,7 @@ namespace GameStateManagement
                 else
                 {
                     numberReady++;
-                    // Unlike player one, this back press never leaves the screen. It only
+                    // As for player one, this back press never leaves the screen. It only
                     // withdraws the confirmation.
                     if (preTwo.IsButtonUp(Buttons.B) && currentTwo.IsButtonDown(Buttons.B))
                     {
