@@ -30,17 +30,17 @@ namespace GameStateManagement
             // Create our menu entries.
             ScoreEntry score = new ScoreEntry(scorePlane, scorePlane, 
                                                 NanoSquad.GameData.AttackerScore.ToString(), 
-                                                ADeaths.ToString(),
                                                 AKills.ToString(),
+                                                ADeaths.ToString(),
                                                 NanoSquad.GameData.DefenderScore.ToString(),
-                                                DDeaths.ToString(),
                                                 DKills.ToString(),
-                                                NanoSquad.GameData.HunterScore.ToString(),
-                                                HDeaths.ToString(),
-                                                HKills.ToString(),
+                                                DDeaths.ToString(),
                                                 NanoSquad.GameData.SpeedScore.ToString(),
+                                                SKills.ToString(),
                                                 SDeaths.ToString(),
-                                                SKills.ToString());
+                                                NanoSquad.GameData.HunterScore.ToString(),
+                                                HKills.ToString(),
+                                                HDeaths.ToString());
 
             score.Selected += PlayGameMenuEntrySelected;
 
