@@ -190,33 +190,5 @@ namespace NanoSquad.Tests
         }
 
         #endregion
-
-        #region Virtual gamepad
-
-        [DllImport("libSDL2-2.0.so.0")]
-        static extern int SDL_JoystickAttachVirtual(int type, int naxes, int nbuttons, int nhats);
-
-        [DllImport("libSDL2-2.0.so.0")]
-        static extern IntPtr SDL_JoystickOpen(int deviceIndex);
-
-        [DllImport("libSDL2-2.0.so.0")]
-        static extern int SDL_JoystickSetVirtualButton(IntPtr joystick, int button, byte value);
-
-        static IntPtr padOne;
-
-        /// <summary>
-        /// Holds or releases a button of a virtual game controller, PlayerIndex.One, that SDL
-        /// attaches on first use and keeps, at rest, for the rest of the run, so no screen ever
-        /// sees it unplugged. SDL's button numbers: D-pad up 11, down 12, left 13, right 14.
-        /// Call on the game thread; the game reads it from the next frame.
-        /// </summary>
-        public void PadButton(int button, bool down)
-        {
-            if (padOne == IntPtr.Zero)
-                padOne = SDL_JoystickOpen(SDL_JoystickAttachVirtual(1, 6, 15, 1));
-            SDL_JoystickSetVirtualButton(padOne, button, (byte)(down ? 1 : 0));
-        }
-
-        #endregion
     }
 }

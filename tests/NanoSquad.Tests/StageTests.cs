@@ -118,38 +118,34 @@ namespace NanoSquad.Tests
         [Fact]
         public void TutorialPagesCrossFadeAsThePadTurnsThemAndUpSendsASquadToPractiseOn()
         {
-            Stage stage = host.Do(() =>
+            using (VirtualPads pads = new VirtualPads(host, 1))
             {
-                GameplayScreen screen;
-                return Play(NanoSquadStages.Tutorial, out screen).Stage;
-            });
-            host.Frames(60);
-            Assert.EndsWith("00Tutorial00", host.Do(() => stage.bg1.texture.Name));
-            Assert.True(host.Do(() => stage.bg1.opacity) >= 1);
+                Stage stage = host.Do(() =>
+                {
+                    GameplayScreen screen;
+                    return Play(NanoSquadStages.Tutorial, out screen).Stage;
+                });
+                host.Frames(60);
+                Assert.EndsWith("00Tutorial00", host.Do(() => stage.bg1.texture.Name));
+                Assert.True(host.Do(() => stage.bg1.opacity) >= 1);
 
-            PressPad(14);
-            host.Frames(60);
-            Assert.EndsWith("00Tutorial01", host.Do(() => stage.bg2.texture.Name));
-            Assert.True(host.Do(() => stage.bg2.opacity) >= 1);
-            Assert.True(host.Do(() => stage.bg1.opacity) <= 0);
+                pads.Press(PlayerIndex.One, Buttons.DPadRight);
+                host.Frames(60);
+                Assert.EndsWith("00Tutorial01", host.Do(() => stage.bg2.texture.Name));
+                Assert.True(host.Do(() => stage.bg2.opacity) >= 1);
+                Assert.True(host.Do(() => stage.bg1.opacity) <= 0);
 
-            PressPad(13);
-            host.Frames(3);
-            Assert.EndsWith("00Tutorial00", host.Do(() => stage.bg1.texture.Name));
+                pads.Press(PlayerIndex.One, Buttons.DPadLeft);
+                host.Frames(3);
+                Assert.EndsWith("00Tutorial00", host.Do(() => stage.bg1.texture.Name));
 
-            SpriteManager.SpriteManager sprites = host.Do(() => Field<SpriteManager.SpriteManager>(host.Screens.GetScreens().OfType<GameplayScreen>().Single(), "spriteManager"));
-            PressPad(11);
-            Assert.Contains(host.Do(() => sprites.EnemySprites.ToArray()), enemy => enemy is SREnemy);
-            host.Do(() => sprites.soundManager.soundPlayer.stopCat("Music"));
+                SpriteManager.SpriteManager sprites = host.Do(() => Field<SpriteManager.SpriteManager>(host.Screens.GetScreens().OfType<GameplayScreen>().Single(), "spriteManager"));
+                pads.Press(PlayerIndex.One, Buttons.DPadUp);
+                Assert.Contains(host.Do(() => sprites.EnemySprites.ToArray()), enemy => enemy is SREnemy);
+                host.Do(() => sprites.soundManager.soundPlayer.stopCat("Music"));
+            }
         }
 
-        void PressPad(int button)
-        {
-            host.Do(() => host.PadButton(button, true));
-            host.Frames(3);
-            host.Do(() => host.PadButton(button, false));
-            host.Frames(2);
-        }
 
         #endregion
 
