@@ -33,17 +33,17 @@ namespace NanoSquad.Tests
         readonly GameHost host = GameHost.Instance;
 
         /// <summary>
-        /// Starts stage 1 for player one alone, flying the given aircraft at the given level, the
-        /// way StageSelect's Stage 1 entry leads to a GameplayScreen.
+        /// Starts stage 1 for player one alone, flying the given aircraft at the given level with
+        /// the given shared lives, the way StageSelect's Stage 1 entry leads to a GameplayScreen.
         /// </summary>
-        SpriteManagerType Start(Type aircraft, int level)
+        SpriteManagerType Start(Type aircraft, int level, int lives = 20)
         {
             return host.Do(() =>
             {
                 GameData.clearAll();
                 GameData.numberOfPlayers = 1;
                 GameData.Difficulity = 1;
-                GameData.Difficulity2 = 20;
+                GameData.Difficulity2 = lives;
                 GameData.AttakerPlayerIndex = GameData.DefenderPlayerIndex = PlayerIndex.Four;
                 GameData.HunterPlayerIndex = GameData.SpeederPlayerIndex = PlayerIndex.Four;
                 if (aircraft == typeof(Attacker)) { GameData.attakerSelected = true; GameData.AttakerPlayerIndex = PlayerIndex.One; }
@@ -176,14 +176,15 @@ namespace NanoSquad.Tests
         }
 
         [Fact]
-        public void ADestroyedAircraftLeavesPlayAndComesBackAfterTheAllDeadWaitOrOnEnter()
+        public void ADestroyedAircraftLeavesPlayAndComesBackAfterTheAllDeadWaitOrOnEnterWhileLivesLast()
         {
-            SpriteManagerType sm = Start(typeof(Attacker), 1);
+            SpriteManagerType sm = Start(typeof(Attacker), 1, 2);
             Run(sm, 2);
             Attacker attacker = host.Do(() => sm.attcker);
             Enemy enemy = host.Do(() => AddEnemy(sm, new Vector2(1100, 1000)));
+            Action shootDown = () => { attacker.JustSpawned = false; AddShot(sm, enemy, 100000, attacker.position); };
 
-            host.Do(() => { attacker.position = new Vector2(600, 300); AddShot(sm, enemy, 100000, attacker.position); });
+            host.Do(() => { attacker.position = new Vector2(600, 300); shootDown(); });
             Run(sm, 2);
             Assert.DoesNotContain(attacker, host.Do(() => sm.PlayerSprites.ToList()));
             Assert.Contains(attacker, host.Do(() => sm.DeadPlayerAircraft.ToList()));
@@ -197,11 +198,17 @@ namespace NanoSquad.Tests
             Assert.Equal(new Vector2(100, 200), host.Do(() => attacker.position));
             Assert.True(host.Do(() => attacker.JustSpawned));
 
-            host.Do(() => { attacker.JustSpawned = false; AddShot(sm, enemy, 100000, attacker.position); });
+            host.Do(shootDown);
             Run(sm, 2);
             Assert.Contains(attacker, host.Do(() => sm.DeadPlayerAircraft.ToList()));
             Hold(sm, Keys.Enter, 1);
             Assert.Contains(attacker, host.Do(() => sm.PlayerSprites.ToList()));
+
+            // With no life left the aircraft stays down and the stage fades out to the save screen.
+            host.Do(shootDown);
+            Run(sm, 130);
+            Assert.Contains(attacker, host.Do(() => sm.DeadPlayerAircraft.ToList()));
+            Assert.True(host.Do(() => sm.goToStageSelection));
         }
 
         #endregion
