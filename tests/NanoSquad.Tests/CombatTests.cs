@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using GameStateManagement;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -54,8 +53,7 @@ namespace NanoSquad.Tests
                 GameplayScreen screen = new GameplayScreen();
                 host.ShowOnly(screen);
                 host.Screens.AddScreen(new Freeze(), null);
-                return (SpriteManagerType)typeof(GameplayScreen)
-                    .GetField("spriteManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+                return GameHost.Field<SpriteManagerType>(screen, "spriteManager");
             });
         }
 
@@ -99,8 +97,7 @@ namespace NanoSquad.Tests
 
         static int LiveParticles(ParticleSystem system)
         {
-            Particle[] particles = (Particle[])typeof(ParticleSystem)
-                .GetField("particles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system);
+            Particle[] particles = GameHost.Field<Particle[]>(system, "particles");
             return particles.Count(p => p.Active);
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -82,6 +83,18 @@ namespace NanoSquad.Tests
             foreach (GameScreen old in Screens.GetScreens())
                 Screens.RemoveScreen(old);
             Screens.AddScreen(screen, null);
+        }
+
+        /// <summary>Reads a private field of a game object, looking through its base classes too.</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
         }
 
         /// <summary>Runs the function on the game thread before the next frame's update.</summary>

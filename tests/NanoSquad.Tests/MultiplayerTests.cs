@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using GameStateManagement;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -41,14 +40,8 @@ namespace NanoSquad.Tests
                 GameData.HunterPlayerIndex = PlayerIndex.Four;
                 GameplayScreen screen = new GameplayScreen();
                 host.ShowOnly(screen);
-                return SpriteManagerOf(screen);
+                return GameHost.Field<SpriteManagerClass>(screen, "spriteManager");
             });
-        }
-
-        static SpriteManagerClass SpriteManagerOf(GameplayScreen screen)
-        {
-            return (SpriteManagerClass)typeof(GameplayScreen)
-                .GetField("spriteManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
         }
 
         /// <summary>Puts an enemy shot on the aircraft, strong enough to finish it.</summary>
@@ -104,7 +97,7 @@ namespace NanoSquad.Tests
                     host.Press(Keys.Enter);
                     host.Until(() => host.Screens.GetScreens().Any(s => s is GameplayScreen), 600);
                     SpriteManagerClass sm = host.Do(() =>
-                        SpriteManagerOf(host.Screens.GetScreens().OfType<GameplayScreen>().Single()));
+                        GameHost.Field<SpriteManagerClass>(host.Screens.GetScreens().OfType<GameplayScreen>().Single(), "spriteManager"));
                     Assert.Equal(new[] { PlayerIndex.One, PlayerIndex.Two, PlayerIndex.Three },
                         host.Do(() => sm.PlayerSprites.Select(s => s.playerIndex).ToArray()));
                     Assert.Equal(3, host.Do(() =>

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using GameStateManagement;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
@@ -25,11 +24,6 @@ namespace NanoSquad.Tests
         }
 
         readonly GameHost host = GameHost.Instance;
-
-        static object Field(object owner, Type type, string name)
-        {
-            return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
 
         GameScreen Top()
         {
@@ -75,10 +69,10 @@ namespace NanoSquad.Tests
             host.Until(() => host.Screens.GetScreens().Last() is ScoreScreen, 60);
 
             object entry = host.Do(() =>
-                ((System.Collections.IList)Field(host.Screens.GetScreens().Last(), typeof(ScoreMenuScreen), "scoreEntries"))[0]);
+                GameHost.Field<System.Collections.IList>(host.Screens.GetScreens().Last(), "scoreEntries")[0]);
             string[] shown = new[] { "attackerScore", "attackerDeaths", "attackerKills", "defenderScore", "defenderDeaths", "defenderKills",
                                      "hunterScore", "hunterDeaths", "hunterKills", "speederScore", "speederDeaths", "speederKills" }
-                .Select(name => (string)Field(entry, typeof(ScoreEntry), name)).ToArray();
+                .Select(name => GameHost.Field<string>(entry, name)).ToArray();
             Assert.Equal(new[] { "10", "1", "2", "30", "3", "4", "50", "5", "6", "70", "7", "8" }, shown);
 
             host.Press(Keys.Enter);
@@ -141,14 +135,13 @@ namespace NanoSquad.Tests
                 Assert.Equal("ar", host.Do(() => GameData.language));
                 Assert.Equal("ar", host.Do(() => NanoSquad.Text.LastScene.Culture.Name));
                 Assert.Equal("Menu\\score", host.Do(() =>
-                    ((ScoreEntry)((System.Collections.IList)Field(new ScoreScreen(host.NanoGame.soundManager, 0, 0, 0, 0, 0, 0, 0, 0),
-                        typeof(ScoreMenuScreen), "scoreEntries"))[0]).BoxReal));
+                    ((ScoreEntry)GameHost.Field<System.Collections.IList>(new ScoreScreen(host.NanoGame.soundManager, 0, 0, 0, 0, 0, 0, 0, 0),
+                        "scoreEntries")[0]).BoxReal));
 
                 // Stage select lists the successors of the completed stages once the game is bought.
                 Guide.SimulateTrialMode = false;
                 string[] stages = host.Do(() =>
-                    ((System.Collections.Generic.IList<CraftEntry>)Field(new StageSelectScreen(host.NanoGame.soundManager),
-                        typeof(CraftScreen), "craftEntries"))
+                    GameHost.Field<System.Collections.Generic.IList<CraftEntry>>(new StageSelectScreen(host.NanoGame.soundManager), "craftEntries")
                     .Select(entry => entry.BoxReal).Where(name => name.StartsWith("Menu\\stage")).ToArray());
                 Assert.Equal(new[] { "Menu\\stage0", "Menu\\stage1", "Menu\\stage2", "Menu\\stage3", "Menu\\stage5" }, stages);
             }
@@ -194,10 +187,10 @@ namespace NanoSquad.Tests
             host.Until(() => host.Screens.GetScreens().Last() is CreditMenuScreen, 240);
 
             CreditEntry credits = host.Do(() =>
-                ((System.Collections.Generic.IList<CreditEntry>)Field(host.Screens.GetScreens().Last(), typeof(CreditScreen), "craftEntries"))[0]);
-            float start = host.Do(() => (float)Field(credits, typeof(CreditEntry), "posY"));
+                GameHost.Field<System.Collections.Generic.IList<CreditEntry>>(host.Screens.GetScreens().Last(), "craftEntries")[0]);
+            float start = host.Do(() => GameHost.Field<float>(credits, "posY"));
             host.Frames(10);
-            Assert.True(host.Do(() => (float)Field(credits, typeof(CreditEntry), "posY")) < start);
+            Assert.True(host.Do(() => GameHost.Field<float>(credits, "posY")) < start);
 
             host.Press(Keys.Enter);
             Assert.IsType<MainMenuScreen>(Top());

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using GameStateManagement;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
@@ -21,18 +20,6 @@ namespace NanoSquad.Tests
 
         static readonly GameTime oneFrame = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1 / 60.0));
 
-        /// <summary>Reads a private field, looking through the base classes too.</summary>
-        static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
-        }
-
         /// <summary>
         /// Starts the stage as the loading screen does, a GameplayScreen added to the screen
         /// manager, with player one alone in the attacker; returns the screen and the sprite
@@ -47,7 +34,7 @@ namespace NanoSquad.Tests
             GameData.stage = stage;
             screen = new GameplayScreen();
             host.ShowOnly(screen);
-            return Field<SpriteManager.SpriteManager>(screen, "spriteManager");
+            return GameHost.Field<SpriteManager.SpriteManager>(screen, "spriteManager");
         }
 
         #region Jobs
@@ -109,10 +96,10 @@ namespace NanoSquad.Tests
             Assert.True(GameData.stage3Completed);
             Assert.False(GameData.stage4Completed);
             ScoreScreen scores = host.Do(() => host.Screens.GetScreens().OfType<ScoreScreen>().Single());
-            ScoreEntry entry = Field<IList<ScoreEntry>>(scores, "scoreEntries").Single();
-            Assert.Equal("1", Field<string>(entry, "attackerKills"));
-            Assert.Equal("2", Field<string>(entry, "attackerDeaths"));
-            Assert.Equal("0", Field<string>(entry, "hunterKills"));
+            ScoreEntry entry = GameHost.Field<IList<ScoreEntry>>(scores, "scoreEntries").Single();
+            Assert.Equal("1", GameHost.Field<string>(entry, "attackerKills"));
+            Assert.Equal("2", GameHost.Field<string>(entry, "attackerDeaths"));
+            Assert.Equal("0", GameHost.Field<string>(entry, "hunterKills"));
         }
 
         [Fact]
@@ -139,7 +126,7 @@ namespace NanoSquad.Tests
                 host.Frames(3);
                 Assert.EndsWith("00Tutorial00", host.Do(() => stage.bg1.texture.Name));
 
-                SpriteManager.SpriteManager sprites = host.Do(() => Field<SpriteManager.SpriteManager>(host.Screens.GetScreens().OfType<GameplayScreen>().Single(), "spriteManager"));
+                SpriteManager.SpriteManager sprites = host.Do(() => GameHost.Field<SpriteManager.SpriteManager>(host.Screens.GetScreens().OfType<GameplayScreen>().Single(), "spriteManager"));
                 pads.Press(PlayerIndex.One, Buttons.DPadUp);
                 Assert.Contains(host.Do(() => sprites.EnemySprites.ToArray()), enemy => enemy is SREnemy);
                 host.Do(() => sprites.soundManager.soundPlayer.stopCat("Music"));
@@ -204,9 +191,9 @@ namespace NanoSquad.Tests
                 return screen;
             });
             Func<string[]> listed = () => host.Do(() =>
-                Field<List<CraftEntry>>(select, "craftEntries").Select(entry =>
+                GameHost.Field<List<CraftEntry>>(select, "craftEntries").Select(entry =>
                     new[] { "Stage0", "Stage1", "Stage2", "Stage3", "Stage4", "Stage5", "Stage6", "buyGame" }
-                        .FirstOrDefault(name => Field<CraftEntry>(select, name) == entry) ?? "other").ToArray());
+                        .FirstOrDefault(name => GameHost.Field<CraftEntry>(select, name) == entry) ?? "other").ToArray());
 
             Assert.Equal(new[] { "Stage0", "Stage1", "Stage2", "other", "other", "buyGame" }, listed());
 

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using GameStateManagement;
 using Microsoft.Xna.Framework;
@@ -73,8 +72,7 @@ namespace NanoSquad.Tests
             host.Frames(2);
             host.Do(() =>
             {
-                InputState input = (InputState)typeof(ScreenManager)
-                    .GetField("input", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host.Screens);
+                InputState input = GameHost.Field<InputState>(host.Screens, "input");
                 for (int i = 0; i < InputState.MaxInputs; i++)
                     input.GamePadWasConnected[i] = false;
             });
