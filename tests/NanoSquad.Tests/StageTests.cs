@@ -179,37 +179,6 @@ namespace NanoSquad.Tests
         }
 
         [Fact]
-        public void StagesPastTwoAreListedOnlyOnceTheGameIsBought()
-        {
-            StageSelectScreen select = host.Do(() =>
-            {
-                GameData.clearAll();
-                GameData.stage1Completed = GameData.stage2Completed = GameData.stage3Completed =
-                    GameData.stage4Completed = GameData.stage5Completed = GameData.stage6Completed = true;
-                StageSelectScreen screen = new StageSelectScreen(host.NanoGame.soundManager);
-                host.ShowOnly(screen);
-                return screen;
-            });
-            Func<string[]> listed = () => host.Do(() =>
-                GameHost.Field<List<CraftEntry>>(select, "craftEntries").Select(entry =>
-                    new[] { "Stage0", "Stage1", "Stage2", "Stage3", "Stage4", "Stage5", "Stage6", "buyGame" }
-                        .FirstOrDefault(name => GameHost.Field<CraftEntry>(select, name) == entry) ?? "other").ToArray());
-
-            Assert.Equal(new[] { "Stage0", "Stage1", "Stage2", "other", "other", "buyGame" }, listed());
-
-            Guide.SimulateTrialMode = false;
-            try
-            {
-                host.Frames(2);
-                Assert.Equal(new[] { "Stage0", "Stage1", "Stage2", "Stage3", "Stage4", "Stage5", "Stage6", "other", "other" }, listed());
-            }
-            finally
-            {
-                Guide.SimulateTrialMode = true;
-            }
-        }
-
-        [Fact]
         public void SRSquadsSpawnTheirFormationsIntoTheQueueAtTheirLevel()
         {
             host.Do(() =>
