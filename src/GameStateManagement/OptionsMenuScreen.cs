@@ -104,8 +104,7 @@ namespace GameStateManagement
         }
         public void SetLoadAttributes()
         {
-            // Difficulity 1 always maps to index 1 here, so an Easy save reloads as Normal,
-            // because Easy also stores Difficulity 1.
+            // A save stores Easy as Difficulity 0 (SaveGameScreen), so 0 is Easy and 1 is Normal.
             if(GameData.Difficulity == 0)
             {
                 currentDiff = 0;

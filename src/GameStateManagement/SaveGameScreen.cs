@@ -220,7 +220,8 @@ static void DoSaveGame(StorageDevice device)
     data.HunterLevel = GameData.HunterLevel;
     data.HunterScore = GameData.HunterScore;
     data.HunterEXP = GameData.HunterEXP;
-    data.Difficulity = GameData.Difficulity;
+    // Easy plays as Difficulity 1 with 24 lives and is saved as 0, which the load maps back to Easy.
+    data.Difficulity = GameData.Difficulity2 == 24 ? 0 : GameData.Difficulity;
     data.Volume = GameData.Volume;
     data.language = GameData.language;
     data.stage1Completed = GameData.stage1Completed;

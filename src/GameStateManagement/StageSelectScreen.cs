@@ -112,7 +112,8 @@ namespace GameStateManagement
 
         /// <summary>
         /// Runs every frame and handles the game leaving trial mode while this screen is open. It
-        /// drops the buy entry and inserts newly allowed stages ahead of settings and cheats. The
+        /// drops the buy entry and inserts newly allowed stages ahead of settings and cheats: as in
+        /// the constructor, a stage is allowed once the stage before it is completed. The
         /// Contains checks keep an entry from being added twice.
         /// </summary>
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
@@ -124,15 +125,15 @@ namespace GameStateManagement
 
                 if (!CraftEntries.Contains(Stage1) && GameData.stage1Completed)
                     CraftEntries.Insert(1, Stage1);
-                if (!CraftEntries.Contains(Stage2) && GameData.stage2Completed)
+                if (!CraftEntries.Contains(Stage2) && GameData.stage1Completed)
                     CraftEntries.Insert(2, Stage2);
-                if (!CraftEntries.Contains(Stage3) && GameData.stage3Completed)
+                if (!CraftEntries.Contains(Stage3) && GameData.stage2Completed)
                     CraftEntries.Insert(3, Stage3);
-                if (!CraftEntries.Contains(Stage4) && GameData.stage4Completed)
+                if (!CraftEntries.Contains(Stage4) && GameData.stage3Completed)
                     CraftEntries.Insert(4, Stage4);
-                if (!CraftEntries.Contains(Stage5) && GameData.stage5Completed)
+                if (!CraftEntries.Contains(Stage5) && GameData.stage4Completed)
                     CraftEntries.Insert(5, Stage5);
-                if (!CraftEntries.Contains(Stage6) && GameData.stage6Completed)
+                if (!CraftEntries.Contains(Stage6) && GameData.stage5Completed)
                     CraftEntries.Insert(6, Stage6);
             }
 

@@ -155,8 +155,9 @@ namespace GameStateManagement
                                                        bool coveredByOtherScreen)
         {
             // ControllingPlayer.Value throws when no controlling player is set, so this screen
-            // needs one. Start on that pad jumps to gameplay from any entry.
-            if (GamePad.GetState(ControllingPlayer.Value).IsButtonDown(Buttons.Start))
+            // needs one. Start on that pad jumps to gameplay from any entry, except in the final
+            // story, which leads on to the credits instead.
+            if (!(this is StoryFinal) && GamePad.GetState(ControllingPlayer.Value).IsButtonDown(Buttons.Start))
             {
                 LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameplayScreen());
             }

@@ -261,13 +261,12 @@ namespace NanoSquad
 		/// </summary>
         public static bool IsRotating(PlayerIndex playerIndex, GamePadState currentGamepadState, KeyboardState currentKeyboardState)
         {
-            // The keyboard is checked here for every player, unlike the other checks. With one
-            // shared keyboard, Q and W report rotation for any player.
-            if (currentKeyboardState.IsKeyDown(NanoControls.RotateRightKey))
+            // As in the other checks, only player one reads the keyboard (Q and W).
+            if (playerIndex == PlayerIndex.One && currentKeyboardState.IsKeyDown(NanoControls.RotateRightKey))
             {
                 return true;
             }
-            else if (currentKeyboardState.IsKeyDown(NanoControls.RotateLeftKey))
+            else if (playerIndex == PlayerIndex.One && currentKeyboardState.IsKeyDown(NanoControls.RotateLeftKey))
             {
                 return true;
             }

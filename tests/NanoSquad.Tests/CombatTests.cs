@@ -5,6 +5,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using NanoSquad.AutomatedSprites;
 using NanoSquad.ControlledSprites;
+using NanoSquad.GameElements;
 using NanoSquad.Particles;
 using NanoSquad.Stages;
 using Xunit;
@@ -317,6 +318,45 @@ namespace NanoSquad.Tests
                     sm.Update(Tick);
                 Assert.Equal(0.5f, sm.bossHUD.vectorScale.X, 2);
             });
+        }
+
+        [Fact]
+        public void TheAttackersSideBarrelsCarryItsAttack()
+        {
+            SpriteManagerType sm = Start(typeof(Attacker), 1);
+            Run(sm, 2);
+            Attacker attacker = host.Do(() => sm.attcker);
+            host.Do(() => { attacker.IncreaseScoreLevel(); attacker.IncreaseScoreLevel(); });
+
+            Hold(sm, Keys.Space, 1);
+            int[] powers = host.Do(() => sm.PlayerShots.OfType<Cannonball>().Where(s => s.Owner == attacker).Select(s => s.AttackPower).ToArray());
+            Assert.Equal(6, powers.Length);
+            Assert.Equal(4, powers.Count(power => power == host.Do(() => attacker.Attack)));
+        }
+
+        [Fact]
+        public void AShieldBlockGivesItsOwnerAndEachMergedPartnerATenthOfTheShot()
+        {
+            SpriteManagerType sm = Start(typeof(Attacker), 1);
+            Run(sm, 2);
+            Attacker attacker = host.Do(() => sm.attcker);
+            Defender partner = host.Do(() => sm.defender);
+            Enemy enemy = host.Do(() => AddEnemy(sm, new Vector2(1100, 1000)));
+            host.Do(() =>
+            {
+                attacker.merged = true;
+                attacker.mergedWith.Add(partner);
+                attacker.JustSpawned = true;
+                attacker.SpawnCounter = 0;
+                sm.ToBeAddedSprites.Add(new MetalShield(sm.spriteTexture.T_metalShield) { Owner = attacker });
+            });
+            Run(sm, 1);
+            int ownerScore = host.Do(() => attacker.hud.Score), partnerScore = host.Do(() => partner.hud.Score);
+
+            host.Do(() => AddShot(sm, enemy, 600, attacker.position + new Vector2((float)Math.Cos(attacker.rotation), (float)Math.Sin(attacker.rotation)) * 60));
+            Run(sm, 2);
+            Assert.Equal(60, host.Do(() => attacker.hud.Score) - ownerScore);
+            Assert.Equal(60, host.Do(() => partner.hud.Score) - partnerScore);
         }
 
         /// <summary>

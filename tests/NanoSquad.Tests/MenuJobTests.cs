@@ -366,13 +366,12 @@ namespace NanoSquad.Tests
 
                 host.Do(() =>
                 {
-                    GameData.stage2Completed = GameData.stage3Completed = GameData.stage4Completed = GameData.stage5Completed =
-                        GameData.stage6Completed = true;
+                    GameData.stage2Completed = GameData.stage3Completed = GameData.stage4Completed = GameData.stage5Completed = true;
                 });
                 StageSelectScreen open = Show(() => new StageSelectScreen(Sound));
                 Assert.Equal(6, Boxes(open).Length);
 
-                // Bought while the list is open: Update inserts the later stages and takes Buy Game out.
+                // Bought while the list is open: Update inserts each stage whose predecessor is completed and takes Buy Game out.
                 string[] all = { @"Menu\stage0", @"Menu\stage1", @"Menu\stage2", @"Menu\stage3", @"Menu\stage4", @"Menu\stage5", @"Menu\stage6", @"Menu\settings", @"Menu\cheat1" };
                 host.Do(() => Guide.SimulateTrialMode = false);
                 host.Frames(2);

@@ -8,7 +8,7 @@ namespace NanoSquad.Tests
     public class NanoControlsTests
     {
         [Fact]
-        public void PlayerOneSteersWithTheArrowsAndOthersOnlyWithTheirPad()
+        public void PlayerOneSteersAndRotatesWithTheKeysAndOthersOnlyWithTheirPad()
         {
             KeyboardState upRight = new KeyboardState(Keys.Up, Keys.Right);
 
@@ -17,6 +17,10 @@ namespace NanoSquad.Tests
             Assert.True(one.X > 0 && one.Y > 0);
 
             Assert.Equal(Vector2.Zero, NanoControls.Movement(PlayerIndex.Two, new GamePadState(), upRight));
+
+            KeyboardState rotateKey = new KeyboardState(NanoControls.RotateRightKey);
+            Assert.True(NanoControls.IsRotating(PlayerIndex.One, new GamePadState(), rotateKey));
+            Assert.False(NanoControls.IsRotating(PlayerIndex.Two, new GamePadState(), rotateKey));
         }
     }
 }

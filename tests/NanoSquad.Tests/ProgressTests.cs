@@ -80,7 +80,7 @@ namespace NanoSquad.Tests
         }
 
         [Fact]
-        public void SaveThenLoadGameRestoresTheProgressInArabic()
+        public void SaveThenLoadGameRestoresTheProgressAndEasyInArabic()
         {
             try
             {
@@ -97,7 +97,7 @@ namespace NanoSquad.Tests
                     GameData.DefenderLevel = 3; GameData.DefenderEXP = 31; GameData.DefenderScore = 301;
                     GameData.SpeedLevel = 4; GameData.SpeedEXP = 41; GameData.SpeedScore = 401;
                     GameData.HunterLevel = 5; GameData.HunterEXP = 51; GameData.HunterScore = 501;
-                    GameData.Difficulity = 2; GameData.Volume = 3;
+                    GameData.Difficulity = 1; GameData.Difficulity2 = 24; GameData.Volume = 3;
                 });
                 if (File.Exists(saveFile))
                     File.Delete(saveFile);
@@ -117,7 +117,7 @@ namespace NanoSquad.Tests
                     GameData.ChangeLanguageToEnglish();
                     GameData.clearAll();
                     GameData.stage = NanoSquadStages.Zero;
-                    GameData.Difficulity = 1; GameData.Volume = 1;
+                    GameData.Difficulity = 2; GameData.Difficulity2 = 16; GameData.Volume = 1;
                 });
                 host.Until(() => host.Screens.GetScreens().Last() is AircraftSelectScreen0, 60);
 
@@ -125,12 +125,12 @@ namespace NanoSquad.Tests
                 Assert.Equal(new[] { true, true, false, true, false, false }, host.Do(() =>
                     new[] { GameData.stage1Completed, GameData.stage2Completed, GameData.stage3Completed,
                             GameData.stage4Completed, GameData.stage5Completed, GameData.stage6Completed }));
-                Assert.Equal(new[] { 2, 21, 201, 3, 31, 301, 4, 41, 401, 5, 51, 501, 2, 3 }, host.Do(() =>
+                Assert.Equal(new[] { 2, 21, 201, 3, 31, 301, 4, 41, 401, 5, 51, 501, 1, 24, 3 }, host.Do(() =>
                     new[] { GameData.AttackerLevel, GameData.AttackerEXP, GameData.AttackerScore,
                             GameData.DefenderLevel, GameData.DefenderEXP, GameData.DefenderScore,
                             GameData.SpeedLevel, GameData.SpeedEXP, GameData.SpeedScore,
                             GameData.HunterLevel, GameData.HunterEXP, GameData.HunterScore,
-                            GameData.Difficulity, GameData.Volume }));
+                            GameData.Difficulity, GameData.Difficulity2, GameData.Volume }));
 
                 Assert.Equal("ar", host.Do(() => GameData.language));
                 Assert.Equal("ar", host.Do(() => NanoSquad.Text.LastScene.Culture.Name));
@@ -182,7 +182,13 @@ namespace NanoSquad.Tests
             host.Press(Keys.Enter);
             Assert.IsType<StoryFinal>(Top());
 
-            for (int line = 0; line < 19; line++)
+            // Start on the pad skips a stage's story into play, but here it only turns a line.
+            using (VirtualPads pads = new VirtualPads(host, 1))
+            {
+                pads.Press(PlayerIndex.One, Buttons.Start);
+                Assert.IsType<StoryFinal>(Top());
+            }
+            for (int line = 1; line < 19; line++)
                 host.Press(Keys.Enter);
             host.Until(() => host.Screens.GetScreens().Last() is CreditMenuScreen, 240);
 

@@ -483,8 +483,7 @@ namespace NanoSquad.ControlledSprites
                     soundManager.PlaySound("engun_orangeshell");
 
                     // Attackers get extra side barrels at 22.5 and, from ScoreLevel 4, 37.5
-                    // pixels. Only the left barrel of each pair carries Attack damage, and the
-                    // right one is built with 0.
+                    // pixels. Both barrels of each pair carry Attack damage.
                     if (ScoreLevel >= 2 && this is Attacker)
                     {
                         shot = new Cannonball(Attack, spriteManager.spriteTexture.T_smallLaser)
@@ -496,7 +495,7 @@ namespace NanoSquad.ControlledSprites
                         };
                         shot.Owner = this;
 
-                        shot2 = new Cannonball(0, spriteManager.spriteTexture.T_smallLaser)
+                        shot2 = new Cannonball(Attack, spriteManager.spriteTexture.T_smallLaser)
                         {
                             alive = true,
                             position = position + new Vector2((float)(22.5 * Math.Sin(rotation)), (float)(-22.5 * Math.Cos(rotation))),
@@ -520,7 +519,7 @@ namespace NanoSquad.ControlledSprites
                         };
                         shot.Owner = this;
 
-                        shot2 = new Cannonball(0, spriteManager.spriteTexture.T_smallLaser)
+                        shot2 = new Cannonball(Attack, spriteManager.spriteTexture.T_smallLaser)
                         {
                             alive = true,
                             position = position + new Vector2((float)(37.5 * Math.Sin(rotation)), (float)(-37.5 * Math.Cos(rotation))),

@@ -1389,9 +1389,8 @@ namespace NanoSquad.SpriteManager
                                 {
                                     foreach (PlayerAircraft pA in ((PlayerAircraft)GE.Owner).mergedWith)
                                     {
-                                        // Merged partners get the full shot power as score, not
-                                        // the tenth the shield owner gets.
-                                        pA.IncreaseScore(eShot.AttackPower);
+                                        // Merged partners get the same tenth as the shield owner.
+                                        pA.IncreaseScore(eShot.AttackPower / 10);
                                     }
                                 }
                                 if (GE is RepelShield == false)
