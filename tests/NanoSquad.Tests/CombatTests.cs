@@ -214,7 +214,7 @@ namespace NanoSquad.Tests
         #region Rules
 
         [Fact]
-        public void CollisionsUseTheAircraftTriangleTurnedWithItAndTakeACannonballAsAPoint()
+        public void CollisionsUseTheSpritesTrianglesTurnedWithThemAndTakeACannonballAsAPoint()
         {
             SpriteManagerType sm = Start(typeof(Attacker), 1);
             host.Do(() =>
@@ -242,6 +242,13 @@ namespace NanoSquad.Tests
                 b.position = a.position + new Vector2(200, 0);
                 b.UpdateTriangles();
                 Assert.False(SpriteManagerType.IntersectionDetection(a, b));
+
+                // The final boss's machine gun, turned one radian, is hit inside its first triangle
+                // (at (100, 40) before its scale of 0.2), which its second does not cover.
+                FinalBossMachineGun gun = new FinalBossMachineGun(sm.spriteTexture.T_FinalBossMachineGun) { position = new Vector2(800, 300), rotation = 1 };
+                gun.UpdateTriangles();
+                ball.position = gun.position + new Vector2(20 * (float)Math.Cos(1) - 8 * (float)Math.Sin(1), 20 * (float)Math.Sin(1) + 8 * (float)Math.Cos(1));
+                Assert.True(SpriteManagerType.IntersectionDetection(gun, ball));
             });
         }
 
@@ -332,6 +339,26 @@ namespace NanoSquad.Tests
             int[] powers = host.Do(() => sm.PlayerShots.OfType<Cannonball>().Where(s => s.Owner == attacker).Select(s => s.AttackPower).ToArray());
             Assert.Equal(6, powers.Length);
             Assert.Equal(4, powers.Count(power => power == host.Do(() => attacker.Attack)));
+        }
+
+        [Fact]
+        public void TheTankCannonsTwinShotsLeaveSideBySideAtADiagonalAim()
+        {
+            SpriteManagerType sm = Start(typeof(Attacker), 1);
+            host.Do(() =>
+            {
+                ArmoredTankCannon cannon = new ArmoredTankCannon(sm.spriteTexture.T_TankCannon) { position = new Vector2(800, 300) };
+                sm.PlayerSprites.Clear();
+                cannon.rotation = MathHelper.PiOver4;
+                cannon.counter = 100;
+                cannon.Update(Tick, sm, sm.soundManager);
+
+                Cannonball[] pair = sm.ToBeAddedSprites.OfType<Cannonball>().ToArray();
+                Assert.Equal(2, pair.Length);
+                Vector2 across = pair[0].position - pair[1].position;
+                Assert.Equal(20f, across.Length(), 2);
+                Assert.Equal(0f, Vector2.Dot(across, Vector2.Normalize(pair[0].velocity)), 2);
+            });
         }
 
         [Fact]

@@ -204,6 +204,19 @@ namespace NanoSquad.Tests
                 Assert.Equal(new[] { typeof(FollowerEnemy), typeof(SREnemy) }, sprites.ToBeAddedSprites.Select(s => s.GetType()).ToArray());
                 sprites.ToBeAddedSprites.Clear();
 
+                // Past stage two, and not on Easy, a follower is sometimes mirrored to enter from the left; it then faces right.
+                GameData.stage = NanoSquadStages.Two;
+                GameData.Difficulity2 = 20;
+                List<Sprite> mirrored = new List<Sprite>();
+                for (int i = 0; i < 64 && mirrored.Count == 0; i++)
+                {
+                    SREnemy.GenerateEnemyUnits(sprites, 3, 1);
+                    mirrored.AddRange(sprites.ToBeAddedSprites.OfType<FollowerEnemy>().Where(f => f.position.X < 0));
+                    sprites.ToBeAddedSprites.Clear();
+                }
+                Assert.Equal(0f, mirrored.Single().rotation);
+                GameData.stage = NanoSquadStages.Zero;
+
                 // The squads join the enemies at the end of the frame.
                 SREnemy.GenerateEnemyUnits(sprites, 2, 1);
                 sprites.Update(oneFrame);

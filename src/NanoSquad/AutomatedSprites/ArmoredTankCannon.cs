@@ -51,9 +51,9 @@ namespace NanoSquad.AutomatedSprites
 
                 NanoSquad.ControlledSprites.Cannonball cannonball = new NanoSquad.ControlledSprites.Cannonball(this.Attack,spriteManager.spriteTexture.T_smallLaser);
                 cannonball.alive = true;
-                // The two shots are offset 10 units to either side of the centre, using sin and
-                // cos swapped, so they leave as a side-by-side pair.
-                cannonball.position = position + new Vector2((float)Math.Sin(rotation), (float)Math.Cos(rotation)) * 10;
+                // The two shots are offset 10 units to either side of the centre, across the
+                // barrel (-sin, cos), so they leave as a side-by-side pair.
+                cannonball.position = position + new Vector2(-(float)Math.Sin(rotation), (float)Math.Cos(rotation)) * 10;
                 cannonball.rotation = rotation;
                 cannonball.velocity = new Vector2((float)Math.Cos(rotation), (float)Math.Sin(rotation)) * 10;
                 cannonball.position += cannonball.velocity * distanceShot;
@@ -62,7 +62,7 @@ namespace NanoSquad.AutomatedSprites
 
                 cannonball = new NanoSquad.ControlledSprites.Cannonball(this.Attack,spriteManager.spriteTexture.T_smallLaser);
                 cannonball.alive = true;
-                cannonball.position = position - new Vector2((float)Math.Sin(rotation), (float)Math.Cos(rotation)) * 10;
+                cannonball.position = position - new Vector2(-(float)Math.Sin(rotation), (float)Math.Cos(rotation)) * 10;
                 cannonball.rotation = rotation;
                 cannonball.velocity = new Vector2((float)Math.Cos(rotation), (float)Math.Sin(rotation)) * 10;
                 cannonball.position += cannonball.velocity * distanceShot;

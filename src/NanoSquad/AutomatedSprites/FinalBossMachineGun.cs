@@ -35,7 +35,7 @@ namespace NanoSquad.AutomatedSprites
 
             // Two collision triangles are given as points relative to the sprite. Each is paired
             // by index with a zeroed array in listOfTriangles.
-            Vector2[] rel1 = { new Vector2(144, 70), new Vector2(144, 70), new Vector2(-144, 70) };
+            Vector2[] rel1 = { new Vector2(144, 0), new Vector2(144, 70), new Vector2(-144, 70) };
             Vector2[] rel2 = { new Vector2(-144, 0), new Vector2(-144, 70), new Vector2(144, -70) };
             Vector2[] rot1 = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
             Vector2[] rot2 = { Vector2.Zero, Vector2.Zero, Vector2.Zero };

@@ -138,11 +138,11 @@ namespace NanoSquad.AutomatedSprites
                 Enemy sprite = new FollowerEnemy(texture);
                 sprite.LevelUp(level);
                 // Half the time, outside the tutorial and stage one, the follower is mirrored to
-                // enter from the left facing the other way.
+                // enter from the left facing the other way, to the right (rotation 0).
                 if (new Random().Next(0, 2) == 0 && GameData.stage != NanoSquadStages.Tutorial && GameData.stage != NanoSquadStages.One && GameData.Difficulity2!=24)
                 {
                     sprite.position.X =  -(sprite.position.X-1280) -150;
-                    sprite.rotation = (float)Math.PI;
+                    sprite.rotation = 0;
                 }
                 spriteManager.ToBeAddedSprites.Add(sprite);
                 sprite = new SREnemy(texture);
