@@ -347,9 +347,8 @@ namespace NanoSquad.Tests
             SpriteManagerType sm = Start(typeof(Attacker), 1);
             host.Do(() =>
             {
-                ArmoredTankCannon cannon = new ArmoredTankCannon(sm.spriteTexture.T_TankCannon) { position = new Vector2(800, 300) };
+                ArmoredTankCannon cannon = new ArmoredTankCannon(sm.spriteTexture.T_TankCannon) { position = new Vector2(800, 300), rotation = MathHelper.PiOver4 };
                 sm.PlayerSprites.Clear();
-                cannon.rotation = MathHelper.PiOver4;
                 cannon.counter = 100;
                 cannon.Update(Tick, sm, sm.soundManager);
 
@@ -380,7 +379,7 @@ namespace NanoSquad.Tests
             Run(sm, 1);
             int ownerScore = host.Do(() => attacker.hud.Score), partnerScore = host.Do(() => partner.hud.Score);
 
-            host.Do(() => AddShot(sm, enemy, 600, attacker.position + new Vector2((float)Math.Cos(attacker.rotation), (float)Math.Sin(attacker.rotation)) * 60));
+            host.Do(() => AddShot(sm, enemy, 600, attacker.position + new Vector2(60, 0)));
             Run(sm, 2);
             Assert.Equal(60, host.Do(() => attacker.hud.Score) - ownerScore);
             Assert.Equal(60, host.Do(() => partner.hud.Score) - partnerScore);
