@@ -249,6 +249,15 @@ namespace NanoSquad.Tests
                 gun.UpdateTriangles();
                 ball.position = gun.position + new Vector2(20 * (float)Math.Cos(1) - 8 * (float)Math.Sin(1), 20 * (float)Math.Sin(1) + 8 * (float)Math.Cos(1));
                 Assert.True(SpriteManagerType.IntersectionDetection(gun, ball));
+
+                // A rocket launcher at rest (rotation pi) has a vertical first edge: it is hit inside
+                // its first triangle, but not 300 px past the far edge in the same column.
+                FinalBossRocketLauncher launcher = new FinalBossRocketLauncher(sm.spriteTexture.T_FinalBossRocketLauncher) { position = new Vector2(1000, 300) };
+                launcher.UpdateTriangles();
+                ball.position = launcher.position + new Vector2(-10, -6);
+                Assert.True(SpriteManagerType.IntersectionDetection(launcher, ball));
+                ball.position = launcher.position + new Vector2(0, -300);
+                Assert.False(SpriteManagerType.IntersectionDetection(launcher, ball));
             });
         }
 

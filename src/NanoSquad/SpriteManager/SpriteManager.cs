@@ -2107,11 +2107,13 @@ namespace NanoSquad.SpriteManager
                         return false; // TriangleP is kinda invalid.
                     }
                     v = (a.Y - c.Y * u) / b.Y;
-                    // This branch has no u+v <= 1 test, so when b.X is zero a point beyond the far
-                    // edge can still be reported as inside.
                     if (v < 0)
                     {
                         return false; // V has to be a positive value in order to be inside the triangle.
+                    }
+                    if (u + v > 1)
+                    {
+                        return false; // U+V has to be less than or equal to 1 in order to be inside the triangle.
                     }
                 }
             }
