@@ -44,6 +44,21 @@ namespace NanoSquad.Tests
             });
         }
 
+        /// <summary>
+        /// Opens the tutorial for two players and puts the Attacker and the Defender side by side.
+        /// </summary>
+        SpriteManagerClass PlayTwoSideBySide()
+        {
+            SpriteManagerClass sm = Play(2);
+            host.Frames(2);
+            host.Do(() =>
+            {
+                sm.attcker.position = new Vector2(400, 300);
+                sm.defender.position = new Vector2(420, 300);
+            });
+            return sm;
+        }
+
         /// <summary>Puts an enemy shot on the aircraft, strong enough to finish it.</summary>
         void ShootDown(SpriteManagerClass sm, PlayerAircraft aircraft)
         {
@@ -123,13 +138,7 @@ namespace NanoSquad.Tests
         {
             using (VirtualPads pads = new VirtualPads(host, 2))
             {
-                SpriteManagerClass sm = Play(2);
-                host.Frames(2);
-                host.Do(() =>
-                {
-                    sm.attcker.position = new Vector2(400, 300);
-                    sm.defender.position = new Vector2(420, 300);
-                });
+                SpriteManagerClass sm = PlayTwoSideBySide();
 
                 host.KeyDown(Keys.A);
                 pads.Down(PlayerIndex.Two, Buttons.X);
@@ -236,13 +245,7 @@ namespace NanoSquad.Tests
         {
             using (VirtualPads pads = new VirtualPads(host, 2))
             {
-                SpriteManagerClass sm = Play(2);
-                host.Frames(2);
-                host.Do(() =>
-                {
-                    sm.attcker.position = new Vector2(400, 300);
-                    sm.defender.position = new Vector2(420, 300);
-                });
+                SpriteManagerClass sm = PlayTwoSideBySide();
 
                 host.KeyDown(Keys.A);
                 host.Frames(10);
