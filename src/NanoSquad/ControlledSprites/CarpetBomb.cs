@@ -127,6 +127,7 @@ namespace NanoSquad.ControlledSprites
                         missile.velocity = new Vector2((float)Math.Cos(missile.rotation), (float)Math.Sin(missile.rotation)) * ShotVelocity;
                         missile.position = Owner.position;
                         missile.Owner = this.Owner;
+                        missile.circleRange = circleRange;
                         spriteManager.PlayerShots.Add(missile);
                     }
                     ((PlayerAircraft)Owner).SetNP(((PlayerAircraft)Owner).NanoPoints - NanoCost);

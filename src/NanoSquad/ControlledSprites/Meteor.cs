@@ -49,7 +49,7 @@ namespace NanoSquad.ControlledSprites
 
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new Meteor((int)(AttackPower / AttackMultiplier), texture);
         }
 
         public override void Fire(SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)

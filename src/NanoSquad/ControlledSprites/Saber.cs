@@ -153,12 +153,12 @@ namespace NanoSquad.ControlledSprites
                     {
                         storedSaber.vectorScale.Y = 1;
                     }
-                    // Opacity swings between about 200 and 250 in steps of 10 while held, giving a
-                    // pulsing glow.
+                    // Opacity swings between about 0.78 and 0.98 in steps of 0.04 while held, giving
+                    // a pulsing glow.
                     if (storedSaber != null && storedSaber.glowIncrease)
                     {
-                        storedSaber.opacity += 10;
-                        if (storedSaber.opacity >= 250)
+                        storedSaber.opacity += 0.04f;
+                        if (storedSaber.opacity >= 0.98f)
                         {
                             storedSaber.glowIncrease = false;
 
@@ -166,8 +166,8 @@ namespace NanoSquad.ControlledSprites
                     }
                     else if (storedSaber != null && !storedSaber.glowIncrease)
                     {
-                        storedSaber.opacity -= 10;
-                        if (storedSaber.opacity <= 200)
+                        storedSaber.opacity -= 0.04f;
+                        if (storedSaber.opacity <= 0.78f)
                         {
                             storedSaber.glowIncrease = true;
 

@@ -38,7 +38,7 @@ namespace NanoSquad.GameScreens
                rotation,center,1*vectorScale,spriteEffect,0);
            spriteBatch.Draw(QuadImage, position, null, Color.White * opacity,
                rotation, center, scale*vectorScale, spriteEffect, 0);
-           spriteBatch.Draw(QuadGlow, position, null, Color.Black*glowOpacity,
+           spriteBatch.Draw(QuadGlow, position, null, Color.White*glowOpacity,
                rotation, center, scale*vectorScale, spriteEffect, 0);
 
 
@@ -67,8 +67,8 @@ namespace NanoSquad.GameScreens
            if (Score > MaxScore)
                Score = MaxScore;
 
-           // Maps 0..100 to 100..255, so it fits in a byte: 0 gives 100, 100 gives 255.
-           opacity=(byte)(100+Score*1.55f);
+           // Maps 0..100 to 100..255 of 255: 0 gives 0.39, 100 gives full opacity.
+           opacity=(byte)(100+Score*1.55f) / 255f;
 
            if (Score >= MaxScore)
            {

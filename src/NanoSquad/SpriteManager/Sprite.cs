@@ -147,20 +147,20 @@ namespace NanoSquad.SpriteManager
         /// <summary>
         /// distance must be the distance between the two sprites, or the arcsine argument can leave
         /// [-1, 1] and give NaN. Example: offset (3,4), distance 5 gives asin(-0.6) = -0.64, plus
-        /// Pi/2 = 0.93. When the offset lies exactly on an axis, no quadrant branch matches and the
-        /// raw arcsine is used.
+        /// Pi/2 = 0.93. An offset that lies exactly on an axis joins the quadrant beside it, so a
+        /// target straight ahead to the right gives 0.
         /// </summary>
         public void AutoTargetSprite(Sprite sprite, float distance)
         {
             Vector2 vector = sprite.position - this.position;
             targetRotation = (float)Math.Asin((this.position.X - sprite.position.X) / distance);
-            if (vector.X > 0 && vector.Y > 0)
+            if (vector.X >= 0 && vector.Y >= 0)
                 targetRotation += MathHelper.PiOver2;
             else if (vector.X < 0 && vector.Y < 0)
                 targetRotation = MathHelper.Pi + (MathHelper.PiOver2 - targetRotation);
-            else if (vector.X < 0 && vector.Y > 0)
+            else if (vector.X < 0 && vector.Y >= 0)
                 targetRotation += MathHelper.PiOver2;
-            else if (vector.X > 0 && vector.Y < 0)
+            else if (vector.X >= 0 && vector.Y < 0)
                 targetRotation = MathHelper.Pi + (MathHelper.PiOver2 - targetRotation);
             this.SetTargetRotation(targetRotation);
         }
