@@ -2,10 +2,12 @@ using System;
 using System.Linq;
 using GameStateManagement;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using NanoSquad.AutomatedSprites;
 using NanoSquad.ControlledSprites;
 using NanoSquad.GameElements;
+using NanoSquad.GameScreens;
 using NanoSquad.Particles;
 using NanoSquad.Stages;
 using Xunit;
@@ -258,6 +260,12 @@ namespace NanoSquad.Tests
                 Assert.True(SpriteManagerType.IntersectionDetection(launcher, ball));
                 ball.position = launcher.position + new Vector2(0, -300);
                 Assert.False(SpriteManagerType.IntersectionDetection(launcher, ball));
+
+                // A saber part is hit inside its blade segment, 60 px long at its scale of 5.
+                SaberParts part = new SaberParts(1, sm.spriteTexture.T_laser) { position = new Vector2(600, 300) };
+                part.UpdateTriangles();
+                ball.position = part.position + new Vector2(30, 0);
+                Assert.True(SpriteManagerType.IntersectionDetection(part, ball));
             });
         }
 
@@ -436,6 +444,77 @@ namespace NanoSquad.Tests
                     host.Do(() => { sm.PlayerShots.Clear(); sm.GameElements.Clear(); });
                 }
             }
+        }
+
+        [Fact]
+        public void AtScoreLevelTwoTheChargingRiflesTwoCannonsFireTogetherForItsNanoCost()
+        {
+            SpriteManagerType sm = Start(typeof(Attacker), 5);
+            Run(sm, 2);
+            Attacker attacker = host.Do(() => sm.attcker);
+            host.Do(() =>
+            {
+                attacker.equippedWeapon = attacker.shots.FindIndex(s => s is ChargingRifle);
+                attacker.IncreaseScoreLevel();
+            });
+
+            // Released after 120 updates, both charges have grown to a scale of about 1.25.
+            Hold(sm, Keys.LeftShift, 120);
+            Assert.Equal(2, host.Do(() => sm.PlayerShots.OfType<ChargingRifle>().Count(s => s.scale > 1)));
+            Assert.Equal(1000, host.Do(() => attacker.MaxNanoPoints - attacker.NanoPoints));
+        }
+
+        [Fact]
+        public void AnEnemyShieldTakesThePlayersShotsUntilItBreaksAndThenTheEnemyIsHit()
+        {
+            SpriteManagerType sm = Start(typeof(Attacker), 1);
+            Run(sm, 2);
+            Attacker attacker = host.Do(() => sm.attcker);
+            Enemy enemy = host.Do(() => AddEnemy(sm, new Vector2(900, 300)));
+            host.Do(() => new BubbleShieldGenerator(1, sm.spriteTexture.T_bubbleShield) { Owner = enemy }.EnemyFire(sm, sm.soundManager));
+            Run(sm, 12);
+            int enemyHP = host.Do(() => enemy.HealthPoints);
+
+            host.Do(() => AddShot(sm, attacker, enemy.MaxHealthPoints * 3, enemy.position));
+            Run(sm, 2);
+            Assert.Equal(enemyHP, host.Do(() => enemy.HealthPoints));
+            Assert.Empty(host.Do(() => sm.GameElements.ToList()));
+
+            host.Do(() => AddShot(sm, attacker, 100, enemy.position));
+            Run(sm, 2);
+            Assert.Equal(enemyHP - 100, host.Do(() => enemy.HealthPoints));
+        }
+
+        [Fact]
+        public void ASelnetecMergesWithOneFentelorIntoOneTwinBladesWhileASecondFentelorWaits()
+        {
+            SpriteManagerType sm = Start(typeof(Attacker), 1);
+            host.Do(() =>
+            {
+                Selnetec selnetec = new Selnetec(sm.spriteTexture.T_SelnetecBody, sm.spriteTexture.T_QuadSuperWeapon, sm.spriteTexture.T_SelnetecWings);
+                sm.EnemySprites.Add(selnetec);
+                for (int i = 0; i < 2; i++)
+                    sm.EnemySprites.Add(new Fentelor(sm.spriteTexture.T_FentelorBody, sm.spriteTexture.T_FentelorWings, selnetec) { requestMerge = true });
+                sm.Update(Tick);
+                Assert.Single(sm.EnemySprites.OfType<TwinBlades>());
+                Assert.Single(sm.EnemySprites.OfType<Fentelor>());
+            });
+        }
+
+        [Fact]
+        public void APlayersPanelWithoutAFontDrawsItsBarsAndNoText()
+        {
+            SpriteManagerType sm = Start(typeof(Attacker), 1);
+            host.Do(() =>
+            {
+                HUD h = sm.hud1;
+                HUD bare = new HUD(h.bars, h.healthBar1, h.healthBar2, h.nanoBar1, h.nanoBar2, h.XPbar1, h.XPbar2, h.pictureBase,
+                    h.avatar, h.weaponSelection, h.EquipedWeapon, h.bloodStrap, PlayerIndex.One, null);
+                SpriteBatch batch = new SpriteBatch(host.GraphicsDevice);
+                batch.Begin();
+                bare.Draw(batch, Tick);
+                batch.End();
+            });
         }
 
         #endregion

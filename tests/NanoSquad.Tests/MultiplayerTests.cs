@@ -221,6 +221,28 @@ namespace NanoSquad.Tests
         }
 
         [Fact]
+        public void OnePlayersQuadHealsAHurtPilotBesideAFullAttackerAndAfterItsDeathThePlayerComesBack()
+        {
+            SpriteManagerClass sm = Play(1);
+            host.Frames(2);
+            host.KeyDown(Keys.S);
+            host.Until(() => sm.PlayerSprites.Any(s => s is QuadAircraft), 60);
+            host.KeyUp(Keys.S);
+            QuadAircraft quad = host.Do(() => sm.PlayerSprites.OfType<QuadAircraft>().Single());
+
+            // The heal every 120 frames gives the only hurt pilot a tenth of the quad's health.
+            host.Do(() => { sm.defender.HealthPoints = 1; quad.counter = 119; });
+            host.Frames(2);
+            Assert.True(host.Do(() => sm.defender.HealthPoints >= quad.MaxHealthPoints / 10));
+
+            // Only the pilot in play goes on the dead list, so the lone player respawns.
+            ShootDown(sm, quad);
+            host.Until(() => !sm.PlayerSprites.Contains(quad), 60);
+            Assert.True(host.Do(() => sm.DeadPlayerAircraft.SequenceEqual(new PlayerAircraft[] { sm.attcker })));
+            host.Until(() => sm.PlayerSprites.Contains(sm.attcker), 400);
+        }
+
+        [Fact]
         public void UnpluggingAPadInPlayPausesWithItsNumber()
         {
             using (VirtualPads pads = new VirtualPads(host, 2))

@@ -416,7 +416,7 @@ namespace NanoSquad.ControlledSprites
                             {
 
 
-                                if (rifle3.scale >= 1.5f)
+                                if (rifle3.scale >= 1f)
                                 {
                                     spriteManager.PlayerShots.Remove(rifle3);
                                     rifle3.alive = true;

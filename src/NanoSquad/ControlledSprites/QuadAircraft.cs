@@ -41,6 +41,7 @@ namespace NanoSquad.ControlledSprites
             rotateable = true;
             scale = 1.0f;
             position = (a.position + b.position + c.position + d.position) / 4;
+            a.position = b.position = c.position = d.position = position;
             // Flagging the pilots as merged stops their own movement and nano regen while fused.
             a.merged = b.merged = c.merged = d.merged = true;
             Vector2[] list1, list2;
@@ -243,7 +244,7 @@ namespace NanoSquad.ControlledSprites
             float percentageC = (float)c.HealthPoints / (a.HealthPoints + b.HealthPoints + c.HealthPoints + d.HealthPoints);
             float percentageD = (float)d.HealthPoints / (a.HealthPoints + b.HealthPoints + c.HealthPoints + d.HealthPoints);
 
-            if (healthIncreased && a.HealthPoints != a.MaxHealthPoints)
+            if (healthIncreased && HealthPoints != MaxHealthPoints)
             {
                 // On healing the increase is split by missing health, e.g. pilots missing 300 and
                 // 100 of a 400 heal get 300 and 100.

@@ -34,7 +34,7 @@ namespace NanoSquad.ControlledSprites
             Removeable = false;
             spriteEffect = SpriteEffects.FlipHorizontally;
 
-            listOfRelativeTriangles.Add(new Vector2[] {new Vector2(0,12), new Vector2(0,6), new Vector2(0,-6) });
+            listOfRelativeTriangles.Add(new Vector2[] {new Vector2(12,0), new Vector2(0,6), new Vector2(0,-6) });
             listOfTriangles.Add(new Vector2[] { Vector2.Zero, Vector2.Zero, Vector2.Zero });
             
 

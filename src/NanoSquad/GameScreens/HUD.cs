@@ -207,6 +207,9 @@ namespace NanoSquad.GameScreens
                 }
             }
 
+            if (font == null)
+                return;
+
             // Score text is drawn without an origin, so it grows rightward from its anchor.
             spriteBatch.DrawString(font, this.Score.ToString(), (this.position + new Vector2(134, 70)), new Color(0, 0, 0) * opacity, 0.0f, Vector2.Zero, 0.6f, SpriteEffects.None, 1);
             spriteBatch.DrawString(font, this.Score.ToString(), (this.position + new Vector2(136, 70)), new Color(0, 0, 0) * opacity, 0.0f, Vector2.Zero, 0.6f, SpriteEffects.None, 1);

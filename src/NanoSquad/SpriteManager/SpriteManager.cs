@@ -826,7 +826,7 @@ namespace NanoSquad.SpriteManager
                     {
                         foreach (PlayerAircraft p in DeadPlayerAircraft)
                         {
-                            if ((int)p.playerIndex == PI)
+                            if ((int)p.playerIndex == PI && LifePool > 0)
                             {
                                 p.SetHP(p.MaxHealthPoints);
                                 p.SetNP(p.MaxNanoPoints);
@@ -1185,10 +1185,10 @@ namespace NanoSquad.SpriteManager
                                     }
                                 }
                             }
-                            // Enemy HP is only lowered here and never reset, so later shots that
-                            // overlap in the same frame can call KillEnemy again on an enemy that
-                            // is already dead.
-                            if (enemy.HealthPoints <= 0)
+                            // Enemy HP is only lowered here and never reset; KillEnemy clears
+                            // alive, so a later shot that overlaps it in the same frame does not
+                            // kill it again.
+                            if (enemy.HealthPoints <= 0 && enemy.alive)
                             {
                                 KillEnemy(enemy, playerShot);
                             }
@@ -1303,8 +1303,8 @@ namespace NanoSquad.SpriteManager
             #region Merging Enemies
 
             // Each Fentelor and Selnetec pair is examined only once, with the Selnetec as enemy1, so one
-            // TwinBlades is made per pair per frame. A Fentelor or Selnetec close to more than one
-            // partner can join more than one twin in the same frame.
+            // TwinBlades is made per pair per frame. A merged half is no longer alive, so it joins
+            // no second twin in the same frame.
             foreach (Enemy enemy1 in EnemySprites)
             {
                 if (enemy1 is Fentelor || enemy1 is Selnetec)
@@ -1321,10 +1321,11 @@ namespace NanoSquad.SpriteManager
                                     Selnetec selnetec = (Selnetec)enemy1;
                                     if (fentelor.requestMerge || selnetec.requestMerge)
                                     {
-                                        // The request flags are not cleared here; alive is cleared
-                                        // later when the pair is removed at the end of the frame.
+                                        // The request flags are cleared by TwinBlades; alive is cleared
+                                        // here, before the pair is removed at the end of the frame.
                                         if (selnetec.alive && fentelor.alive)
                                         {
+                                            selnetec.alive = fentelor.alive = false;
                                             ToBeRemovedSprites.Add(fentelor);
                                             smoke.AddParticles(fentelor.position);
                                             ToBeRemovedSprites.Add(selnetec);
@@ -1480,7 +1481,6 @@ namespace NanoSquad.SpriteManager
 
                 #region Enemy Shield
 
-                // Destroyed enemy shields do not clear Owner.isShield, unlike player shields.
                 if (GE.Owner is Enemy)
                 {
                     foreach (Sprite pShot in PlayerShots)
@@ -1520,6 +1520,7 @@ namespace NanoSquad.SpriteManager
                             {
                                 ToBeRemovedSprites.Add(GE);
                                 GE.alive = false;
+                                GE.Owner.isShield = false;
                                 smoke.AddParticles(GE.position);
                                 explosion.AddParticles(GE.position);
                                 if (((Shots)pShot).Removeable)
@@ -1610,14 +1611,19 @@ namespace NanoSquad.SpriteManager
                 ((QuadAircraft)aircraft).b.NumberOfDeaths++;
                 ((QuadAircraft)aircraft).c.NumberOfDeaths++;
                 ((QuadAircraft)aircraft).d.NumberOfDeaths++;
-                // The quad's four parts are added only when the dead list is empty; otherwise none
-                // of them can respawn through it.
+                // The quad's parts in play are added only when the dead list is empty; otherwise
+                // none of them can respawn through it. Parts of players not in the game stay out,
+                // as they do when the quad splits.
                 if (DeadPlayerAircraft.Count == 0)
                 {
-                    DeadPlayerAircraft.Add(((QuadAircraft)aircraft).a);
-                    DeadPlayerAircraft.Add(((QuadAircraft)aircraft).b);
-                    DeadPlayerAircraft.Add(((QuadAircraft)aircraft).c);
-                    DeadPlayerAircraft.Add(((QuadAircraft)aircraft).d);
+                    if (((QuadAircraft)aircraft).a.isActive)
+                        DeadPlayerAircraft.Add(((QuadAircraft)aircraft).a);
+                    if (((QuadAircraft)aircraft).b.isActive)
+                        DeadPlayerAircraft.Add(((QuadAircraft)aircraft).b);
+                    if (((QuadAircraft)aircraft).c.isActive)
+                        DeadPlayerAircraft.Add(((QuadAircraft)aircraft).c);
+                    if (((QuadAircraft)aircraft).d.isActive)
+                        DeadPlayerAircraft.Add(((QuadAircraft)aircraft).d);
                 }
             }
 
