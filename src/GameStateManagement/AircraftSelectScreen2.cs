@@ -235,8 +235,10 @@ namespace GameStateManagement
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
             // Back on player one's pad also cancels this screen, once per press: the previous
-            // state must show the button up.
-            if (GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.Back) && pgps.IsButtonUp(Buttons.Back))
+            // state must show the button up. Only while this screen had the focus last frame and
+            // still has it, so a screen above it takes that press alone.
+            if (IsActive && !otherScreenHasFocus &&
+                GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.Back) && pgps.IsButtonUp(Buttons.Back))
             {
                 OnCancel(PlayerIndex.One);
             }

@@ -218,8 +218,10 @@ namespace GameStateManagement
 
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
-            // Only player one's Back is watched here, edge-detected against pgps.
-            if (GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.Back) && pgps.IsButtonUp(Buttons.Back))
+            // Only player one's Back is watched here, edge-detected against pgps, and only while
+            // this screen had the focus last frame and still has it.
+            if (IsActive && !otherScreenHasFocus &&
+                GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.Back) && pgps.IsButtonUp(Buttons.Back))
             {
                 OnCancel(PlayerIndex.One);
             }

@@ -211,8 +211,10 @@ namespace GameStateManagement
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
             // Back on pad one counts only on the frame it goes from up to down; holding it does
-            // not cancel again.
-            if (GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.Back) &&
+            // not cancel again. Only while this screen had the focus last frame and still has it,
+            // so stage select above it takes that press alone.
+            if (IsActive && !otherScreenHasFocus &&
+                GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.Back) &&
                 this.pgps.IsButtonUp(Buttons.Back))
             {
                 OnCancel(PlayerIndex.One);

@@ -419,6 +419,50 @@ namespace NanoSquad.Tests
             }
         }
 
+        [Fact]
+        public void PadOnesBackCancelsOnlyTheAircraftSelectScreenInFront()
+        {
+            // The craft art of these screens has no placeholder, so they run undrawn.
+            host.Do(() => host.Screens.Visible = false);
+            try
+            {
+                using (VirtualPads pads = new VirtualPads(host, 4))
+                {
+                    host.Do(() =>
+                    {
+                        GameData.clearAll();
+                        GameData.numberOfPlayers = 4;
+                        GameData.attakerSelected = true;
+                        GameData.AttakerPlayerIndex = PlayerIndex.One;
+                    });
+                    Show(() => new AircraftSelectScreen2(Sound), PlayerIndex.Two);
+                    pads.Press(PlayerIndex.Two, Buttons.A);
+                    pads.Press(PlayerIndex.Three, Buttons.A);
+
+                    // The fourth player's screen is in front: Back leaves it and frees player three's Hunter only.
+                    pads.Press(PlayerIndex.One, Buttons.Back);
+                    host.Until(() => !host.Screens.GetScreens().OfType<AircraftSelectScreen4>().Any(), 60);
+                    Assert.IsType<AircraftSelectScreen3>(Top());
+                    Assert.Equal(new[] { true, true, false },
+                        host.Do(() => new[] { GameData.attakerSelected, GameData.defenderSelected, GameData.hunterSelected }));
+
+                    // Stage select in front takes Back for itself; the aircraft screens and picks beneath stay.
+                    pads.Press(PlayerIndex.Three, Buttons.A);
+                    pads.Press(PlayerIndex.Four, Buttons.A);
+                    Assert.IsType<StageSelectScreen>(Top());
+                    pads.Press(PlayerIndex.One, Buttons.Back);
+                    Assert.Equal(3, host.Do(() => host.Screens.GetScreens()
+                        .Count(s => s.GetType().Name.StartsWith("AircraftSelectScreen") && !s.IsExiting)));
+                    Assert.True(host.Do(() => GameData.attakerSelected && GameData.defenderSelected
+                        && GameData.hunterSelected && GameData.speederSelected));
+                }
+            }
+            finally
+            {
+                host.Do(() => { host.ShowOnly(new BackgroundScreen()); host.Screens.Visible = true; });
+            }
+        }
+
         #endregion
     }
 }
