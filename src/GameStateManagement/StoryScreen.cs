@@ -156,8 +156,10 @@ namespace GameStateManagement
         {
             // ControllingPlayer.Value throws when no controlling player is set, so this screen
             // needs one. Start on that pad jumps to gameplay from any entry, except in the final
-            // story, which leads on to the credits instead.
-            if (!(this is StoryFinal) && GamePad.GetState(ControllingPlayer.Value).IsButtonDown(Buttons.Start))
+            // story, which leads on to the credits instead. Only while this screen had the focus
+            // last frame and still has it: not again while it fades out, nor while covered.
+            if (!(this is StoryFinal) && IsActive && !otherScreenHasFocus &&
+                GamePad.GetState(ControllingPlayer.Value).IsButtonDown(Buttons.Start))
             {
                 LoadingScreen.Load(ScreenManager, true, ControllingPlayer, new GameplayScreen());
             }

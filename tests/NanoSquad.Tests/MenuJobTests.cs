@@ -463,6 +463,22 @@ namespace NanoSquad.Tests
             }
         }
 
+        [Fact]
+        public void StartHeldOnAStoryLoadsPlayOnce()
+        {
+            Show(() => new Story0(Sound), PlayerIndex.One);
+            using (VirtualPads pads = new VirtualPads(host, 1))
+            {
+                pads.Down(PlayerIndex.One, Buttons.Start);
+                host.Until(() => host.Screens.GetScreens().Last() is LoadingScreen, 60);
+                GameScreen loading = Top();
+                Updates(10);
+                pads.Up(PlayerIndex.One, Buttons.Start);
+                Assert.Same(loading, Top());
+                host.Do(() => host.ShowOnly(new BackgroundScreen()));
+            }
+        }
+
         #endregion
     }
 }
