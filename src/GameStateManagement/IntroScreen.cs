@@ -81,9 +81,9 @@ ScreenManager.Game.Content.Load<SpriteFont>(@"Fonts\MenuFont");
             ScreenManager.Game.Content.Load<SpriteFont>(@"Fonts\MenuFont2");
             ScreenManager.SpriteBatch.Begin();
             if (GameData.forXbox)
-            ScreenManager.SpriteBatch.Draw(logo, new Vector2(600, 400), new Rectangle(0, 0, logo.Width, logo.Height), new Color(255, 255, 255) * alpha, 0, new Vector2(logo.Height, logo.Width) / 2, 1f, SpriteEffects.None, 0.99f);
+            ScreenManager.SpriteBatch.Draw(logo, new Vector2(600, 400), new Rectangle(0, 0, logo.Width, logo.Height), new Color(255, 255, 255) * alpha, 0, new Vector2(logo.Width, logo.Height) / 2, 1f, SpriteEffects.None, 0.99f);
             else
-            ScreenManager.SpriteBatch.Draw(logo, new Vector2(640, 300), new Rectangle(0, 0, logo.Width, logo.Height), new Color(255, 255, 255) * alpha, 0, new Vector2(logo.Height, logo.Width) / 2, 1f, SpriteEffects.None, 0.99f);
+            ScreenManager.SpriteBatch.Draw(logo, new Vector2(640, 300), new Rectangle(0, 0, logo.Width, logo.Height), new Color(255, 255, 255) * alpha, 0, new Vector2(logo.Width, logo.Height) / 2, 1f, SpriteEffects.None, 0.99f);
             ArabicLocalization.XNAArabicSupport.CorrectArabicString("ملاحظة: للمتعة القصوى، من الأفضل أن تلعب بأربعة لاعبين.");
             ScreenManager.SpriteBatch.End();
             base.Draw(gameTime);

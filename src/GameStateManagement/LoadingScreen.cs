@@ -115,7 +115,7 @@ namespace GameStateManagement
             spriteBatch.Draw(LoadingCircle,
                                new Vector2(SystemSetting.WIDTH_RES / 2, SystemSetting.HEIGHT_RES / 2), null,
                                Color.White, circleRotation,
-                               new Vector2(LoadingCircle.Height / 2, LoadingCircle.Width / 2), 1f,
+                               new Vector2(LoadingCircle.Width / 2, LoadingCircle.Height / 2), 1f,
                                (SpriteEffects)0, 0);
             // Xbox builds draw the text "Loading" in place of the image.
             if (!GameData.forXbox)
@@ -123,7 +123,7 @@ namespace GameStateManagement
                 spriteBatch.Draw(NowLoading,
                                   new Vector2(SystemSetting.WIDTH_RES / 2, SystemSetting.HEIGHT_RES / 2), null,
                                   Color.White, 0f,
-                                  new Vector2(NowLoading.Height / 2, NowLoading.Width / 2), 1f,
+                                  new Vector2(NowLoading.Width / 2, NowLoading.Height / 2), 1f,
                                   (SpriteEffects)0, 0);
             }
 
