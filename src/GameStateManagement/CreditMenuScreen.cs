@@ -22,9 +22,10 @@ namespace GameStateManagement
         }
         void EntrySelected(object sender, PlayerIndexEventArgs e)
         {
-            // Background is added first, so the main menu draws over it.
+            // Background is added first, so the main menu draws over it; the credits then leave.
             ScreenManager.AddScreen(new BackgroundScreen(), null);
             ScreenManager.AddScreen(new MainMenuScreen(soundManager), null);
+            ExitScreen();
         }
         /// <summary>
         /// Empty on purpose, so cancel does not leave the credits.
