@@ -224,6 +224,33 @@ namespace NanoSquad.Tests
             });
         }
 
+        [Fact]
+        public void EachEnemyClonesToANewSpriteOfItsOwnType()
+        {
+            host.Do(() =>
+            {
+                var t = host.NanoGame.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Sprites\Clouds");
+                Selnetec selnetec = new Selnetec(t, t, t);
+                Fentelor fentelor = new Fentelor(t, t, selnetec);
+                Sprite[] enemies =
+                {
+                    new Wings(t), new RocketLauncher(t), new Cell(t), new Kamikaze(t), new FinalBoss(t, t, t, t, t),
+                    new FinalBoss2(t, t, t, t, t), selnetec, fentelor, new TwinBlades(t, t, selnetec, fentelor),
+                    new FinalBossCanon(t), new Shadow(t), new ArmoredTank(t, t), new MonsterTankCannon(t), new Boss1(t),
+                    new Boss2(t, t, t, t), new TankRifle(t), new TankCannon(t), new Helicopter(t, t), new MonsterTank(t, t),
+                    new BossCell(t), new FinalBossMachineGun(t), new FinalBossCarpet(t), new FinalBossRocketLauncher(t),
+                    new ArmoredTankCannon(t), new FollowerEnemy(t),
+                };
+                // Each class supplies its own Clone, a fresh copy built through its own constructor.
+                foreach (Sprite enemy in enemies)
+                {
+                    Sprite clone = enemy.Clone();
+                    Assert.NotSame(enemy, clone);
+                    Assert.IsType(enemy.GetType(), clone);
+                }
+            });
+        }
+
         #endregion
     }
 }

@@ -74,7 +74,7 @@ namespace NanoSquad.AutomatedSprites
 
         public override SpriteManager.Sprite Clone()
         {
-            SREnemy DaMonsterTank = new SREnemy(this.texture);
+            ArmoredTank DaMonsterTank = new ArmoredTank(this.texture, this.monsterTankCannon.texture);
             return DaMonsterTank;
         }
 

@@ -22,11 +22,11 @@ namespace NanoSquad.AutomatedSprites
             center = new Vector2(texture.Width / 4, texture.Height / 2);
         }
         /// <summary>
-        /// Clone a SR to be a base for any further SR.
+        /// Clone a cannon to be a base for any further cannon.
         /// </summary>
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new ArmoredTankCannon(texture);
         }
 
         public void LoadShotsOnce(SpriteManager.SpriteManager spriteManager)

@@ -64,7 +64,7 @@ namespace NanoSquad.AutomatedSprites
 
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new Boss1(texture);
         }
 
         public void LoadShotsOnce(SpriteManager.SpriteManager spriteManager)

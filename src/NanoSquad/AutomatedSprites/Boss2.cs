@@ -96,7 +96,7 @@ namespace NanoSquad.AutomatedSprites
         #region Methods (4)
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new Boss2(texture, bossWeapons[0].texture, bossWeapons[4].texture, bossWeapons[9].texture);
         }
         public void LoadShotsOnce(SpriteManager spriteManager)
         {

@@ -45,7 +45,7 @@ namespace NanoSquad.AutomatedSprites
         //and returns the clone
         public override Sprite Clone()
         {
-            return new SREnemy(this.texture);
+            return new Cell(this.texture);
         }
 
         /// <summary>

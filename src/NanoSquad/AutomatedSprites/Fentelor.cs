@@ -77,7 +77,7 @@ namespace NanoSquad.AutomatedSprites
         
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new Fentelor(texture, wings.texture, selnetec);
         }
 
         public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
@@ -152,7 +152,7 @@ namespace NanoSquad.AutomatedSprites
 
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new MonsterTank(texture, monsterTankCannon.texture);
         }
 
         public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
@@ -272,7 +272,7 @@ namespace NanoSquad.AutomatedSprites
         }
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new BossCell(texture);
         }
         public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
         {

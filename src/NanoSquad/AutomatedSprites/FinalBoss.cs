@@ -106,11 +106,11 @@ namespace NanoSquad.AutomatedSprites
 
         }
         /// <summary>
-        /// Clone a SR to be a base for any further SR.
+        /// Clone a boss to be a base for any further boss.
         /// </summary>
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new FinalBoss(texture, bossWeapons[9].texture, bossWeapons[3].texture, bossWeapons[7].texture, bossWeapons[0].texture);
         }
 
         private bool loaded;

@@ -111,7 +111,7 @@ namespace NanoSquad.AutomatedSprites
         }
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new FinalBoss2(texture, bossWeapons[9].texture, bossWeapons[3].texture, bossWeapons[7].texture, bossWeapons[0].texture);
         }
         public void LoadShotsOnce(SpriteManager.SpriteManager spriteManager)
         {

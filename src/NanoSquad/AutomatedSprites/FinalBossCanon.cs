@@ -50,7 +50,7 @@ namespace NanoSquad.AutomatedSprites
 
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new FinalBossCanon(texture);
         }
 
         /// <summary>

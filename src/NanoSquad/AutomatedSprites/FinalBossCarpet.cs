@@ -47,7 +47,7 @@ namespace NanoSquad.AutomatedSprites
 
         public override SpriteManager.Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new FinalBossCarpet(texture);
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace NanoSquad.AutomatedSprites
 
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new FinalBossMachineGun(texture);
         }
 
         public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, NanoSquad.SoundManager.SoundManager soundManager)

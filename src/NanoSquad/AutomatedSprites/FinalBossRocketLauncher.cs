@@ -40,7 +40,7 @@ namespace NanoSquad.AutomatedSprites
 
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new FinalBossRocketLauncher(texture);
         }
         
         /// <summary>

@@ -50,8 +50,7 @@ namespace NanoSquad.AutomatedSprites
         //and returns the clone
         public override Sprite Clone()
         {
-            // Returns an SREnemy with the same texture, not a FollowerEnemy.
-            return new SREnemy(this.texture);
+            return new FollowerEnemy(this.texture);
         }
 
         public override void Update(GameTime gameTime, 

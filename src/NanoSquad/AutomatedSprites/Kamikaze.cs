@@ -48,7 +48,7 @@ namespace NanoSquad.AutomatedSprites
         //and returns the clone
         public override Sprite Clone()
         {
-            return new SREnemy(this.texture);
+            return new Kamikaze(this.texture);
         }
 
         public override void Update(GameTime gameTime, 

@@ -44,7 +44,7 @@ namespace NanoSquad.AutomatedSprites
         /// <returns>EnemyFigher - return the new cloned boss sprite</returns>
         public override Sprite Clone()
         {
-            return (Sprite)new SREnemy(texture);
+            return (Sprite)new MonsterTankCannon(texture);
         }
 
         /// <summary>

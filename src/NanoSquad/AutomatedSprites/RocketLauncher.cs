@@ -43,7 +43,7 @@ namespace NanoSquad.AutomatedSprites
 
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new RocketLauncher(texture);
         }
         /// <summary>
         /// Built on first update because the rocket texture comes from the sprite manager.

@@ -75,7 +75,7 @@ namespace NanoSquad.AutomatedSprites
 
         public override Sprite Clone()
         {
-            return new SREnemy(texture);
+            return new Selnetec(texture, blade, wings.texture);
         }
 
         public void LoadShotsOnce(SpriteManager.SpriteManager spriteManager)

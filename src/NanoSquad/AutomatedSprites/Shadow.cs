@@ -108,7 +108,7 @@ namespace NanoSquad.AutomatedSprites
         /// <returns>EnemyFigher - return the new cloned boss sprite</returns>
         public override Sprite Clone()
         {
-            return (Sprite)new SREnemy(texture);
+            return (Sprite)new Shadow(texture);
         }
         /// <summary>
         /// Also links the HUD to this boss and loads the flame texture used by Draw.

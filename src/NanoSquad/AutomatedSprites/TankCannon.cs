@@ -58,7 +58,7 @@ namespace NanoSquad.AutomatedSprites
         /// <returns>EnemyFigher - return the new cloned boss sprite</returns>
         public override Sprite Clone()
         {
-            return (Sprite)new SREnemy(texture);
+            return (Sprite)new TankCannon(texture);
         }
         public void LoadShotsOnce(SpriteManager.SpriteManager spriteManager)
         {

@@ -156,8 +156,7 @@ namespace NanoSquad.AutomatedSprites
         /// <returns>EnemyFigher - return the new cloned boss sprite</returns>
         public override Sprite Clone()
         {
-            // Returns a new SREnemy rather than a copy of this boss.
-            return (Sprite)new SREnemy(texture);
+            return (Sprite)new TwinBlades(texture, wings.texture, selnetec, fentelor);
         }
         /// <summary>
         /// Splits the boss into its two halves: each is revived at full health and placed at the

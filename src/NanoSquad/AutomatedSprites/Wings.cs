@@ -28,7 +28,7 @@ namespace NanoSquad.AutomatedSprites
         //and returns the clone
         public override Sprite Clone()
         {
-            return new SREnemy(this.texture);
+            return new Wings(this.texture);
         }
 
         public void LoadShotsOnce(SpriteManager.SpriteManager spriteManager)
