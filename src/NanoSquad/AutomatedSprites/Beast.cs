@@ -100,10 +100,10 @@ namespace NanoSquad.AutomatedSprites
                 {
                     direction = TargetSprite.position - bodyPart[0].position;
                     direction.Normalize();
-                    // Atan only covers half the circle; adding π when X > 0 flips it to match the
-                    // backward movement. When X is 0, Y/X gives infinity or NaN.
+                    // Atan only covers half the circle; adding π when X >= 0 flips it to match the
+                    // backward movement. At X = 0, Y/X is ±infinity (Atan ±π/2); NaN if Y is 0 too.
                     targetRotation = (float)Math.Atan(direction.Y / direction.X);
-                    if ((direction.X > 0 && direction.Y < 0) || (direction.X > 0 && direction.Y > 0))
+                    if (direction.X >= 0)
                         targetRotation += (float)Math.PI;
                     bodyPart[0].SetTargetRotation(targetRotation);
                 }
@@ -190,8 +190,7 @@ namespace NanoSquad.AutomatedSprites
                 // lower maximum.
                 bp.HealthPoints = bp.MaxHealthPoints = bp.HealthPoints *level;
                 bp.Attack *= level;
-                // Copies the beast's own Level, which this override never sets.
-                bp.Level = this.Level;
+                bp.Level = level;
             }
         }
         #endregion
