@@ -75,7 +75,7 @@ namespace NanoSquad.AutomatedSprites
             }
             else
             {
-                this.velocity.X = -10;
+                this.velocity = new Vector2(-10, 0);
                 this.SetTargetRotation((float)Math.PI);
             }
 

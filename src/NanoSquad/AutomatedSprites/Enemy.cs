@@ -127,9 +127,9 @@ namespace NanoSquad.AutomatedSprites
 
             // Throttle the enemy shot sound.
 
-            if (spriteManager.numberOfEnemyShots == 0)
+            if (SoundEnabled && spriteManager.numberOfEnemyShots == 0)
             {
-                // The sound plays only when the shared counter has reached zero; setting it to 10
+                // Plays only when enabled and the shared counter has reached zero; setting it to 10
                 // mutes further shot sounds until whatever lowers it brings it back to zero.
                 soundManager.PlaySound("enm_shot_simple");
                 spriteManager.numberOfEnemyShots = 10;

@@ -181,7 +181,7 @@ namespace NanoSquad.AutomatedSprites
             spriteManager.smoke.AddParticles(selnetec.position);
             spriteManager.ToBeAddedSprites.Add((Sprite)fentelor);
             spriteManager.ToBeAddedSprites.Add((Sprite)fentelor.wings);
-            spriteManager.smoke.AddParticles(selnetec.position);
+            spriteManager.smoke.AddParticles(fentelor.position);
             // The HUD switches to the Fentelor half once the merged body is gone.
             spriteManager.bossHUD.boss = fentelor;
         }
