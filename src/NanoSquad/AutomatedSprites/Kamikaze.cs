@@ -48,7 +48,7 @@ namespace NanoSquad.AutomatedSprites
         //and returns the clone
         public override Sprite Clone()
         {
-            return new SREnemy(this.texture);
+            return new Kamikaze(this.texture);
         }
 
         public override void Update(GameTime gameTime, 
@@ -76,7 +76,7 @@ namespace NanoSquad.AutomatedSprites
             }
             else
             {
-                this.velocity.X = -10;
+                this.velocity = new Vector2(-10, 0);
                 this.SetTargetRotation((float)Math.PI);
             }
 

@@ -156,8 +156,7 @@ namespace NanoSquad.AutomatedSprites
         /// <returns>EnemyFigher - return the new cloned boss sprite</returns>
         public override Sprite Clone()
         {
-            // Returns a new SREnemy rather than a copy of this boss.
-            return (Sprite)new SREnemy(texture);
+            return (Sprite)new TwinBlades(texture, wings.texture, selnetec, fentelor);
         }
         /// <summary>
         /// Splits the boss into its two halves: each is revived at full health and placed at the
@@ -182,7 +181,7 @@ namespace NanoSquad.AutomatedSprites
             spriteManager.smoke.AddParticles(selnetec.position);
             spriteManager.ToBeAddedSprites.Add((Sprite)fentelor);
             spriteManager.ToBeAddedSprites.Add((Sprite)fentelor.wings);
-            spriteManager.smoke.AddParticles(selnetec.position);
+            spriteManager.smoke.AddParticles(fentelor.position);
             // The HUD switches to the Fentelor half once the merged body is gone.
             spriteManager.bossHUD.boss = fentelor;
         }
