@@ -19,7 +19,7 @@ namespace GameStateManagement
         /// Gamepad state of player one from the previous update, kept to detect a fresh press of
         /// Back rather than a held button.
         /// </summary>
-        GamePadState pgps;
+        GamePadState previousGamePadState;
 
         #region Initialization
 
@@ -238,12 +238,12 @@ namespace GameStateManagement
             // state must show the button up. Only while this screen had the focus last frame and
             // still has it, so a screen above it takes that press alone.
             if (IsActive && !otherScreenHasFocus &&
-                GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.Back) && pgps.IsButtonUp(Buttons.Back))
+                GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.Back) && previousGamePadState.IsButtonUp(Buttons.Back))
             {
                 OnCancel(PlayerIndex.One);
             }
             // Stored after the check so the next frame compares against this frame.
-            pgps = GamePad.GetState(PlayerIndex.One);
+            previousGamePadState = GamePad.GetState(PlayerIndex.One);
 
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
 

@@ -17,7 +17,7 @@ namespace GameStateManagement
         /// Pad state of player one from the previous frame, so Back fires once per press rather
         /// than every frame it is held.
         /// </summary>
-        GamePadState pgps;
+        GamePadState previousGamePadState;
 
         public AircraftSelectScreen3(NanoSquad.SoundManager.SoundManager soundManager)
             : base("Menu\\aircraft_menu3",soundManager)
@@ -218,15 +218,15 @@ namespace GameStateManagement
 
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
-            // Only player one's Back is watched here, edge-detected against pgps, and only while
+            // Only player one's Back is watched here, edge-detected against previousGamePadState, and only while
             // this screen had the focus last frame and still has it.
             if (IsActive && !otherScreenHasFocus &&
-                GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.Back) && pgps.IsButtonUp(Buttons.Back))
+                GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.Back) && previousGamePadState.IsButtonUp(Buttons.Back))
             {
                 OnCancel(PlayerIndex.One);
             }
             // Stored after the check so the next frame compares against this one.
-            pgps = GamePad.GetState(PlayerIndex.One);
+            previousGamePadState = GamePad.GetState(PlayerIndex.One);
 
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
         }

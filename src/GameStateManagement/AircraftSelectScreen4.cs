@@ -20,7 +20,7 @@ namespace GameStateManagement
         /// Last frame's state of pad one, so Update can catch the moment Back goes down instead of
         /// firing every frame it is held.
         /// </summary>
-        GamePadState pgps;
+        GamePadState previousGamePadState;
 
 
         /// <summary>
@@ -215,13 +215,13 @@ namespace GameStateManagement
             // so stage select above it takes that press alone.
             if (IsActive && !otherScreenHasFocus &&
                 GamePad.GetState(PlayerIndex.One).IsButtonDown(Buttons.Back) &&
-                this.pgps.IsButtonUp(Buttons.Back))
+                this.previousGamePadState.IsButtonUp(Buttons.Back))
             {
                 OnCancel(PlayerIndex.One);
             }
 
             // Saved after the check so the next frame compares against this one.
-            pgps = GamePad.GetState(PlayerIndex.One);
+            previousGamePadState = GamePad.GetState(PlayerIndex.One);
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
         }
 
