@@ -26,19 +26,19 @@ namespace GameStateManagement
         {
             // Create our menu entries.
 
-            String language = "";
+            String languageSuffix = "";
 
             // For English the "E" suffix selects the description textures; every other language
             // uses the names without the suffix.
             if (GameData.language == "en")
             {
-                language = "E";
+                languageSuffix = "E";
             }
 
-            CraftEntry speederCraftEntry = new CraftEntry(@"Menu\speeder", @"Menu\speeder2", @"Menu\SpeederPlane" + language);
-            CraftEntry hunterCraftEntry = new CraftEntry(@"Menu\hunter", @"Menu\hunter2", @"Menu\HunterPlane" + language);
-            CraftEntry attackerCraftEntry = new CraftEntry(@"Menu\attacker", @"Menu\attacker2", @"Menu\attakerPlane" + language);
-            CraftEntry defenderCraftEntry = new CraftEntry(@"Menu\defender", @"Menu\defender2", @"Menu\defenderPlane" + language);
+            CraftEntry speederCraftEntry = new CraftEntry(@"Menu\speeder", @"Menu\speeder2", @"Menu\SpeederPlane" + languageSuffix);
+            CraftEntry hunterCraftEntry = new CraftEntry(@"Menu\hunter", @"Menu\hunter2", @"Menu\HunterPlane" + languageSuffix);
+            CraftEntry attackerCraftEntry = new CraftEntry(@"Menu\attacker", @"Menu\attacker2", @"Menu\attakerPlane" + languageSuffix);
+            CraftEntry defenderCraftEntry = new CraftEntry(@"Menu\defender", @"Menu\defender2", @"Menu\defenderPlane" + languageSuffix);
             // Hook up menu event handlers.
             
 

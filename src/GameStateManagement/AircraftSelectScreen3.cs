@@ -26,49 +26,49 @@ namespace GameStateManagement
             CraftEntry speeder, hunter, attaker, defender;
             // Suffix appended to the description asset name; "E" picks the English variant, any
             // other language keeps the base asset.
-            string len = "";
+            string languageSuffix = "";
 
             if (NanoSquad.GameData.language == "en")
             {
-                len = "E";
+                languageSuffix = "E";
             }
 
             // A craft already taken by an earlier player gets the "3" textures for both states,
             // though the entry is then left out of the list below.
             if (NanoSquad.GameData.speederSelected == false)
             {
-                speeder = new CraftEntry("Menu\\speeder", "Menu\\speeder2", "Menu\\SpeederPlane" + len);
+                speeder = new CraftEntry("Menu\\speeder", "Menu\\speeder2", "Menu\\SpeederPlane" + languageSuffix);
             }
             else
             {
-                speeder = new CraftEntry("Menu\\speeder3", "Menu\\speeder3", "Menu\\SpeederPlane" + len);
+                speeder = new CraftEntry("Menu\\speeder3", "Menu\\speeder3", "Menu\\SpeederPlane" + languageSuffix);
             }
 
             if (NanoSquad.GameData.hunterSelected == false)
             {
-                hunter = new CraftEntry("Menu\\hunter", "Menu\\hunter2", "Menu\\HunterPlane" + len);
+                hunter = new CraftEntry("Menu\\hunter", "Menu\\hunter2", "Menu\\HunterPlane" + languageSuffix);
             }
             else
             {
-                hunter = new CraftEntry("Menu\\hunter3", "Menu\\hunter3", "Menu\\HunterPlane" + len);
+                hunter = new CraftEntry("Menu\\hunter3", "Menu\\hunter3", "Menu\\HunterPlane" + languageSuffix);
             }
 
             if (NanoSquad.GameData.attakerSelected == false)
             {
-                attaker = new CraftEntry("Menu\\attacker", "Menu\\attacker2", "Menu\\attakerPlane" + len);
+                attaker = new CraftEntry("Menu\\attacker", "Menu\\attacker2", "Menu\\attakerPlane" + languageSuffix);
             }
             else
             {
-                attaker = new CraftEntry("Menu\\attacker3", "Menu\\attacker3", "Menu\\attakerPlane" + len);
+                attaker = new CraftEntry("Menu\\attacker3", "Menu\\attacker3", "Menu\\attakerPlane" + languageSuffix);
             }
 
             if (NanoSquad.GameData.defenderSelected == false)
             {
-                defender = new CraftEntry("Menu\\defender", "Menu\\defender2", "Menu\\defenderPlane" + len);
+                defender = new CraftEntry("Menu\\defender", "Menu\\defender2", "Menu\\defenderPlane" + languageSuffix);
             }
             else
             {
-                defender = new CraftEntry("Menu\\defender3", "Menu\\defender3", "Menu\\defenderPlane" + len);
+                defender = new CraftEntry("Menu\\defender3", "Menu\\defender3", "Menu\\defenderPlane" + languageSuffix);
             }
 
             // Handlers are hooked before the entries are filtered, so hidden entries still hold

@@ -35,49 +35,49 @@ namespace GameStateManagement
 
             // Suffix added to each description asset name; stays empty for Arabic and becomes "E"
             // for English, so "Menu\\SpeederPlaneE" is the English version.
-            string e = "";
+            string languageSuffix = "";
             if (NanoSquad.GameData.language == "en")
             {
-                e = "E";
+                languageSuffix = "E";
             }
             // An aircraft already taken by an earlier player gets the "3" image for both states,
             // but such entries are never added to the menu below.
             if (!NanoSquad.GameData.speederSelected)
             {
-                speederCraftEntry = new CraftEntry("Menu\\speeder", "Menu\\speeder2", "Menu\\SpeederPlane" + e);
+                speederCraftEntry = new CraftEntry("Menu\\speeder", "Menu\\speeder2", "Menu\\SpeederPlane" + languageSuffix);
             }
             else
             {
-                speederCraftEntry = new CraftEntry("Menu\\speeder3", "Menu\\speeder3","Menu\\SpeederPlane" + e);
+                speederCraftEntry = new CraftEntry("Menu\\speeder3", "Menu\\speeder3","Menu\\SpeederPlane" + languageSuffix);
             }
 
             if (!NanoSquad.GameData.hunterSelected)
             {
 
-                hunterCraftEntry = new CraftEntry("Menu\\hunter", "Menu\\hunter2", "Menu\\HunterPlane" + e);
+                hunterCraftEntry = new CraftEntry("Menu\\hunter", "Menu\\hunter2", "Menu\\HunterPlane" + languageSuffix);
             }
             else
             {
-                hunterCraftEntry = new CraftEntry("Menu\\hunter3", "Menu\\hunter3","Menu\\HunterPlane"+e);
+                hunterCraftEntry = new CraftEntry("Menu\\hunter3", "Menu\\hunter3","Menu\\HunterPlane"+languageSuffix);
             }
 
             if (!NanoSquad.GameData.attakerSelected)
             {
-                attackerCraftEntry = new CraftEntry("Menu\\attacker", "Menu\\attacker2", "Menu\\attakerPlane"+e);
+                attackerCraftEntry = new CraftEntry("Menu\\attacker", "Menu\\attacker2", "Menu\\attakerPlane"+languageSuffix);
             }
             else
             {
-                attackerCraftEntry = new CraftEntry("Menu\\attacker3", "Menu\\attacker3", "Menu\\attakerPlane"+e);
+                attackerCraftEntry = new CraftEntry("Menu\\attacker3", "Menu\\attacker3", "Menu\\attakerPlane"+languageSuffix);
             }
 
             if (!NanoSquad.GameData.defenderSelected)
             {
                 
-            defenderCraftEntry = new CraftEntry("Menu\\defender", "Menu\\defender2", "Menu\\defenderPlane" + e);
+            defenderCraftEntry = new CraftEntry("Menu\\defender", "Menu\\defender2", "Menu\\defenderPlane" + languageSuffix);
             }
             else
             {
-                defenderCraftEntry = new CraftEntry("Menu\\defender3", "Menu\\defender3","Menu\\defenderPlane"+e);
+                defenderCraftEntry = new CraftEntry("Menu\\defender3", "Menu\\defender3","Menu\\defenderPlane"+languageSuffix);
             }
 
             //selecting player
