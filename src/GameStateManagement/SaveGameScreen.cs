@@ -40,17 +40,17 @@ namespace GameStateManagement
         {
             // Create the menu entries.
             this.soundManager = soundManager;
-            MenuEntryNew aboutEntry = new MenuEntryNew("Menu\\Yes2", "Menu\\Yes1","Yes");
+            MenuEntryNew yesEntry = new MenuEntryNew("Menu\\Yes2", "Menu\\Yes1","Yes");
             
-            MenuEntryNew helpEntry = new MenuEntryNew("Menu\\No2", "Menu\\No1", "No");
+            MenuEntryNew noEntry = new MenuEntryNew("Menu\\No2", "Menu\\No1", "No");
 
             // Hook up menu event handlers.
-            aboutEntry.Selected += YesSelected;
-            helpEntry.Selected += NoSelected;
+            yesEntry.Selected += YesSelected;
+            noEntry.Selected += NoSelected;
 
             // Add entries to the menu.
-            MenuEntries.Add(aboutEntry);
-            MenuEntries.Add(helpEntry);
+            MenuEntries.Add(yesEntry);
+            MenuEntries.Add(noEntry);
 
             // Stops rumble on all four pads so vibration from gameplay does not carry on under the
             // menu.
