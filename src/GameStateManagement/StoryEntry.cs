@@ -186,8 +186,8 @@ namespace GameStateManagement
             SpriteBatch spriteBatch = screenManager.SpriteBatch;
             ContentManager content = screenManager.Game.Content;
 
-            Color dummy;
-            dummy = isSelected ? Color.White : Color.White;
+            Color color;
+            color = isSelected ? Color.White : Color.White;
             // Assets are loaded on every Draw. ContentManager caches them, so repeat loads return
             // the already-loaded asset.
             box = content.Load<Texture2D>("blank");
@@ -275,7 +275,7 @@ namespace GameStateManagement
             }
 
             // Modify the alpha to fade out during transitions.
-            dummy = new Color(dummy.R, dummy.G, dummy.B,
+            color = new Color(color.R, color.G, color.B,
                                        screen.TransitionAlpha);
 
                 detailBox = content.Load<Texture2D>("Story\\TalkingBox");
@@ -293,17 +293,17 @@ namespace GameStateManagement
                  arabicFont,
                   730.0f);
 
-            spriteBatch.Draw(detailBox, new Vector2(100, 400), null, dummy, 0, Vector2.Zero, 1, SpriteEffects.None, 0);
+            spriteBatch.Draw(detailBox, new Vector2(100, 400), null, color, 0, Vector2.Zero, 1, SpriteEffects.None, 0);
 
             if (avatarListeningBox != null)
             {
-                spriteBatch.Draw(avatarListeningBox, new Vector2(100, 100), null, dummy, 0,
+                spriteBatch.Draw(avatarListeningBox, new Vector2(100, 100), null, color, 0,
                                                          Vector2.Zero, 0.75f, SpriteEffects.None, 0);
             }
 
 
 
-            spriteBatch.Draw(avatarTalkingBox, actualPosition, null, dummy, 0,
+            spriteBatch.Draw(avatarTalkingBox, actualPosition, null, color, 0,
                                                Vector2.Zero, scale, SpriteEffects.None, 0);
 
 
