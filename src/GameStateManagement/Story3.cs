@@ -24,146 +24,146 @@ namespace GameStateManagement
 
             // Entries are added in order, so their order here is the order the lines appear; the
             // second argument is passed as an empty string for every entry.
-            StoryEntry fullScale = new StoryEntry(NanoSquad.Text.Stage3.String01, "");
-            StoryEntries.Add(fullScale);
+            StoryEntry entry = new StoryEntry(NanoSquad.Text.Stage3.String01, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String02, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String02, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String03, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String03, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String04, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String04, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String05, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String05, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String06, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String06, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String07, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String07, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String08, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String08, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String09, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String09, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String10, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String10, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String11, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String11, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String12, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String12, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String13, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String13, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String14, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String14, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String15, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String15, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String16, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String16, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String17, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String17, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String18, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String18, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String19, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String19, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String20, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String20, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String21, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String21, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String22, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String22, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String23, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String23, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String24, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String24, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String25, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String25, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String26, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String26, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String27, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String27, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String28, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String28, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String29, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String29, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String30, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String30, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String31, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String31, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String32, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String32, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String33, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String33, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String34, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String34, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String35, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String35, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String36, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String36, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String37, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String37, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String38, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String38, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String39, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String39, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String40, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String40, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String41, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String41, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String42, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String42, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String43, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String43, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String44, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String44, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String45, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String45, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String46, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String46, "");
+            StoryEntries.Add(entry);
 
-            fullScale = new StoryEntry(NanoSquad.Text.Stage3.String47, "");
-            StoryEntries.Add(fullScale);
+            entry = new StoryEntry(NanoSquad.Text.Stage3.String47, "");
+            StoryEntries.Add(entry);
 
 
 
@@ -171,7 +171,7 @@ namespace GameStateManagement
             // Only the last entry has a handler, so selecting the final line adds the Story4
             // screen with the same sound manager; if entries are added after this one, the handler
             // must move to the new last entry.
-            fullScale.Selected += PlayGameMenuEntrySelected;
+            entry.Selected += PlayGameMenuEntrySelected;
         }
 
 
