@@ -100,73 +100,71 @@ namespace GameStateManagement
 
 
 
-            // The variable numbers run one ahead of the text keys from here on. The text keys are
-            // what set the order, and they run without a gap.
-            StoryEntry stage1String21 = new StoryEntry(Text.Stage1.String20, "");
+            StoryEntry stage1String20 = new StoryEntry(Text.Stage1.String20, "");
+            StoryEntries.Add(stage1String20);
+
+            StoryEntry stage1String21 = new StoryEntry(Text.Stage1.String21, "");
             StoryEntries.Add(stage1String21);
 
-            StoryEntry stage1String22 = new StoryEntry(Text.Stage1.String21, "");
+            StoryEntry stage1String22 = new StoryEntry(Text.Stage1.String22, "");
             StoryEntries.Add(stage1String22);
 
-            StoryEntry stage1String23 = new StoryEntry(Text.Stage1.String22, "");
+            StoryEntry stage1String23 = new StoryEntry(Text.Stage1.String23, "");
             StoryEntries.Add(stage1String23);
 
-            StoryEntry stage1String24 = new StoryEntry(Text.Stage1.String23, "");
+            StoryEntry stage1String24 = new StoryEntry(Text.Stage1.String24, "");
             StoryEntries.Add(stage1String24);
 
-            StoryEntry stage1String25 = new StoryEntry(Text.Stage1.String24, "");
+            StoryEntry stage1String25 = new StoryEntry(Text.Stage1.String25, "");
             StoryEntries.Add(stage1String25);
 
-            StoryEntry stage1String26 = new StoryEntry(Text.Stage1.String25, "");
+
+
+
+            StoryEntry stage1String26 = new StoryEntry(Text.Stage1.String26, "");
             StoryEntries.Add(stage1String26);
 
 
 
 
-            StoryEntry stage1String27 = new StoryEntry(Text.Stage1.String26, "");
+
+            StoryEntry stage1String27 = new StoryEntry(Text.Stage1.String27, "");
             StoryEntries.Add(stage1String27);
 
-
-
-
-
-            StoryEntry stage1String28 = new StoryEntry(Text.Stage1.String27, "");
+            StoryEntry stage1String28 = new StoryEntry(Text.Stage1.String28, "");
             StoryEntries.Add(stage1String28);
 
-            StoryEntry stage1String29 = new StoryEntry(Text.Stage1.String28, "");
+            StoryEntry stage1String29 = new StoryEntry(Text.Stage1.String29, "");
             StoryEntries.Add(stage1String29);
 
-            StoryEntry stage1String30 = new StoryEntry(Text.Stage1.String29, "");
+            StoryEntry stage1String30 = new StoryEntry(Text.Stage1.String30, "");
             StoryEntries.Add(stage1String30);
 
-            StoryEntry stage1String31 = new StoryEntry(Text.Stage1.String30, "");
+            StoryEntry stage1String31 = new StoryEntry(Text.Stage1.String31, "");
             StoryEntries.Add(stage1String31);
 
-            StoryEntry stage1String32 = new StoryEntry(Text.Stage1.String31, "");
+            StoryEntry stage1String32 = new StoryEntry(Text.Stage1.String32, "");
             StoryEntries.Add(stage1String32);
 
-            StoryEntry stage1String33 = new StoryEntry(Text.Stage1.String32, "");
+            StoryEntry stage1String33 = new StoryEntry(Text.Stage1.String33, "");
             StoryEntries.Add(stage1String33);
 
-            StoryEntry stage1String34 = new StoryEntry(Text.Stage1.String33, "");
+            StoryEntry stage1String34 = new StoryEntry(Text.Stage1.String34, "");
             StoryEntries.Add(stage1String34);
 
-            StoryEntry stage1String35 = new StoryEntry(Text.Stage1.String34, "");
+            StoryEntry stage1String35 = new StoryEntry(Text.Stage1.String35, "");
             StoryEntries.Add(stage1String35);
-
-            StoryEntry stage1String36 = new StoryEntry(Text.Stage1.String35, "");
-            StoryEntries.Add(stage1String36);
 
             // This must stay the last entry added, because choosing it is what leaves the story
             // and starts the stage.
-            StoryEntry stage1String37= new StoryEntry(Text.Stage1.String36, "");
-            StoryEntries.Add(stage1String37);
+            StoryEntry stage1String36= new StoryEntry(Text.Stage1.String36, "");
+            StoryEntries.Add(stage1String36);
 
 
 
 
             // Hook up menu event handlers.
-            stage1String37.Selected += PlayGameMenuEntrySelected;
+            stage1String36.Selected += PlayGameMenuEntrySelected;
         }
 
 
