@@ -239,7 +239,7 @@ namespace GameStateManagement
 
                 Vector2 pos = zeroPos + new Vector2(0, y);
 
-                float max = 1.00f;
+                float scale = 1.00f;
              
                 string a;
 
@@ -253,9 +253,9 @@ namespace GameStateManagement
                         pos = zeroPos + new Vector2(0, y);
 
                         if (a.StartsWith("*"))
-                            max = 1f;
+                            scale = 1f;
                         else
-                            max = 0.65f;
+                            scale = 0.65f;
 
                         // Faint copy at scale 10 behind each line, which gives a soft halo.
                         spriteBatch.DrawString(font, a, pos,
@@ -265,7 +265,7 @@ namespace GameStateManagement
 
                         spriteBatch.DrawString(font, a, pos,
                                 Color.White, 0,
-    font.MeasureString(a) / 2, max,
+    font.MeasureString(a) / 2, scale,
    (SpriteEffects)0, 0);
 
                         y += 50;
@@ -280,7 +280,7 @@ namespace GameStateManagement
                 y = -50;
 
                 pos = zeroPos + new Vector2(0, y);
-                max = 1;
+                scale = 1;
                 string e;
                 foreach (string _e in cridetsE)
                 {
@@ -288,9 +288,9 @@ namespace GameStateManagement
                     pos = zeroPos + new Vector2(0, y);
 
                     if (e.StartsWith("*"))
-                        max = 1f ;
+                        scale = 1f ;
                     else
-                        max = 0.65f ;
+                        scale = 0.65f ;
 
 
                     spriteBatch.DrawString(font, e, pos,
@@ -299,7 +299,7 @@ namespace GameStateManagement
         (SpriteEffects)0, 0);
                     spriteBatch.DrawString(font, e, pos, 
                         Color.White, 0,
-                        font.MeasureString(e) / 2, max,
+                        font.MeasureString(e) / 2, scale,
                         (SpriteEffects)0, 0);
 
                     y += 50;
