@@ -241,31 +241,31 @@ namespace GameStateManagement
 
                 float scale = 1.00f;
              
-                string a;
+                string shapedLine;
 
                 if (!GameData.forXbox)
                 {
-                    foreach (string _a in cridetsA)
+                    foreach (string line in cridetsA)
                     {
                         // Arabic text is passed through the localization helper before drawing,
                         // because SpriteFont draws characters as stored.
-                        a = ArabicLocalization.XNAArabicSupport.CorrectArabicString(_a);
+                        shapedLine = ArabicLocalization.XNAArabicSupport.CorrectArabicString(line);
                         pos = zeroPos + new Vector2(0, y);
 
-                        if (a.StartsWith("*"))
+                        if (shapedLine.StartsWith("*"))
                             scale = 1f;
                         else
                             scale = 0.65f;
 
                         // Faint copy at scale 10 behind each line, which gives a soft halo.
-                        spriteBatch.DrawString(font, a, pos,
+                        spriteBatch.DrawString(font, shapedLine, pos,
                                  new Color(255, 255, 255) * 0.004f, 0,
-    font.MeasureString(a) / 2, 10,
+    font.MeasureString(shapedLine) / 2, 10,
     (SpriteEffects)0, 0);
 
-                        spriteBatch.DrawString(font, a, pos,
+                        spriteBatch.DrawString(font, shapedLine, pos,
                                 Color.White, 0,
-    font.MeasureString(a) / 2, scale,
+    font.MeasureString(shapedLine) / 2, scale,
    (SpriteEffects)0, 0);
 
                         y += 50;
@@ -281,25 +281,23 @@ namespace GameStateManagement
 
                 pos = zeroPos + new Vector2(0, y);
                 scale = 1;
-                string e;
-                foreach (string _e in cridetsE)
+                foreach (string line in cridetsE)
                 {
-                    e = _e;
                     pos = zeroPos + new Vector2(0, y);
 
-                    if (e.StartsWith("*"))
+                    if (line.StartsWith("*"))
                         scale = 1f ;
                     else
                         scale = 0.65f ;
 
 
-                    spriteBatch.DrawString(font, e, pos,
+                    spriteBatch.DrawString(font, line, pos,
                              new Color(255,255,255)*0.004f, 0 ,
-                       font.MeasureString(e) / 2, 10,
+                       font.MeasureString(line) / 2, 10,
         (SpriteEffects)0, 0);
-                    spriteBatch.DrawString(font, e, pos, 
+                    spriteBatch.DrawString(font, line, pos, 
                         Color.White, 0,
-                        font.MeasureString(e) / 2, scale,
+                        font.MeasureString(line) / 2, scale,
                         (SpriteEffects)0, 0);
 
                     y += 50;
