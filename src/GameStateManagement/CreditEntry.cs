@@ -261,12 +261,12 @@ namespace GameStateManagement
                         spriteBatch.DrawString(font, shapedLine, pos,
                                  new Color(255, 255, 255) * 0.004f, 0,
     font.MeasureString(shapedLine) / 2, 10,
-    (SpriteEffects)0, 0);
+    SpriteEffects.None, 0);
 
                         spriteBatch.DrawString(font, shapedLine, pos,
                                 Color.White, 0,
     font.MeasureString(shapedLine) / 2, scale,
-   (SpriteEffects)0, 0);
+   SpriteEffects.None, 0);
 
                         y += 50;
                     }
@@ -294,11 +294,11 @@ namespace GameStateManagement
                     spriteBatch.DrawString(font, line, pos,
                              new Color(255,255,255)*0.004f, 0 ,
                        font.MeasureString(line) / 2, 10,
-        (SpriteEffects)0, 0);
+        SpriteEffects.None, 0);
                     spriteBatch.DrawString(font, line, pos, 
                         Color.White, 0,
                         font.MeasureString(line) / 2, scale,
-                        (SpriteEffects)0, 0);
+                        SpriteEffects.None, 0);
 
                     y += 50;
                 }
@@ -309,7 +309,7 @@ namespace GameStateManagement
            new Vector2(SystemSetting.WIDTH_RES / 2, pos.Y), null,
            Color.White, 0f,
            new Vector2(bg.Width / 2, 0), 1f,
-           (SpriteEffects)0, 0);
+           SpriteEffects.None, 0);
 
 
         }

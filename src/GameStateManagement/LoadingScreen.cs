@@ -116,7 +116,7 @@ namespace GameStateManagement
                                new Vector2(SystemSetting.WIDTH_RES / 2, SystemSetting.HEIGHT_RES / 2), null,
                                Color.White, circleRotation,
                                new Vector2(LoadingCircle.Width / 2, LoadingCircle.Height / 2), 1f,
-                               (SpriteEffects)0, 0);
+                               SpriteEffects.None, 0);
             // Xbox builds draw the text "Loading" in place of the image.
             if (!GameData.forXbox)
             {
@@ -124,14 +124,14 @@ namespace GameStateManagement
                                   new Vector2(SystemSetting.WIDTH_RES / 2, SystemSetting.HEIGHT_RES / 2), null,
                                   Color.White, 0f,
                                   new Vector2(NowLoading.Width / 2, NowLoading.Height / 2), 1f,
-                                  (SpriteEffects)0, 0);
+                                  SpriteEffects.None, 0);
             }
 
             if (GameData.forXbox)
             {
                 spriteBatch.DrawString(font, "Loading",
                new Vector2(SystemSetting.WIDTH_RES / 2, SystemSetting.HEIGHT_RES / 2), Color.White, 0f,
-               font.MeasureString("Loading") / 2, 0.65f, (SpriteEffects)0, 0);
+               font.MeasureString("Loading") / 2, 0.65f, SpriteEffects.None, 0);
             }
 
             spriteBatch.End();
