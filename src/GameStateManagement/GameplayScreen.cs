@@ -242,7 +242,7 @@ namespace GameStateManagement
                 throw new ArgumentNullException("input");
 
             // Look up inputs for each player.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < InputState.MaxInputs; i++)
             {
                 // Index i from 0 to 3 maps to PlayerIndex One to Four.
                 KeyboardState keyboardState = input.CurrentKeyboardStates[i];
