@@ -122,7 +122,7 @@ namespace GameStateManagement
 
             float scale = 1 + pulsate * 0.02f * selectionFade;
             // Modify the alpha to fade text out during transitions.
-            color = new Color(color.R, color.G, color.B, (int)screen.TransitionAlpha);
+            color = new Color(color.R, color.G, color.B, screen.TransitionAlpha);
 
             // Draw text, centered on the middle of each line.
             SpriteFont font = screenManager.Font;
