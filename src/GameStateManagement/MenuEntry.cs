@@ -130,8 +130,8 @@ namespace GameStateManagement
             Vector2 origin = font.MeasureString(text) / 2;
             // Box and text are both centred on position; the box is drawn at two thirds of the
             // text scale.
-            Vector2 orign2 = new Vector2(box.Width / 2, box.Height / 2);
-            spriteBatch.Draw(box,position,null,Color.White,0,orign2,scale/1.5f,SpriteEffects.None,0);
+            Vector2 boxOrigin = new Vector2(box.Width / 2, box.Height / 2);
+            spriteBatch.Draw(box,position,null,Color.White,0,boxOrigin,scale/1.5f,SpriteEffects.None,0);
             spriteBatch.DrawString(font, text, position, color, 0, origin, scale, SpriteEffects.None, 0);
         }
 
