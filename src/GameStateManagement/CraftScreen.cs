@@ -267,25 +267,25 @@ namespace GameStateManagement
             SpriteFont GameFont2 = ScreenManager.Game.Content.Load<SpriteFont>(
                                                      @"Fonts\MenuFont2");
 
-            Vector2 menuTitleOrigin = new Vector2(1000f, 150f);
+            Vector2 menuTitlePosition = new Vector2(1000f, 150f);
             Vector2 menuTitleMidpoint = font.MeasureString(menuTitle) / 2;
-            // The texture's origin is its centre, so menuTitleOrigin is where the title is
+            // The texture's origin is its centre, so menuTitlePosition is where the title is
             // centred.
-            Vector2 menuTitleOr = new Vector2(menuTitlebg.Width / 2, menuTitlebg.Height / 2);
+            Vector2 menuTitleOrigin = new Vector2(menuTitlebg.Width / 2, menuTitlebg.Height / 2);
 
             Color color = Color.White;
 
             // During transitions the title moves up by as much as 100 px.
-            menuTitleOrigin.Y -= transitionOffset * 100;
+            menuTitlePosition.Y -= transitionOffset * 100;
 
-            spriteBatch.Draw(menuTitlebg, menuTitleOrigin, null, Color.White,
-                        0f, menuTitleOr, 1f, SpriteEffects.None, 0);
+            spriteBatch.Draw(menuTitlebg, menuTitlePosition, null, Color.White,
+                        0f, menuTitleOrigin, 1f, SpriteEffects.None, 0);
 
             if (GameData.forXbox || GameData.language == "en")
             {
                 // The text is drawn at 0.65 scale, with its origin at its bottom edge.
                 spriteBatch.DrawString(GameFont2, alternative,
-                    menuTitleOrigin + new Vector2(-200, 35), Color.White, 0,
+                    menuTitlePosition + new Vector2(-200, 35), Color.White, 0,
                     new Vector2(0, GameFont2.MeasureString(alternative).Y), .65f, SpriteEffects.None, 0);
             }
 
