@@ -293,7 +293,7 @@ namespace GameStateManagement
             
             
             // The origin is the texture centre, so the title's middle lands at (1000, 150).
-            Vector2 popupCenter = new Vector2(menuTitlebg.Width / 2, menuTitlebg.Height / 2);
+            Vector2 titleCenter = new Vector2(menuTitlebg.Width / 2, menuTitlebg.Height / 2);
             
             Color color = Color.White;
 
@@ -303,7 +303,7 @@ namespace GameStateManagement
 
             spriteBatch.Draw(menuTitlebg, menutitle_position, null,
                  Color.White,
-                 0f, popupCenter, 1f, SpriteEffects.None, 0);
+                 0f, titleCenter, 1f, SpriteEffects.None, 0);
 
             if (GameData.forXbox || GameData.language == "en")
             {
