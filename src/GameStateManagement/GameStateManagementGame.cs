@@ -20,8 +20,8 @@ namespace GameStateManagement
 
             graphics = new GraphicsDeviceManager(this);
             // Asks for a 1280×720 back buffer; the device may not honour the preferred size.
-            graphics.PreferredBackBufferWidth = 1280;
-            graphics.PreferredBackBufferHeight = 720;
+            graphics.PreferredBackBufferWidth = NanoSquad.SystemSetting.WIDTH_RES;
+            graphics.PreferredBackBufferHeight = NanoSquad.SystemSetting.HEIGHT_RES;
     
             
             // Create the screen manager component.
