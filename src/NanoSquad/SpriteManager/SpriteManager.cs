@@ -26,7 +26,7 @@ namespace NanoSquad.SpriteManager
 
         // Counter
 
-        private int countter = new int();
+        private int playerHitCounter = new int();
 
         // Fonts
         public SpriteFont font;
@@ -1088,7 +1088,7 @@ namespace NanoSquad.SpriteManager
                         // completely; the shot is not used up.
                         if (!(attcker.isDashed || attcker.isShield || attcker.JustSpawned))
                         {
-                            countter++;
+                            playerHitCounter++;
                             attcker.SetHP(attcker.HealthPoints - enemy.AttackPower);
 
                             // A Kamikaze is always removed on contact, whatever its Removeable
