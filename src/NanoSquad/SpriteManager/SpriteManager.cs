@@ -1076,45 +1076,45 @@ namespace NanoSquad.SpriteManager
             #region Player Aircraft vs. Enemy
             // A player in this loop may already be queued for removal. KillPlayer runs only while
             // alive is true, so a second hit in the same frame cannot kill the player twice.
-            foreach (PlayerAircraft attcker in PlayerSprites)
+            foreach (PlayerAircraft player in PlayerSprites)
             {
-                foreach (Shots enemy in EnemyShots)
+                foreach (Shots enemyShot in EnemyShots)
                 {
-                    bool collision = IntersectionDetection(attcker, enemy);
+                    bool collision = IntersectionDetection(player, enemyShot);
 
                     if (collision)
                     {
                         // Dashing, shielded or just-spawned aircraft ignore enemy shots
                         // completely; the shot is not used up.
-                        if (!(attcker.isDashed || attcker.isShield || attcker.JustSpawned))
+                        if (!(player.isDashed || player.isShield || player.JustSpawned))
                         {
                             playerHitCounter++;
-                            attcker.SetHP(attcker.HealthPoints - enemy.AttackPower);
+                            player.SetHP(player.HealthPoints - enemyShot.AttackPower);
 
                             // A Kamikaze is always removed on contact, whatever its Removeable
                             // flag says.
-                            if (enemy is Kamikaze)
-                                ToBeRemovedSprites.Add(enemy);
+                            if (enemyShot is Kamikaze)
+                                ToBeRemovedSprites.Add(enemyShot);
 
-                            spark.AddParticles(enemy.position);
+                            spark.AddParticles(enemyShot.position);
 
-                            if (attcker.HealthPoints <= 0 && attcker.alive)
+                            if (player.HealthPoints <= 0 && player.alive)
                             {
-                                KillPlayer(attcker, enemy);
+                                KillPlayer(player, enemyShot);
                                 // The break leaves the shot loop because the player is dead and
                                 // queued for removal; further shots would hit it again this frame.
                                 break;
                             }
-                            else if (enemy.Removeable == true)
+                            else if (enemyShot.Removeable == true)
                             {
-                                ToBeRemovedSprites.Add(enemy);
+                                ToBeRemovedSprites.Add(enemyShot);
                             }
 
-                            attcker.green = 100;
-                            attcker.blue = 100;
+                            player.green = 100;
+                            player.blue = 100;
                             // The shot is marked dead even when it is not Removeable, so it stays
                             // in its list but no longer counts as alive.
-                            enemy.alive = false;
+                            enemyShot.alive = false;
                             // Both branches break, so each player takes at most one damaging hit
                             // per frame.
                             if (numberOfShieldSounds == 0)
@@ -1205,16 +1205,16 @@ namespace NanoSquad.SpriteManager
             #region Player vs. Player attacks
             // Each pair is seen twice, once as (a,b) and once as (b,a). The duo merge returns at
             // the first match, so it happens once per frame.
-            foreach (PlayerAircraft playerShot in PlayerSprites)
+            foreach (PlayerAircraft player in PlayerSprites)
             {
                 int numOfMergingReq = 0;
-                foreach (PlayerAircraft otherShot in PlayerSprites)
+                foreach (PlayerAircraft otherPlayer in PlayerSprites)
                 {
                     bool collision = false;
-                    if (playerShot != otherShot)
+                    if (player != otherPlayer)
                     {
-                        collision = IntersectionDetection(playerShot, otherShot);
-                        if (collision && playerShot.quadMergeRequested && otherShot.quadMergeRequested)
+                        collision = IntersectionDetection(player, otherPlayer);
+                        if (collision && player.quadMergeRequested && otherPlayer.quadMergeRequested)
                         {
                             numOfMergingReq++;
                         }
@@ -1223,17 +1223,17 @@ namespace NanoSquad.SpriteManager
 
                     // Both aircraft need more than 600 nano points; 600 is taken from each.
                     // Example: 700 and 650 leave 100 and 50.
-                    if (collision && playerShot.duoMergeRequested && otherShot.duoMergeRequested && (playerShot != otherShot) && playerShot.NanoPoints > 600 && otherShot.NanoPoints > 600)
+                    if (collision && player.duoMergeRequested && otherPlayer.duoMergeRequested && (player != otherPlayer) && player.NanoPoints > 600 && otherPlayer.NanoPoints > 600)
                     {
-                        ToBeAddedSprites.Add(new DuoMergeAircraft(DuoMergeAircraft.DesiredTexture(this, playerShot, otherShot), playerShot, otherShot));
-                        ToBeRemovedSprites.Add(playerShot);
-                        ToBeRemovedSprites.Add(otherShot);
-                        playerShot.SetNP(playerShot.NanoPoints - 600);
-                        otherShot.SetNP(otherShot.NanoPoints - 600);
-                        playerShot.merged = otherShot.merged = true;
-                        playerShot.mergedWith.Add(otherShot);
-                        otherShot.mergedWith.Add(playerShot);
-                        smoke.AddParticles((playerShot.position + otherShot.position) / 2);
+                        ToBeAddedSprites.Add(new DuoMergeAircraft(DuoMergeAircraft.DesiredTexture(this, player, otherPlayer), player, otherPlayer));
+                        ToBeRemovedSprites.Add(player);
+                        ToBeRemovedSprites.Add(otherPlayer);
+                        player.SetNP(player.NanoPoints - 600);
+                        otherPlayer.SetNP(otherPlayer.NanoPoints - 600);
+                        player.merged = otherPlayer.merged = true;
+                        player.mergedWith.Add(otherPlayer);
+                        otherPlayer.mergedWith.Add(player);
+                        smoke.AddParticles((player.position + otherPlayer.position) / 2);
                         // Returning here skips enemy merging, shield checks and HUD fading for
                         // this frame.
                         return;
@@ -1267,10 +1267,10 @@ namespace NanoSquad.SpriteManager
                             hunter.mergedWith.Add(defender);
                             hunter.mergedWith.Add(speed);
                             hunter.mergedWith.Add(attcker);
-                            smoke.AddParticles((playerShot.position + otherShot.position) / 2);
+                            smoke.AddParticles((player.position + otherPlayer.position) / 2);
                             return;
                         }
-                        else if (numOfMergingReq >= GameData.numberOfPlayers - 1 && quadHud.Score == 100 && GameData.numberOfPlayers == 1 && playerShot.quadMergeRequested)
+                        else if (numOfMergingReq >= GameData.numberOfPlayers - 1 && quadHud.Score == 100 && GameData.numberOfPlayers == 1 && player.quadMergeRequested)
                         {
                             quadHud.Score = 0;
                             ToBeAddedSprites.Add(new QuadAircraft(spriteTexture.T_QuadAircraft, attcker, defender, speed, hunter));
@@ -1291,7 +1291,7 @@ namespace NanoSquad.SpriteManager
                             hunter.mergedWith.Add(defender);
                             hunter.mergedWith.Add(speed);
                             hunter.mergedWith.Add(attcker);
-                            smoke.AddParticles((playerShot.position + otherShot.position) / 2);
+                            smoke.AddParticles((player.position + otherPlayer.position) / 2);
                             return;
                         }
                     }
