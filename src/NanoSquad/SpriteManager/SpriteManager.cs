@@ -1850,7 +1850,7 @@ namespace NanoSquad.SpriteManager
         {
             #region Get Types
 
-            bool rifleCheck1 =
+            bool isRound1 =
                 sprite1 is RepelShield ||
                 sprite1 is BubbleShield ||
                 sprite1 is MOAB ||
@@ -1860,7 +1860,7 @@ namespace NanoSquad.SpriteManager
                 sprite1 is ChargingRifle ||
                 sprite1 is Fanblade;
 
-            bool rifleCheck2 =
+            bool isRound2 =
                 sprite2 is RepelShield ||
                 sprite2 is BubbleShield ||
                 sprite2 is MOAB ||
@@ -1884,7 +1884,7 @@ namespace NanoSquad.SpriteManager
 
             // Two round sprites overlap when the distance between centres is less than the sum of
             // their radii.
-            if (rifleCheck1 && rifleCheck2)
+            if (isRound1 && isRound2)
             {
                 int x1 = (int)sprite1.position.X,
                     x2 = (int)sprite2.position.X,
@@ -1902,7 +1902,7 @@ namespace NanoSquad.SpriteManager
                     return false;
                 }
             }
-            else if (rifleCheck1)
+            else if (isRound1)
             {
                 if (cbCheck2)
                 {
@@ -1926,7 +1926,7 @@ namespace NanoSquad.SpriteManager
                 }
 
             }
-            else if (rifleCheck2)
+            else if (isRound2)
             {
                 if (cbCheck1)
                 {
