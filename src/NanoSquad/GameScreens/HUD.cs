@@ -301,17 +301,17 @@ namespace NanoSquad.GameScreens
         {
             // Integer maths multiplies before dividing, so 50 gives 6250/100 = 62 pixels to the
             // right of the empty position. Values outside 0–100 are not clamped.
-            this.targetHP = (int)(value * 125 / 100) + (int)this.MinHPposition.X;
+            this.targetHP = value * 125 / 100 + (int)this.MinHPposition.X;
         }
 
         public void setTargetNP(int value)
         {
-            this.targetNP = (int)(value * 125 / 100) + (int)this.MinNPposition.X;
+            this.targetNP = value * 125 / 100 + (int)this.MinNPposition.X;
         }
 
         public void setTargetXP(int value)
         {
-            this.targetXP = (int)(value * 125 / 100) + (int)this.MinXPposition.X;
+            this.targetXP = value * 125 / 100 + (int)this.MinXPposition.X;
         }
 
         /// <summary>

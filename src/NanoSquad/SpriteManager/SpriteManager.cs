@@ -1791,7 +1791,7 @@ namespace NanoSquad.SpriteManager
             // The cull area reaches 500 pixels past each edge of a 1280x720 view: -500 + 2280 =
             // 1780 and -500 + 1720 = 1220. Sprites can leave the screen and come back before they
             // are removed.
-            Rectangle cameraView = new Rectangle((int)(-500), (int)(-500), (int)(2280), (int)(1720));
+            Rectangle cameraView = new Rectangle(-500, -500, 2280, 1720);
 
             // Player sprites, background and game elements are never culled here; only player
             // shots, enemies and enemy shots are.
