@@ -173,14 +173,14 @@ namespace NanoSquad.SpriteManager
         {
             Enemy nearestEnemyToPlayer =null;
             
-            int draft=0;
+            int candidateCount=0;
             foreach (Enemy enemy in list)
             {
                 // The first element becomes the starting candidate, so there is always something
                 // to compare against.
-                if (draft == 0)
+                if (candidateCount == 0)
                 {
-                    draft++;
+                    candidateCount++;
                     nearestEnemyToPlayer = enemy;
                 }
                 else
