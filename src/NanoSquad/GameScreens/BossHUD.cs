@@ -29,8 +29,8 @@ namespace NanoSquad.GameScreens
 
         Vector2 barCenter;
 
-        private float HPpercent;
-        private float targetHPpercent;
+        private float displayedHP;
+        private float targetHP;
 
         private Vector2 layerScale;
 
@@ -43,11 +43,11 @@ namespace NanoSquad.GameScreens
             // The bar is drawn from x = 71 of its texture, vertically centred on the frame.
             barCenter = new Vector2(71, Frame.Height / 2);
 
-            targetHPpercent = HPpercent = 0;
+            targetHP = displayedHP = 0;
             // Health is kept in units of 388, so the scale is value / 388: 388 draws the full bar
             // and 0 draws nothing.
-            vectorScale.X = (HPpercent) / 388f;
-            layerScale = new Vector2(targetHPpercent / 388f,1);
+            vectorScale.X = (displayedHP) / 388f;
+            layerScale = new Vector2(targetHP / 388f,1);
 
             position = new Vector2(640, 660);
 
@@ -91,7 +91,7 @@ namespace NanoSquad.GameScreens
             }
 
             // Fades by 0.02 per update, so a full fade takes about 50 updates.
-            if (HPpercent <= 0)
+            if (displayedHP <= 0)
             {
                 if (opacity > 0)
                     opacity = opacity - 0.02f;
@@ -104,21 +104,21 @@ namespace NanoSquad.GameScreens
                 }
             }
 
-            vectorScale.X = (HPpercent) / 388f;
-            layerScale.X = (targetHPpercent) / 388f;
+            vectorScale.X = (displayedHP) / 388f;
+            layerScale.X = (targetHP) / 388f;
 
             // The displayed health moves one unit per update. Both values hold whole numbers, so
             // the step never overshoots the target.
             int step = 1;
 
-            if (HPpercent > targetHPpercent)
+            if (displayedHP > targetHP)
             {
-                HPpercent = HPpercent - step;
+                displayedHP = displayedHP - step;
             }
 
-            if (HPpercent < targetHPpercent)
+            if (displayedHP < targetHP)
             {
-                HPpercent = HPpercent + step;
+                displayedHP = displayedHP + step;
             }
 
         }
@@ -127,7 +127,7 @@ namespace NanoSquad.GameScreens
         {
             // Converts a percentage to units of 388 with integer math. For example, 50 gives 194
             // and 33 gives 128, truncated.
-            targetHPpercent = (value*388/100);
+            targetHP = (value*388/100);
         }
 
         public override Sprite Clone()
