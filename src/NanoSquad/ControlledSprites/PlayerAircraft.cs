@@ -606,7 +606,7 @@ namespace NanoSquad.ControlledSprites
                 ScoreLevel = 10;
             }
 
-            hud.increaseScore(ScoreLevel);
+            hud.setScoreLevel(ScoreLevel);
         }
 
         public virtual void decreaseScore()

@@ -318,16 +318,16 @@ namespace NanoSquad.GameScreens
         /// Sets the multiplier rather than adding to it, and starts the pulse even if the value did
         /// not change.
         /// </summary>
-        public void increaseScore(int score)
+        public void setScoreLevel(int scoreLevel)
         {
-            ScoreLevel = score;
+            ScoreLevel = scoreLevel;
             ScoreLevelChanged = true;
         }
 
         /// <summary>
         /// Drops the multiplier to 1; the pulse starts only if it was higher.
         /// </summary>
-        public void decreaseScore()
+        public void resetScoreLevel()
         {
             if (ScoreLevel != 1)
             {
