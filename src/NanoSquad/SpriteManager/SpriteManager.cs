@@ -289,7 +289,7 @@ namespace NanoSquad.SpriteManager
             numberOfEnemyShots = 0;
 
             if (GameData.stage == NanoSquadStages.Tutorial)
-                quadHud.Score = 100;
+                quadHud.Score = quadHud.MaxScore;
 
             // The shared life pool is set from the difficulty setting and shown at the top centre
             // each frame.
@@ -1244,7 +1244,7 @@ namespace NanoSquad.SpriteManager
                         // asked for one, and the quad meter to be exactly 100. Because of the
                         // count check it can fire partway through the inner loop, once enough
                         // overlaps have been counted.
-                        if (numOfMergingReq >= GameData.numberOfPlayers - 1 && quadHud.Score == 100 && GameData.numberOfPlayers != 1)
+                        if (numOfMergingReq >= GameData.numberOfPlayers - 1 && quadHud.Score == quadHud.MaxScore && GameData.numberOfPlayers != 1)
                         {
                             quadHud.Score = 0;
                             // A quad merge always takes all four aircraft, including ones not
@@ -1270,7 +1270,7 @@ namespace NanoSquad.SpriteManager
                             smoke.AddParticles((player.position + otherPlayer.position) / 2);
                             return;
                         }
-                        else if (numOfMergingReq >= GameData.numberOfPlayers - 1 && quadHud.Score == 100 && GameData.numberOfPlayers == 1 && player.quadMergeRequested)
+                        else if (numOfMergingReq >= GameData.numberOfPlayers - 1 && quadHud.Score == quadHud.MaxScore && GameData.numberOfPlayers == 1 && player.quadMergeRequested)
                         {
                             quadHud.Score = 0;
                             ToBeAddedSprites.Add(new QuadAircraft(spriteTexture.T_QuadAircraft, attcker, defender, speed, hunter));
@@ -1700,13 +1700,13 @@ namespace NanoSquad.SpriteManager
 
                 // The quad meter goes up by one per kill and is held at 100, the value the quad
                 // merge requires.
-                if (quadHud.Score < 100)
+                if (quadHud.Score < quadHud.MaxScore)
                 {
                     quadHud.Score++;
                 }
-                if (quadHud.Score > 100)
+                if (quadHud.Score > quadHud.MaxScore)
                 {
-                    quadHud.Score = 100;
+                    quadHud.Score = quadHud.MaxScore;
                 }
 
                 if (((PlayerAircraft)shot.Owner).merged)
