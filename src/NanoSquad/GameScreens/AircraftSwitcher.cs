@@ -34,7 +34,7 @@ namespace NanoSquad.GameScreens
                 opactiy = 0;
             else
                 opactiy = 1f;
-            position = new Vector2(640, 360);
+            position = new Vector2(SystemSetting.WIDTH_RES / 2, SystemSetting.HEIGHT_RES / 2);
             center = new Vector2(DPad.Width, DPad.Height) / 2;
             scale = .75f;
         }
