@@ -818,7 +818,7 @@ namespace NanoSquad.SpriteManager
 
             // This casts 0 to 3 to PlayerIndex One to Four. Holding Back respawns again on each
             // frame a dead aircraft of that index exists.
-            for (int PI = 0; PI < 4; PI++)
+            for (int PI = 0; PI < InputState.MaxInputs; PI++)
             {
                 if (GamePad.GetState((PlayerIndex)PI).IsButtonDown(Buttons.Back))
                 {
