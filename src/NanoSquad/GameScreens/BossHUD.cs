@@ -49,7 +49,7 @@ namespace NanoSquad.GameScreens
             vectorScale.X = (displayedHP) / 388f;
             layerScale = new Vector2(targetHP / 388f,1);
 
-            position = new Vector2(640, 660);
+            position = new Vector2(SystemSetting.WIDTH_RES / 2, 660);
 
             // Starts invisible and fades in once the displayed health rises above zero.
             opacity = 0;
