@@ -301,33 +301,33 @@ namespace NanoSquad.GameScreens
         {
             // Integer maths multiplies before dividing, so 50 gives 6250/100 = 62 pixels to the
             // right of the empty position. Values outside 0–100 are not clamped.
-            this.targetHP = (int)(value * 125 / 100) + (int)this.MinHPposition.X;
+            this.targetHP = value * 125 / 100 + (int)this.MinHPposition.X;
         }
 
         public void setTargetNP(int value)
         {
-            this.targetNP = (int)(value * 125 / 100) + (int)this.MinNPposition.X;
+            this.targetNP = value * 125 / 100 + (int)this.MinNPposition.X;
         }
 
         public void setTargetXP(int value)
         {
-            this.targetXP = (int)(value * 125 / 100) + (int)this.MinXPposition.X;
+            this.targetXP = value * 125 / 100 + (int)this.MinXPposition.X;
         }
 
         /// <summary>
         /// Sets the multiplier rather than adding to it, and starts the pulse even if the value did
         /// not change.
         /// </summary>
-        public void increaseScore(int score)
+        public void setScoreLevel(int scoreLevel)
         {
-            ScoreLevel = score;
+            ScoreLevel = scoreLevel;
             ScoreLevelChanged = true;
         }
 
         /// <summary>
         /// Drops the multiplier to 1; the pulse starts only if it was higher.
         /// </summary>
-        public void decreaseScore()
+        public void resetScoreLevel()
         {
             if (ScoreLevel != 1)
             {

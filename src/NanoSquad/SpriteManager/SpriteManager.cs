@@ -26,7 +26,7 @@ namespace NanoSquad.SpriteManager
 
         // Counter
 
-        private int countter = new int();
+        private int playerHitCounter = new int();
 
         // Fonts
         public SpriteFont font;
@@ -289,7 +289,7 @@ namespace NanoSquad.SpriteManager
             numberOfEnemyShots = 0;
 
             if (GameData.stage == NanoSquadStages.Tutorial)
-                quadHud.Score = 100;
+                quadHud.Score = quadHud.MaxScore;
 
             // The shared life pool is set from the difficulty setting and shown at the top centre
             // each frame.
@@ -818,7 +818,7 @@ namespace NanoSquad.SpriteManager
 
             // This casts 0 to 3 to PlayerIndex One to Four. Holding Back respawns again on each
             // frame a dead aircraft of that index exists.
-            for (int PI = 0; PI < 4; PI++)
+            for (int PI = 0; PI < InputState.MaxInputs; PI++)
             {
                 if (GamePad.GetState((PlayerIndex)PI).IsButtonDown(Buttons.Back))
                 {
@@ -1076,45 +1076,45 @@ namespace NanoSquad.SpriteManager
             #region Player Aircraft vs. Enemy
             // A player in this loop may already be queued for removal. KillPlayer runs only while
             // alive is true, so a second hit in the same frame cannot kill the player twice.
-            foreach (PlayerAircraft attcker in PlayerSprites)
+            foreach (PlayerAircraft player in PlayerSprites)
             {
-                foreach (Shots enemy in EnemyShots)
+                foreach (Shots enemyShot in EnemyShots)
                 {
-                    bool collision = IntersectionDetection(attcker, enemy);
+                    bool collision = IntersectionDetection(player, enemyShot);
 
                     if (collision)
                     {
                         // Dashing, shielded or just-spawned aircraft ignore enemy shots
                         // completely; the shot is not used up.
-                        if (!(attcker.isDashed || attcker.isShield || attcker.JustSpawned))
+                        if (!(player.isDashed || player.isShield || player.JustSpawned))
                         {
-                            countter++;
-                            attcker.SetHP(attcker.HealthPoints - enemy.AttackPower);
+                            playerHitCounter++;
+                            player.SetHP(player.HealthPoints - enemyShot.AttackPower);
 
                             // A Kamikaze is always removed on contact, whatever its Removeable
                             // flag says.
-                            if (enemy is Kamikaze)
-                                ToBeRemovedSprites.Add(enemy);
+                            if (enemyShot is Kamikaze)
+                                ToBeRemovedSprites.Add(enemyShot);
 
-                            spark.AddParticles(enemy.position);
+                            spark.AddParticles(enemyShot.position);
 
-                            if (attcker.HealthPoints <= 0 && attcker.alive)
+                            if (player.HealthPoints <= 0 && player.alive)
                             {
-                                KillPlayer(attcker, enemy);
+                                KillPlayer(player, enemyShot);
                                 // The break leaves the shot loop because the player is dead and
                                 // queued for removal; further shots would hit it again this frame.
                                 break;
                             }
-                            else if (enemy.Removeable == true)
+                            else if (enemyShot.Removeable == true)
                             {
-                                ToBeRemovedSprites.Add(enemy);
+                                ToBeRemovedSprites.Add(enemyShot);
                             }
 
-                            attcker.green = 100;
-                            attcker.blue = 100;
+                            player.green = 100;
+                            player.blue = 100;
                             // The shot is marked dead even when it is not Removeable, so it stays
                             // in its list but no longer counts as alive.
-                            enemy.alive = false;
+                            enemyShot.alive = false;
                             // Both branches break, so each player takes at most one damaging hit
                             // per frame.
                             if (numberOfShieldSounds == 0)
@@ -1205,16 +1205,16 @@ namespace NanoSquad.SpriteManager
             #region Player vs. Player attacks
             // Each pair is seen twice, once as (a,b) and once as (b,a). The duo merge returns at
             // the first match, so it happens once per frame.
-            foreach (PlayerAircraft playerShot in PlayerSprites)
+            foreach (PlayerAircraft player in PlayerSprites)
             {
                 int numOfMergingReq = 0;
-                foreach (PlayerAircraft otherShot in PlayerSprites)
+                foreach (PlayerAircraft otherPlayer in PlayerSprites)
                 {
                     bool collision = false;
-                    if (playerShot != otherShot)
+                    if (player != otherPlayer)
                     {
-                        collision = IntersectionDetection(playerShot, otherShot);
-                        if (collision && playerShot.quadMergeRequested && otherShot.quadMergeRequested)
+                        collision = IntersectionDetection(player, otherPlayer);
+                        if (collision && player.quadMergeRequested && otherPlayer.quadMergeRequested)
                         {
                             numOfMergingReq++;
                         }
@@ -1223,17 +1223,17 @@ namespace NanoSquad.SpriteManager
 
                     // Both aircraft need more than 600 nano points; 600 is taken from each.
                     // Example: 700 and 650 leave 100 and 50.
-                    if (collision && playerShot.duoMergeRequested && otherShot.duoMergeRequested && (playerShot != otherShot) && playerShot.NanoPoints > 600 && otherShot.NanoPoints > 600)
+                    if (collision && player.duoMergeRequested && otherPlayer.duoMergeRequested && (player != otherPlayer) && player.NanoPoints > 600 && otherPlayer.NanoPoints > 600)
                     {
-                        ToBeAddedSprites.Add(new DuoMergeAircraft(DuoMergeAircraft.DesiredTexture(this, playerShot, otherShot), playerShot, otherShot));
-                        ToBeRemovedSprites.Add(playerShot);
-                        ToBeRemovedSprites.Add(otherShot);
-                        playerShot.SetNP(playerShot.NanoPoints - 600);
-                        otherShot.SetNP(otherShot.NanoPoints - 600);
-                        playerShot.merged = otherShot.merged = true;
-                        playerShot.mergedWith.Add(otherShot);
-                        otherShot.mergedWith.Add(playerShot);
-                        smoke.AddParticles((playerShot.position + otherShot.position) / 2);
+                        ToBeAddedSprites.Add(new DuoMergeAircraft(DuoMergeAircraft.DesiredTexture(this, player, otherPlayer), player, otherPlayer));
+                        ToBeRemovedSprites.Add(player);
+                        ToBeRemovedSprites.Add(otherPlayer);
+                        player.SetNP(player.NanoPoints - 600);
+                        otherPlayer.SetNP(otherPlayer.NanoPoints - 600);
+                        player.merged = otherPlayer.merged = true;
+                        player.mergedWith.Add(otherPlayer);
+                        otherPlayer.mergedWith.Add(player);
+                        smoke.AddParticles((player.position + otherPlayer.position) / 2);
                         // Returning here skips enemy merging, shield checks and HUD fading for
                         // this frame.
                         return;
@@ -1244,7 +1244,7 @@ namespace NanoSquad.SpriteManager
                         // asked for one, and the quad meter to be exactly 100. Because of the
                         // count check it can fire partway through the inner loop, once enough
                         // overlaps have been counted.
-                        if (numOfMergingReq >= GameData.numberOfPlayers - 1 && quadHud.Score == 100 && GameData.numberOfPlayers != 1)
+                        if (numOfMergingReq >= GameData.numberOfPlayers - 1 && quadHud.Score == quadHud.MaxScore && GameData.numberOfPlayers != 1)
                         {
                             quadHud.Score = 0;
                             // A quad merge always takes all four aircraft, including ones not
@@ -1267,10 +1267,10 @@ namespace NanoSquad.SpriteManager
                             hunter.mergedWith.Add(defender);
                             hunter.mergedWith.Add(speed);
                             hunter.mergedWith.Add(attcker);
-                            smoke.AddParticles((playerShot.position + otherShot.position) / 2);
+                            smoke.AddParticles((player.position + otherPlayer.position) / 2);
                             return;
                         }
-                        else if (numOfMergingReq >= GameData.numberOfPlayers - 1 && quadHud.Score == 100 && GameData.numberOfPlayers == 1 && playerShot.quadMergeRequested)
+                        else if (numOfMergingReq >= GameData.numberOfPlayers - 1 && quadHud.Score == quadHud.MaxScore && GameData.numberOfPlayers == 1 && player.quadMergeRequested)
                         {
                             quadHud.Score = 0;
                             ToBeAddedSprites.Add(new QuadAircraft(spriteTexture.T_QuadAircraft, attcker, defender, speed, hunter));
@@ -1291,7 +1291,7 @@ namespace NanoSquad.SpriteManager
                             hunter.mergedWith.Add(defender);
                             hunter.mergedWith.Add(speed);
                             hunter.mergedWith.Add(attcker);
-                            smoke.AddParticles((playerShot.position + otherShot.position) / 2);
+                            smoke.AddParticles((player.position + otherPlayer.position) / 2);
                             return;
                         }
                     }
@@ -1700,13 +1700,13 @@ namespace NanoSquad.SpriteManager
 
                 // The quad meter goes up by one per kill and is held at 100, the value the quad
                 // merge requires.
-                if (quadHud.Score < 100)
+                if (quadHud.Score < quadHud.MaxScore)
                 {
                     quadHud.Score++;
                 }
-                if (quadHud.Score > 100)
+                if (quadHud.Score > quadHud.MaxScore)
                 {
-                    quadHud.Score = 100;
+                    quadHud.Score = quadHud.MaxScore;
                 }
 
                 if (((PlayerAircraft)shot.Owner).merged)
@@ -1791,7 +1791,7 @@ namespace NanoSquad.SpriteManager
             // The cull area reaches 500 pixels past each edge of a 1280x720 view: -500 + 2280 =
             // 1780 and -500 + 1720 = 1220. Sprites can leave the screen and come back before they
             // are removed.
-            Rectangle cameraView = new Rectangle((int)(-500), (int)(-500), (int)(2280), (int)(1720));
+            Rectangle cameraView = new Rectangle(-500, -500, 2280, 1720);
 
             // Player sprites, background and game elements are never culled here; only player
             // shots, enemies and enemy shots are.
@@ -1850,7 +1850,7 @@ namespace NanoSquad.SpriteManager
         {
             #region Get Types
 
-            bool rifleCheck1 =
+            bool isRound1 =
                 sprite1 is RepelShield ||
                 sprite1 is BubbleShield ||
                 sprite1 is MOAB ||
@@ -1860,7 +1860,7 @@ namespace NanoSquad.SpriteManager
                 sprite1 is ChargingRifle ||
                 sprite1 is Fanblade;
 
-            bool rifleCheck2 =
+            bool isRound2 =
                 sprite2 is RepelShield ||
                 sprite2 is BubbleShield ||
                 sprite2 is MOAB ||
@@ -1884,7 +1884,7 @@ namespace NanoSquad.SpriteManager
 
             // Two round sprites overlap when the distance between centres is less than the sum of
             // their radii.
-            if (rifleCheck1 && rifleCheck2)
+            if (isRound1 && isRound2)
             {
                 int x1 = (int)sprite1.position.X,
                     x2 = (int)sprite2.position.X,
@@ -1902,7 +1902,7 @@ namespace NanoSquad.SpriteManager
                     return false;
                 }
             }
-            else if (rifleCheck1)
+            else if (isRound1)
             {
                 if (cbCheck2)
                 {
@@ -1926,7 +1926,7 @@ namespace NanoSquad.SpriteManager
                 }
 
             }
-            else if (rifleCheck2)
+            else if (isRound2)
             {
                 if (cbCheck1)
                 {
