@@ -31,10 +31,10 @@ namespace NanoSquad.ControlledSprites
             NanoCost = 4000;
             circleRange = 40;
             smokeCounter = 0;
-            Vector2[] atk = new Vector2[3] { new Vector2(15 , 0), new Vector2(-15, 8), new Vector2(-15, -8) };
-            Vector2[] def = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            listOfRelativeTriangles.Add(atk);
-            listOfTriangles.Add(def);
+            Vector2[] relativeTriangle = new Vector2[3] { new Vector2(15 , 0), new Vector2(-15, 8), new Vector2(-15, -8) };
+            Vector2[] triangle = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            listOfRelativeTriangles.Add(relativeTriangle);
+            listOfTriangles.Add(triangle);
         }
         /// <summary>
         /// Speed after the straight phase is counter / 100 and counter grows by 10 per homing

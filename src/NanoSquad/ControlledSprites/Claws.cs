@@ -44,21 +44,21 @@ namespace NanoSquad.ControlledSprites
             ClawReachedZero = false;
 
 
-            Vector2[] triangleArr, relTriangleArr;
-            triangleArr = new Vector2[3];
+            Vector2[] relTriangleArr, triangleArr;
+            relTriangleArr = new Vector2[3];
             // Collision triangle in texture space: the tip 181 pixels out and a base 36 pixels
             // tall at the pivot. The matching zeroed array is filled in as the sprite moves.
             Vector2[] a = { new Vector2(181, 0), new Vector2(0, 18), new Vector2(0, -18) };
-            triangleArr = a;
+            relTriangleArr = a;
             // The claw is not removed for leaving its area; it goes only through
             // ToBeRemovedSprites once it has shrunk away.
             this.Removeable = false;
 
             Vector2[] b = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            relTriangleArr = b;
+            triangleArr = b;
 
-            listOfRelativeTriangles.Add(triangleArr);
-            listOfTriangles.Add(relTriangleArr);
+            listOfRelativeTriangles.Add(relTriangleArr);
+            listOfTriangles.Add(triangleArr);
         }
 
 

@@ -22,10 +22,10 @@ namespace NanoSquad.ControlledSprites
             AttackPower = (int)(attackPower * AttackMultiplier);
             // The collision triangle points 200 units forward and spans 80 units across at its
             // back edge.
-            Vector2[] a1 = { new Vector2(200, 0),new Vector2(-95, 40),new Vector2(-95, -40)};
-            Vector2[] b1 = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            listOfRelativeTriangles.Add(a1);
-            listOfTriangles.Add(b1);
+            Vector2[] relativeTriangle = { new Vector2(200, 0),new Vector2(-95, 40),new Vector2(-95, -40)};
+            Vector2[] triangle = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            listOfRelativeTriangles.Add(relativeTriangle);
+            listOfTriangles.Add(triangle);
         }
 
         public override void LoadContent()

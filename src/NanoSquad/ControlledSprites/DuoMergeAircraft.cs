@@ -31,11 +31,11 @@ namespace NanoSquad.ControlledSprites
             a.merged = b.merged = true;
             // The hull sits between a single aircraft (nose at 49) and the quad (60), as its flame
             // offset does.
-            Vector2[] list1, list2;
-            list1 = new Vector2[3] { new Vector2(56, 0), new Vector2(-56, 25), new Vector2(-56, -25) };
-            list2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            this.listOfRelativeTriangles.Add(list1);
-            this.listOfTriangles.Add(list2);
+            Vector2[] relativeTriangle, triangle;
+            relativeTriangle = new Vector2[3] { new Vector2(56, 0), new Vector2(-56, 25), new Vector2(-56, -25) };
+            triangle = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            this.listOfRelativeTriangles.Add(relativeTriangle);
+            this.listOfTriangles.Add(triangle);
         }
 
         /// <summary>

@@ -29,11 +29,11 @@ namespace NanoSquad.ControlledSprites
 
             // Hit triangle: nose 15 units ahead and a 24-unit-wide tail 15 units behind.
             Vector2[] relativePoints = new Vector2[3] { new Vector2(15, 0), new Vector2(-15, 12), new Vector2(-15, -12) };
-            Vector2[] triangleHistory = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            Vector2[] worldPoints = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
 
 
             listOfRelativeTriangles.Add(relativePoints);
-            listOfTriangles.Add(triangleHistory);
+            listOfTriangles.Add(worldPoints);
 
         }
 

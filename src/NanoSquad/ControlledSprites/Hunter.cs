@@ -68,10 +68,10 @@ namespace NanoSquad.ControlledSprites
             }
             // Hit area is one triangle in the local frame, 98 by 50 units, pointing forward; the
             // second list holds its world points, filled in elsewhere.
-            Vector2[] triangle0 = { new Vector2(49, 0), new Vector2(-49, 25), new Vector2(-49, -25) };
-            Vector2[] triangle0relative = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            listOfRelativeTriangles.Add(triangle0);
-            listOfTriangles.Add(triangle0relative);
+            Vector2[] relativeTriangle = { new Vector2(49, 0), new Vector2(-49, 25), new Vector2(-49, -25) };
+            Vector2[] triangle = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            listOfRelativeTriangles.Add(relativeTriangle);
+            listOfTriangles.Add(triangle);
         }
 
         public override void Respawn()

@@ -44,11 +44,11 @@ namespace NanoSquad.ControlledSprites
             a.position = b.position = c.position = d.position = position;
             // Flagging the pilots as merged stops their own movement and nano regen while fused.
             a.merged = b.merged = c.merged = d.merged = true;
-            Vector2[] list1, list2;
-            list1 = new Vector2[3] { new Vector2(60, 0), new Vector2(-60, 25), new Vector2(-60, -25) };
-            list2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            this.listOfRelativeTriangles.Add(list1);
-            this.listOfTriangles.Add(list2);
+            Vector2[] relativeTriangle, triangle;
+            relativeTriangle = new Vector2[3] { new Vector2(60, 0), new Vector2(-60, 25), new Vector2(-60, -25) };
+            triangle = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            this.listOfRelativeTriangles.Add(relativeTriangle);
+            this.listOfTriangles.Add(triangle);
         }
 
         private void AssignAircraft(PlayerAircraft aircraft)
@@ -189,11 +189,11 @@ namespace NanoSquad.ControlledSprites
             laser.alive = true;
             // Two opposed triangles form a thin diamond hitbox 100 px long and 12 px wide along
             // the beam.
-            Vector2[] list1 = new Vector2[3] { new Vector2(90, 0), new Vector2(-10, -6), new Vector2(-10, 6) };
-            Vector2[] list2 = new Vector2[3] { new Vector2(-10, 0), new Vector2(90, -6), new Vector2(90, 6) };
+            Vector2[] laserTip = new Vector2[3] { new Vector2(90, 0), new Vector2(-10, -6), new Vector2(-10, 6) };
+            Vector2[] laserBack = new Vector2[3] { new Vector2(-10, 0), new Vector2(90, -6), new Vector2(90, 6) };
             laser.listOfRelativeTriangles.Clear();
-            laser.listOfRelativeTriangles.Add(list1);
-            laser.listOfRelativeTriangles.Add(list2);
+            laser.listOfRelativeTriangles.Add(laserTip);
+            laser.listOfRelativeTriangles.Add(laserBack);
             laser.position = this.position + new Vector2(25 * (float)Math.Sin(-rotation), 25 * (float)Math.Cos(-rotation));
             laser.rotation = rotation;
             laser.scale = 20;

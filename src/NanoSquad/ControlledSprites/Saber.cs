@@ -42,11 +42,11 @@ namespace NanoSquad.ControlledSprites
             Vector2[] relativePoints = new Vector2[3] { new Vector2(0, 0), new Vector2(100, 6), new Vector2(100, -6) };
             // Filled each frame from the relative points; it starts at zero and is meaningful only
             // after the first update.
-            Vector2[] triangleHistory = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            Vector2[] worldPoints = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
 
 
             listOfRelativeTriangles.Add(relativePoints);
-            listOfTriangles.Add(triangleHistory);
+            listOfTriangles.Add(worldPoints);
         }
 
         public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)

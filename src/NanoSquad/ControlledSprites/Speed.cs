@@ -52,15 +52,15 @@ namespace NanoSquad.ControlledSprites
                 this.IncreaseScore(GameData.SpeedScore);
             }
 
-            Vector2[] list1, list2;
+            Vector2[] relativeTriangle, triangle;
             // Collision triangle in local space: nose 49 px ahead, tail corners 49 px behind and
             // 25 px either side.
-            list1 = new Vector2[3] { new Vector2(49, 0), new Vector2(-49, 25), new Vector2(-49, -25) };
+            relativeTriangle = new Vector2[3] { new Vector2(49, 0), new Vector2(-49, 25), new Vector2(-49, -25) };
             // Filled in with world coordinates each frame from the relative triangle, so the zero
             // values are only placeholders.
-            list2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            this.listOfRelativeTriangles.Add(list1);
-            this.listOfTriangles.Add(list2);
+            triangle = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            this.listOfRelativeTriangles.Add(relativeTriangle);
+            this.listOfTriangles.Add(triangle);
         }
 
         #region Methods
