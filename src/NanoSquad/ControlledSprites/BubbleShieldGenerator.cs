@@ -64,16 +64,16 @@ namespace NanoSquad.ControlledSprites
             bool clickOnSpecialWeaponActivate = NanoControls.SpecialWeapon(player.playerIndex, player.gamePadState, player.previousGamePadState,
                                                          player.keyboardState, player.previousKeyboardState);
 
-            bool clickOnWeaponSwitcher = NanoControls.WeaponSwitcherIsUp(player.playerIndex, player.gamePadState, player.keyboardState);
+            bool weaponSwitcherUp = NanoControls.WeaponSwitcherIsUp(player.playerIndex, player.gamePadState, player.keyboardState);
 
-            bool effectIsStillDone = NanoControls.SpecialWeaponIsStillPressed(player.playerIndex, player.gamePadState,
+            bool specialWeaponStillPressed = NanoControls.SpecialWeaponIsStillPressed(player.playerIndex, player.gamePadState,
                                                         player.keyboardState);
-            bool clickOnSpecialWeapon = NanoControls.SpecialWeaponEndTrigger(player.playerIndex, player.gamePadState, player.previousGamePadState,
+            bool specialWeaponReleased = NanoControls.SpecialWeaponEndTrigger(player.playerIndex, player.gamePadState, player.previousGamePadState,
                                       player.keyboardState, player.previousKeyboardState); 
 
-            // Needs the weapon switcher held and at least 5 × NanoCost = 100 points. When either
+            // Needs the weapon switcher up and at least 5 × NanoCost = 100 points. When either
             // fails, the shield is removed on every call.
-            if (clickOnWeaponSwitcher && player.NanoPoints >= NanoCost * 5)
+            if (weaponSwitcherUp && player.NanoPoints >= NanoCost * 5)
             {
                 if (clickOnSpecialWeaponActivate)
                 {
@@ -96,14 +96,14 @@ namespace NanoSquad.ControlledSprites
 
                     soundManager.PlaySound("bon_life_old");
                 }
-                else if (effectIsStillDone)
+                else if (specialWeaponStillPressed)
                 {
                     // Holding the button costs 20 points per update. The 100-point gate keeps the
                     // total at 80 or more after this.
                     player.SetNP(player.NanoPoints - NanoCost);
                     player.isFiring = true;
                 }
-                else if (clickOnSpecialWeapon)
+                else if (specialWeaponReleased)
                 {
                     // Taken out of GameElements directly, not queued in ToBeRemovedSprites.
                     spriteManager.GameElements.Remove(shield);

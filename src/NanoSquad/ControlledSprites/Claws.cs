@@ -140,11 +140,11 @@ namespace NanoSquad.ControlledSprites
         {
             // Fires only on the frame the trigger or key goes down, so holding it does not spawn a
             // new set every frame.
-            bool spawnThisLaser = NanoControls.SpecialWeapon(
+            bool spawnClaws = NanoControls.SpecialWeapon(
              ((PlayerAircraft)Owner).playerIndex,
              ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).previousGamePadState,
              ((PlayerAircraft)Owner).keyboardState, ((PlayerAircraft)Owner).previousKeyboardState);
-            if (spawnThisLaser)
+            if (spawnClaws)
             {
                 ((PlayerAircraft)Owner).isFiring = true;
 

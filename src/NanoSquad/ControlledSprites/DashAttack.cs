@@ -40,10 +40,10 @@ namespace NanoSquad.ControlledSprites
      
         public override void Fire(SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
         {
-            bool specialWeaponUp = NanoControls.SpecialWeapon(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).previousGamePadState, ((PlayerAircraft)Owner).keyboardState, ((PlayerAircraft)Owner).previousKeyboardState);
+            bool specialWeaponPressed = NanoControls.SpecialWeapon(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).previousGamePadState, ((PlayerAircraft)Owner).keyboardState, ((PlayerAircraft)Owner).previousKeyboardState);
 
             // Fires only on the press edge, and only with at least 1200 NanoPoints.
-            if (specialWeaponUp && ((PlayerAircraft)Owner).NanoPoints >= NanoCost) // Special weapon on (press Special button)
+            if (specialWeaponPressed && ((PlayerAircraft)Owner).NanoPoints >= NanoCost) // Special weapon on (press Special button)
             {
                 
                     ((PlayerAircraft)Owner).isFiring = true;

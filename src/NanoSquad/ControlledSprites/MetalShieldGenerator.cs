@@ -57,8 +57,8 @@ namespace NanoSquad.ControlledSprites
         public override void Fire(SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
         {
             
-            bool specialWeaponUp = NanoControls.SpecialWeapon(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).previousGamePadState, ((PlayerAircraft)Owner).keyboardState, ((PlayerAircraft)Owner).previousKeyboardState);
-            bool specialWeaponSwitchDown = NanoControls.WeaponSwitcherIsUp(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).keyboardState);
+            bool specialWeaponPressed = NanoControls.SpecialWeapon(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).previousGamePadState, ((PlayerAircraft)Owner).keyboardState, ((PlayerAircraft)Owner).previousKeyboardState);
+            bool weaponSwitcherUp = NanoControls.WeaponSwitcherIsUp(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).keyboardState);
             bool specialWeaponStillPressed = NanoControls.SpecialWeaponIsStillPressed(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).keyboardState);
             bool specialWeaponUpNow = NanoControls.SpecialWeaponEndTrigger(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).previousGamePadState, ((PlayerAircraft)Owner).keyboardState, ((PlayerAircraft)Owner).previousKeyboardState);
 
@@ -66,10 +66,10 @@ namespace NanoSquad.ControlledSprites
           
             // The 50-point check also applies while holding, so the shield is torn down as soon as
             // NanoPoints fall below 50 or the switch is let go.
-            if (specialWeaponSwitchDown && ((PlayerAircraft)Owner).NanoPoints >= NanoCost * 5)
+            if (weaponSwitcherUp && ((PlayerAircraft)Owner).NanoPoints >= NanoCost * 5)
             {
 
-                if (specialWeaponUp) // Special weapon on (press Special button)
+                if (specialWeaponPressed) // Special weapon on (press Special button)
                 {
                 
                     ((PlayerAircraft)Owner).isFiring = true;

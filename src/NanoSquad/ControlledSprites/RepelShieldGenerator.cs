@@ -41,16 +41,16 @@ namespace NanoSquad.ControlledSprites
             bool isFiring = NanoControls.SpecialWeapon(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState,
                 ((PlayerAircraft)Owner).previousGamePadState, ((PlayerAircraft)Owner).keyboardState, ((PlayerAircraft)Owner).previousKeyboardState);
 
-            bool switchNow = NanoControls.WeaponSwitcherIsUp(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).keyboardState);
+            bool weaponSwitcherUp = NanoControls.WeaponSwitcherIsUp(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).keyboardState);
 
             bool stillPressed = NanoControls.SpecialWeaponIsStillPressed(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).keyboardState);
 
             bool endTrigger = NanoControls.SpecialWeaponEndTrigger(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState,
                 ((PlayerAircraft)Owner).previousGamePadState, ((PlayerAircraft)Owner).keyboardState, ((PlayerAircraft)Owner).previousKeyboardState);
 
-            // The switcher must be held and at least five times NanoCost (125) available;
+            // The switcher must be up and at least five times NanoCost (125) available;
             // otherwise the else branch drops the shield.
-            if (switchNow && ((PlayerAircraft)Owner).NanoPoints >= NanoCost * 5)
+            if (weaponSwitcherUp && ((PlayerAircraft)Owner).NanoPoints >= NanoCost * 5)
             {
                 if (isFiring)
                 {

@@ -90,7 +90,7 @@ namespace NanoSquad.ControlledSprites
 
             bool specialWeapon = NanoControls.SpecialWeapon(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).previousGamePadState, ((PlayerAircraft)Owner).keyboardState, ((PlayerAircraft)Owner).previousKeyboardState);
 
-            bool weaponSwither = NanoControls.WeaponSwitcherIsUp(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).keyboardState);
+            bool weaponSwitcherUp = NanoControls.WeaponSwitcherIsUp(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).keyboardState);
 
             bool stillPressed = NanoControls.SpecialWeaponIsStillPressed(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).keyboardState);
 
@@ -99,7 +99,7 @@ namespace NanoSquad.ControlledSprites
 
             // The switcher must be up and the player must hold at least five times the cost (150
             // points); if not, the live blade is queued for removal below.
-            if (weaponSwither && ((PlayerAircraft)Owner).NanoPoints >= NanoCost * 5)
+            if (weaponSwitcherUp && ((PlayerAircraft)Owner).NanoPoints >= NanoCost * 5)
             {
                 if (specialWeapon)
                 {
