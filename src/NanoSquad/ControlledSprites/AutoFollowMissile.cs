@@ -112,22 +112,22 @@ namespace NanoSquad.ControlledSprites
             for(int i = 1; i<=8; i++)
             {
                 // Owner must be an Enemy here; the cast throws for any other owner.
-                AutoFollowMissile tempCannon = new AutoFollowMissile(((Enemy)Owner).Attack, spriteManager.spriteTexture.T_rocket);
+                AutoFollowMissile missile = new AutoFollowMissile(((Enemy)Owner).Attack, spriteManager.spriteTexture.T_rocket);
                 if (i <= 4)
                 {
-                    tempCannon.rotation = Owner.rotation - (float)(Math.PI / 2) * i / 5;
+                    missile.rotation = Owner.rotation - (float)(Math.PI / 2) * i / 5;
                 }
                 else
                 {
-                    tempCannon.rotation = Owner.rotation + (float)(Math.PI / 2) * (i - 4) / 5;
+                    missile.rotation = Owner.rotation + (float)(Math.PI / 2) * (i - 4) / 5;
                 }
-                tempCannon.velocity = new Vector2((float)System.Math.Cos(tempCannon.rotation), (float)System.Math.Sin(tempCannon.rotation)) * this.ShotVelocity;
-                tempCannon.position = Owner.position;
-                tempCannon.Owner = Owner;
+                missile.velocity = new Vector2((float)System.Math.Cos(missile.rotation), (float)System.Math.Sin(missile.rotation)) * this.ShotVelocity;
+                missile.position = Owner.position;
+                missile.Owner = Owner;
                 // Enemy missiles turn at half the 0.05 a new missile starts with, which makes them
                 // easier to dodge.
-                tempCannon.rotationSpeed = 0.025f;
-                spriteManager.EnemyShots.Add(tempCannon);
+                missile.rotationSpeed = 0.025f;
+                spriteManager.EnemyShots.Add(missile);
             }
             soundManager.PlaySound("usr_sg_hmis");
         }
@@ -137,15 +137,15 @@ namespace NanoSquad.ControlledSprites
         /// </summary>
         public void RocketLAuncherFire(SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
         {
-                AutoFollowMissile tempCannon = new AutoFollowMissile(((Enemy)Owner).Attack*3, spriteManager.spriteTexture.T_rocket);
-                tempCannon.rotation = Owner.rotation;
+                AutoFollowMissile missile = new AutoFollowMissile(((Enemy)Owner).Attack*3, spriteManager.spriteTexture.T_rocket);
+                missile.rotation = Owner.rotation;
                 
-                tempCannon.velocity = new Vector2((float)System.Math.Cos(tempCannon.rotation), (float)System.Math.Sin(tempCannon.rotation)) * this.ShotVelocity;
-                tempCannon.position = Owner.position;
-                tempCannon.Owner = Owner;
-                tempCannon.scale = scale;
-                tempCannon.rotationSpeed = 0.025f;
-                spriteManager.EnemyShots.Add(tempCannon);
+                missile.velocity = new Vector2((float)System.Math.Cos(missile.rotation), (float)System.Math.Sin(missile.rotation)) * this.ShotVelocity;
+                missile.position = Owner.position;
+                missile.Owner = Owner;
+                missile.scale = scale;
+                missile.rotationSpeed = 0.025f;
+                spriteManager.EnemyShots.Add(missile);
 
                 soundManager.PlaySound("usr_sg_hmis");
         }
@@ -176,21 +176,21 @@ namespace NanoSquad.ControlledSprites
 
                     for (int i = 1; i <= fireNumber; i++)
                     {
-                        AutoFollowMissile tempCannon = new AutoFollowMissile(((PlayerAircraft)Owner).Attack, spriteManager.spriteTexture.T_rocket);
+                        AutoFollowMissile missile = new AutoFollowMissile(((PlayerAircraft)Owner).Attack, spriteManager.spriteTexture.T_rocket);
                         // Half the salvo fans left and half fans right, in steps of 18°. With 8
                         // missiles this reaches ±72°; with 4 it reaches ±36°.
                         if (i <= fireNumber/2)
                         {
-                            tempCannon.rotation = Owner.rotation - (float)(Math.PI / 2) * i / 5;
+                            missile.rotation = Owner.rotation - (float)(Math.PI / 2) * i / 5;
                         }
                         else
                         {
-                            tempCannon.rotation = Owner.rotation + (float)(Math.PI / 2) * (i - fireNumber/2) / 5;
+                            missile.rotation = Owner.rotation + (float)(Math.PI / 2) * (i - fireNumber/2) / 5;
                         }
-                        tempCannon.velocity = new Vector2((float)System.Math.Cos(tempCannon.rotation), (float)System.Math.Sin(tempCannon.rotation)) * this.ShotVelocity;
-                        tempCannon.position = Owner.position;
-                        tempCannon.Owner = Owner;
-                        spriteManager.PlayerShots.Add(tempCannon);
+                        missile.velocity = new Vector2((float)System.Math.Cos(missile.rotation), (float)System.Math.Sin(missile.rotation)) * this.ShotVelocity;
+                        missile.position = Owner.position;
+                        missile.Owner = Owner;
+                        spriteManager.PlayerShots.Add(missile);
                     }
                     (Owner as PlayerAircraft).SetNP((Owner as PlayerAircraft).NanoPoints - NanoCost);
                     (Owner as PlayerAircraft).PlaySoundChat(soundManager, 0);

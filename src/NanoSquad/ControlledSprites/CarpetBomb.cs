@@ -101,29 +101,29 @@ namespace NanoSquad.ControlledSprites
                 if (((PlayerAircraft)Owner).NanoPoints >= NanoCost)
                 {
                     ((PlayerAircraft)Owner).GetTheNearestEnemy(spriteManager.EnemySprites);
-                    int temp = 4;
+                    int bombCount = 4;
                     circleRange = 30;
                     // ScoreLevel picks the volley size: 4 bombs normally, 6 at level 2, 8 at 4 and
                     // above. Level 3 gets the base volley.
                     if (((PlayerAircraft)Owner).ScoreLevel == 2)
                     {
-                        temp = 6;
+                        bombCount = 6;
                         circleRange = 40;
                     }
                     else if (((PlayerAircraft)Owner).ScoreLevel >= 4)
                     {
-                        temp = 8;
+                        bombCount = 8;
                         circleRange = 50;
                     }
-                    for (int i = 1; i <= temp; i++)
+                    for (int i = 1; i <= bombCount; i++)
                     {
                         CarpetBomb missile = new CarpetBomb(((PlayerAircraft)Owner).Attack, spriteManager.spriteTexture.T_MOAB);
                         missile.scale = .5f;
                         // Half the bombs go left and half right of the heading, in steps of π/20.
-                        if (i <= temp/2)
+                        if (i <= bombCount/2)
                             missile.rotation = Owner.rotation - (((MathHelper.PiOver4) * i) / 5);
                         else
-                            missile.rotation = Owner.rotation + (((MathHelper.PiOver4) * (i - temp/2)) / 5);
+                            missile.rotation = Owner.rotation + (((MathHelper.PiOver4) * (i - bombCount/2)) / 5);
                         missile.velocity = new Vector2((float)Math.Cos(missile.rotation), (float)Math.Sin(missile.rotation)) * ShotVelocity;
                         missile.position = Owner.position;
                         missile.Owner = this.Owner;

@@ -204,24 +204,24 @@ namespace NanoSquad.ControlledSprites
                 }
 
                 levelUpCounter = 0;
-                Score2 tempobj = new Score2(whichlevelchat, texture, spriteManager.font);
+                Score2 hint = new Score2(whichlevelchat, texture, spriteManager.font);
                 if (this is Defender)
                 {
-                    tempobj.position = new Vector2(600, 600);
+                    hint.position = new Vector2(600, 600);
                 }
                 else if (this is Attacker)
                 {
-                    tempobj.position = new Vector2(700, 500);
+                    hint.position = new Vector2(700, 500);
                 }
                 else if (this is Defender)
                 {
-                    tempobj.position = new Vector2(800, 700);
+                    hint.position = new Vector2(800, 700);
                 }
                 else
                 {
-                    tempobj.position = new Vector2(500, 400);
+                    hint.position = new Vector2(500, 400);
                 }
-                spriteManager.ToBeAddedSprites.Add(tempobj);
+                spriteManager.ToBeAddedSprites.Add(hint);
 
             }
 
@@ -384,12 +384,12 @@ namespace NanoSquad.ControlledSprites
         public Enemy GetTheNearestEnemy(List<Sprite> list)
         {
             Enemy nearestEnemy=null;
-            int breaker =0;
+            int count =0;
             foreach (Enemy enemy in list)
             {
-                if (breaker==0)
+                if (count==0)
                 {
-                    breaker++;
+                    count++;
                     nearestEnemy = enemy;
                 }
                 var dis = Vector2.Distance(position, enemy.position);

@@ -19,7 +19,7 @@ namespace NanoSquad.ControlledSprites
         public PlayerAircraft a, b, c, d;
         public QuadSuperWeapon superWeapon;
         public Laser laser;
-        bool glowIncrease;
+        bool laserGlowIncrease;
 
         public QuadAircraft(Texture2D texture, PlayerAircraft a, PlayerAircraft b, PlayerAircraft c, PlayerAircraft d)
             : base(texture)
@@ -158,17 +158,17 @@ namespace NanoSquad.ControlledSprites
                 spriteManager.ToBeRemovedSprites.Add(laser);
             }
             // Laser opacity pulses between 200 and 250 in steps of 10.
-            if (glowIncrease == true)
+            if (laserGlowIncrease == true)
             {
                 laser.opacity += 10;
                 if (laser.opacity >= 250)
-                    glowIncrease = false;
+                    laserGlowIncrease = false;
             }
-            else if (glowIncrease == false)
+            else if (laserGlowIncrease == false)
             {
                 laser.opacity -= 10;
                 if (laser.opacity <= 200)
-                    glowIncrease = true;
+                    laserGlowIncrease = true;
             }
             #endregion
 

@@ -101,7 +101,7 @@ namespace NanoSquad.ControlledSprites
         /// </summary>
         public override void Fire(SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
         {
-            float xtimeLife = 0.5f * Owner.texture.Width * scale / ShotVelocity;
+            float offset = 0.5f * Owner.texture.Width * scale / ShotVelocity;
             // Drawing needs at least five times the cost in energy, and no shoulder or Y button
             // held; otherwise the chain is cleared.
             if (((PlayerAircraft)Owner).gamePadState.IsButtonUp(Buttons.RightShoulder) && ((PlayerAircraft)Owner).gamePadState.IsButtonUp(Buttons.Y) && ((PlayerAircraft)Owner).NanoPoints >= NanoCost*5)
