@@ -156,7 +156,7 @@ namespace NanoSquad.ControlledSprites
                     {
                         if (Vector2.Distance(position, enemy.position) <= range)
                         {
-                            enemy.HealthPoints -= (int)(AttackPower);
+                            enemy.HealthPoints -= AttackPower;
                         }
                         // Beast enemies are never killed here even when their health reaches zero.
                         if (enemy.HealthPoints <= 0 && !(enemy is Beast))
@@ -174,7 +174,7 @@ namespace NanoSquad.ControlledSprites
                     {
                         if (Vector2.Distance(position, player.position) <= range)
                         {
-                            player.HealthPoints -= (int)(AttackPower);
+                            player.HealthPoints -= AttackPower;
                         }
                         if (player.HealthPoints <= 0)
                         {

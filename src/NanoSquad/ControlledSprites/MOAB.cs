@@ -88,8 +88,8 @@ namespace NanoSquad.ControlledSprites
                     MOAB newShot = new MOAB(((PlayerAircraft)Owner).Attack, texture);
                     newShot.rotation = this.Owner.rotation;
                     newShot.velocity = new Vector2(
-                        (float)Math.Cos((double)newShot.rotation),
-                        (float)Math.Sin((double)newShot.rotation))
+                        (float)Math.Cos(newShot.rotation),
+                        (float)Math.Sin(newShot.rotation))
                         * ShotVelocity;
                     newShot.position = this.Owner.position;
                     newShot.Owner = this.Owner;

@@ -439,7 +439,7 @@ namespace NanoSquad.ControlledSprites
                         power = 3;
                     // The two barrels are offset 7.5 pixels either side, perpendicular to the
                     // heading.
-                    var shot = new Cannonball((int) (Attack*3*power), spriteManager.spriteTexture.T_smallLaser)
+                    var shot = new Cannonball(Attack*3*power, spriteManager.spriteTexture.T_smallLaser)
                         {
                             alive = true,
                             position = position + new Vector2((float)(-7.5 * Math.Sin(rotation)), (float)(7.5 * Math.Cos(rotation))),
@@ -449,7 +449,7 @@ namespace NanoSquad.ControlledSprites
                     shot.position += shot.velocity*spawnLocationFromCenter;
                     shot.Owner = this;
 
-                    var shot2 = new Cannonball((int)(Attack*3*power), spriteManager.spriteTexture.T_smallLaser)
+                    var shot2 = new Cannonball(Attack*3*power, spriteManager.spriteTexture.T_smallLaser)
                     {
                         alive = true,
                         position = position + new Vector2((float)(7.5 * Math.Sin(rotation)), (float)(-7.5 * Math.Cos(rotation))),

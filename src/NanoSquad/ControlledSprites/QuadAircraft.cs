@@ -221,7 +221,7 @@ namespace NanoSquad.ControlledSprites
             if (HP > HealthPoints)
             {
                 healthIncreased = true;
-                increase = (int)(HP - HealthPoints);
+                increase = HP - HealthPoints;
             }
             HealthPoints = HP;
 
