@@ -29,7 +29,7 @@ namespace NanoSquad.ControlledSprites
         public Meteor(int attackPower, Texture2D texture)
             : base(attackPower, texture)
         {
-            position.X = new Random().Next(0, 1280);
+            position.X = new Random().Next(0, SystemSetting.WIDTH_RES);
             position.Y = 0;
             // Rotation is 0 to 3.13 radians, so the path points anywhere from right through down
             // to left, never upward.

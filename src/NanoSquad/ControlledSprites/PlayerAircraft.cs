@@ -277,9 +277,9 @@ namespace NanoSquad.ControlledSprites
             {
                 position.X = center.X + 40;
             }
-            if (position.Y > 720 - center.Y)
+            if (position.Y > SystemSetting.HEIGHT_RES - center.Y)
             {
-                position.Y = 720 - center.Y;
+                position.Y = SystemSetting.HEIGHT_RES - center.Y;
             }
             else if (position.Y < center.Y )
             {
