@@ -204,24 +204,24 @@ namespace NanoSquad.ControlledSprites
                 }
 
                 levelUpCounter = 0;
-                Score2 tempobj = new Score2(whichlevelchat, texture, spriteManager.font);
+                Score2 hint = new Score2(whichlevelchat, texture, spriteManager.font);
                 if (this is Defender)
                 {
-                    tempobj.position = new Vector2(600, 600);
+                    hint.position = new Vector2(600, 600);
                 }
                 else if (this is Attacker)
                 {
-                    tempobj.position = new Vector2(700, 500);
+                    hint.position = new Vector2(700, 500);
                 }
                 else if (this is Defender)
                 {
-                    tempobj.position = new Vector2(800, 700);
+                    hint.position = new Vector2(800, 700);
                 }
                 else
                 {
-                    tempobj.position = new Vector2(500, 400);
+                    hint.position = new Vector2(500, 400);
                 }
-                spriteManager.ToBeAddedSprites.Add(tempobj);
+                spriteManager.ToBeAddedSprites.Add(hint);
 
             }
 
@@ -277,9 +277,9 @@ namespace NanoSquad.ControlledSprites
             {
                 position.X = center.X + 40;
             }
-            if (position.Y > 720 - center.Y)
+            if (position.Y > SystemSetting.HEIGHT_RES - center.Y)
             {
-                position.Y = 720 - center.Y;
+                position.Y = SystemSetting.HEIGHT_RES - center.Y;
             }
             else if (position.Y < center.Y )
             {
@@ -384,12 +384,12 @@ namespace NanoSquad.ControlledSprites
         public Enemy GetTheNearestEnemy(List<Sprite> list)
         {
             Enemy nearestEnemy=null;
-            int breaker =0;
+            int count =0;
             foreach (Enemy enemy in list)
             {
-                if (breaker==0)
+                if (count==0)
                 {
-                    breaker++;
+                    count++;
                     nearestEnemy = enemy;
                 }
                 var dis = Vector2.Distance(position, enemy.position);
@@ -439,7 +439,7 @@ namespace NanoSquad.ControlledSprites
                         power = 3;
                     // The two barrels are offset 7.5 pixels either side, perpendicular to the
                     // heading.
-                    var shot = new Cannonball((int) (Attack*3*power), spriteManager.spriteTexture.T_smallLaser)
+                    var shot = new Cannonball(Attack*3*power, spriteManager.spriteTexture.T_smallLaser)
                         {
                             alive = true,
                             position = position + new Vector2((float)(-7.5 * Math.Sin(rotation)), (float)(7.5 * Math.Cos(rotation))),
@@ -449,7 +449,7 @@ namespace NanoSquad.ControlledSprites
                     shot.position += shot.velocity*spawnLocationFromCenter;
                     shot.Owner = this;
 
-                    var shot2 = new Cannonball((int)(Attack*3*power), spriteManager.spriteTexture.T_smallLaser)
+                    var shot2 = new Cannonball(Attack*3*power, spriteManager.spriteTexture.T_smallLaser)
                     {
                         alive = true,
                         position = position + new Vector2((float)(7.5 * Math.Sin(rotation)), (float)(-7.5 * Math.Cos(rotation))),

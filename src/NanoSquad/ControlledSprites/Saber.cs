@@ -42,11 +42,11 @@ namespace NanoSquad.ControlledSprites
             Vector2[] relativePoints = new Vector2[3] { new Vector2(0, 0), new Vector2(100, 6), new Vector2(100, -6) };
             // Filled each frame from the relative points; it starts at zero and is meaningful only
             // after the first update.
-            Vector2[] triangleHistory = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            Vector2[] worldPoints = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
 
 
             listOfRelativeTriangles.Add(relativePoints);
-            listOfTriangles.Add(triangleHistory);
+            listOfTriangles.Add(worldPoints);
         }
 
         public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
@@ -90,7 +90,7 @@ namespace NanoSquad.ControlledSprites
 
             bool specialWeapon = NanoControls.SpecialWeapon(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).previousGamePadState, ((PlayerAircraft)Owner).keyboardState, ((PlayerAircraft)Owner).previousKeyboardState);
 
-            bool weaponSwither = NanoControls.WeaponSwitcherIsUp(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).keyboardState);
+            bool weaponSwitcherUp = NanoControls.WeaponSwitcherIsUp(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).keyboardState);
 
             bool stillPressed = NanoControls.SpecialWeaponIsStillPressed(((PlayerAircraft)Owner).playerIndex, ((PlayerAircraft)Owner).gamePadState, ((PlayerAircraft)Owner).keyboardState);
 
@@ -99,7 +99,7 @@ namespace NanoSquad.ControlledSprites
 
             // The switcher must be up and the player must hold at least five times the cost (150
             // points); if not, the live blade is queued for removal below.
-            if (weaponSwither && ((PlayerAircraft)Owner).NanoPoints >= NanoCost * 5)
+            if (weaponSwitcherUp && ((PlayerAircraft)Owner).NanoPoints >= NanoCost * 5)
             {
                 if (specialWeapon)
                 {
