@@ -57,7 +57,7 @@ namespace NanoSquad.AutomatedSprites
             SoundManager.SoundManager soundManager)
         {
 
-            PlayerAircraft nearestAir = ((Enemy)(object)(Owner)).GetTheNearestAircraft(spriteManager.PlayerSprites);
+            PlayerAircraft nearestAir = ((Enemy)Owner).GetTheNearestAircraft(spriteManager.PlayerSprites);
 
             if (nearestAir != null)
             {

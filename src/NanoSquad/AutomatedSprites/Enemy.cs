@@ -43,7 +43,7 @@ namespace NanoSquad.AutomatedSprites
                 if (count == 0)
                 {
                     count++;
-                    nearestAircraft = (PlayerAircraft)a;
+                    nearestAircraft = a;
                 }
                 else
                 {
@@ -51,7 +51,7 @@ namespace NanoSquad.AutomatedSprites
                     var distanceA = Vector2.Distance(position, nearestAircraft.position);
                     if (distanceB < distanceA)
                     {
-                        nearestAircraft = (PlayerAircraft)a;
+                        nearestAircraft = a;
                     }
                 }
 
@@ -72,11 +72,11 @@ namespace NanoSquad.AutomatedSprites
                 if (count == 0)
                 {
                     count++;
-                    weakestAircraft = (PlayerAircraft)a;
+                    weakestAircraft = a;
                 }
                 else
                 {
-                    var aircraft = (PlayerAircraft)a;
+                    var aircraft = a;
                     if (aircraft.HealthPoints < weakestAircraft.HealthPoints)
                         weakestAircraft = aircraft;
                 }

@@ -260,19 +260,19 @@ namespace NanoSquad.AutomatedSprites
                 // The boss body goes into BackgroundElements, while only its turrets are added as
                 // sprites, so the turrets are what players hit.
                 spriteManager.BackgroundElements.Add(fb);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[0]);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[1]);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[2]);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[3]);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[4]);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[5]);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[6]);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[7]);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[8]);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[9]);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[10]);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[11]);
-                spriteManager.ToBeAddedSprites.Add((Sprite)fb.bossWeapons[12]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[0]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[1]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[2]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[3]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[4]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[5]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[6]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[7]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[8]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[9]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[10]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[11]);
+                spriteManager.ToBeAddedSprites.Add(fb.bossWeapons[12]);
                 // The boss HUD reads health from this boss object.
                 spriteManager.bossHUD.boss = fb;
                 spriteManager.bossHUD.bossAvatar = spriteManager.spriteTexture.T_BossHUDSollatro;

@@ -55,8 +55,8 @@ namespace NanoSquad.AutomatedSprites
             SpriteManager.SpriteManager spriteManager,
             SoundManager.SoundManager soundManager)
         {
-            // The double cast through object lets the owner be read as an Enemy.
-            PlayerAircraft nearestAir = ((Enemy)(object)(Owner)).GetTheNearestAircraft(spriteManager.PlayerSprites);
+            // The cast lets the owner be read as an Enemy.
+            PlayerAircraft nearestAir = ((Enemy)Owner).GetTheNearestAircraft(spriteManager.PlayerSprites);
 
             // With no player alive the drone flies straight left at 10 per frame.
             if (nearestAir != null)

@@ -44,7 +44,7 @@ namespace NanoSquad.AutomatedSprites
         /// <returns>EnemyFigher - return the new cloned boss sprite</returns>
         public override Sprite Clone()
         {
-            return (Sprite)new MonsterTankCannon(texture);
+            return new MonsterTankCannon(texture);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace NanoSquad.AutomatedSprites
             }
             counter++;
             // call base class
-            base.Update(gameTime, (SpriteManager.SpriteManager)spriteManager,
+            base.Update(gameTime, spriteManager,
                 soundManager);
         }
         #endregion

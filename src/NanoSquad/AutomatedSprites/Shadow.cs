@@ -108,7 +108,7 @@ namespace NanoSquad.AutomatedSprites
         /// <returns>EnemyFigher - return the new cloned boss sprite</returns>
         public override Sprite Clone()
         {
-            return (Sprite)new Shadow(texture);
+            return new Shadow(texture);
         }
         /// <summary>
         /// Also links the HUD to this boss and loads the flame texture used by Draw.
@@ -242,7 +242,7 @@ namespace NanoSquad.AutomatedSprites
             }
             position += velocity;
             counter++;
-            base.Update(gameTime, (SpriteManager.SpriteManager)spriteManager,
+            base.Update(gameTime, spriteManager,
                 soundManager);
         }
         public static void GenerateEnemyUnits(SpriteManager.SpriteManager spriteManager, int type, int level)
@@ -255,7 +255,7 @@ namespace NanoSquad.AutomatedSprites
                 // The position is overwritten so the boss spawns off screen at 1400 and flies in.
                 shadow.position = new Vector2(1400,360);
 
-                spriteManager.ToBeAddedSprites.Add((Sprite)shadow);
+                spriteManager.ToBeAddedSprites.Add(shadow);
                 spriteManager.bossHUD.boss = shadow;
                 spriteManager.bossHUD.bossAvatar = spriteManager.spriteTexture.T_BossHUDShadow;
             }

@@ -58,7 +58,7 @@ namespace NanoSquad.AutomatedSprites
         /// <returns>EnemyFigher - return the new cloned boss sprite</returns>
         public override Sprite Clone()
         {
-            return (Sprite)new TankCannon(texture);
+            return new TankCannon(texture);
         }
         public void LoadShotsOnce(SpriteManager.SpriteManager spriteManager)
         {
@@ -127,7 +127,7 @@ namespace NanoSquad.AutomatedSprites
                 loaded = true;
             }
             // call base class
-            base.Update(gameTime, (SpriteManager.SpriteManager)spriteManager,
+            base.Update(gameTime, spriteManager,
                 soundManager);
 
             // fire rifle every 60 frames

@@ -156,7 +156,7 @@ namespace NanoSquad.AutomatedSprites
         /// <returns>EnemyFigher - return the new cloned boss sprite</returns>
         public override Sprite Clone()
         {
-            return (Sprite)new TwinBlades(texture, wings.texture, selnetec, fentelor);
+            return new TwinBlades(texture, wings.texture, selnetec, fentelor);
         }
         /// <summary>
         /// Splits the boss into its two halves: each is revived at full health and placed at the
@@ -175,12 +175,12 @@ namespace NanoSquad.AutomatedSprites
             spriteManager.smoke.AddParticles(this.position);
             // Removal and additions go through the pending lists so the sprite collection is not
             // changed while it is being iterated.
-            spriteManager.ToBeRemovedSprites.Add((Sprite)this);
-            spriteManager.ToBeAddedSprites.Add((Sprite)selnetec);
-            spriteManager.ToBeAddedSprites.Add((Sprite)selnetec.wings);
+            spriteManager.ToBeRemovedSprites.Add(this);
+            spriteManager.ToBeAddedSprites.Add(selnetec);
+            spriteManager.ToBeAddedSprites.Add(selnetec.wings);
             spriteManager.smoke.AddParticles(selnetec.position);
-            spriteManager.ToBeAddedSprites.Add((Sprite)fentelor);
-            spriteManager.ToBeAddedSprites.Add((Sprite)fentelor.wings);
+            spriteManager.ToBeAddedSprites.Add(fentelor);
+            spriteManager.ToBeAddedSprites.Add(fentelor.wings);
             spriteManager.smoke.AddParticles(fentelor.position);
             // The HUD switches to the Fentelor half once the merged body is gone.
             spriteManager.bossHUD.boss = fentelor;
@@ -239,7 +239,7 @@ namespace NanoSquad.AutomatedSprites
             }
             
             // call base class
-            base.Update(gameTime, (SpriteManager.SpriteManager)spriteManager,
+            base.Update(gameTime, spriteManager,
                 soundManager);
             counter++;
         }
