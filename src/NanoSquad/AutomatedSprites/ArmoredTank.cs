@@ -74,8 +74,7 @@ namespace NanoSquad.AutomatedSprites
 
         public override SpriteManager.Sprite Clone()
         {
-            ArmoredTank DaMonsterTank = new ArmoredTank(this.texture, this.monsterTankCannon.texture);
-            return DaMonsterTank;
+            return new ArmoredTank(this.texture, this.monsterTankCannon.texture);
         }
 
 
