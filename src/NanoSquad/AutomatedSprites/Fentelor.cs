@@ -48,7 +48,7 @@ namespace NanoSquad.AutomatedSprites
             position.Y = 200;
             wings.position.X = position.X - 10;
             wings.position.Y = position.Y;
-            rotation = 3.1415927f;
+            rotation = MathHelper.Pi;
             velocity.X = 5;
             velocity.Y = 2;
             scale = 0.2f;
@@ -126,7 +126,7 @@ namespace NanoSquad.AutomatedSprites
         {
             position.X = 1280;
             position.Y = new Random().Next(-100,900);
-            rotation = 3.1415927f;
+            rotation = MathHelper.Pi;
             velocity.X = -2;
             alive = true;
             HealthPoints = 7250;
@@ -253,7 +253,7 @@ namespace NanoSquad.AutomatedSprites
         {
             position.X = 1280;
             position.Y = new Random().Next(-100, 900);
-            rotation = 3.1415927f;
+            rotation = MathHelper.Pi;
             velocity.X = -1;
             scale = 1.0f;
             alive = true;
@@ -410,7 +410,7 @@ namespace NanoSquad.AutomatedSprites
                         Cell.position.X = r;
                         Cell.position.Y = c;
                         // A random heading in [0, 2π) plus an offset that grows by 0.53 per cell.
-                        Cell.rotation = (float)(new Random().NextDouble()) * 6.2831855f + rotate;
+                        Cell.rotation = (float)(new Random().NextDouble()) * MathHelper.TwoPi + rotate;
                         rotate += 0.53f;
                         if (spriteManager.PlayerSprites.Count > 0)
                         {
@@ -428,7 +428,7 @@ namespace NanoSquad.AutomatedSprites
                         BossCell Cell = new BossCell(texture);
                         Cell.position.X = r;
                         Cell.position.Y = c;
-                        Cell.rotation = (float)(new Random().NextDouble()) * 6.2831855f + rotate;
+                        Cell.rotation = (float)(new Random().NextDouble()) * MathHelper.TwoPi + rotate;
                         rotate += 0.53f;
                         if (spriteManager.PlayerSprites.Count > 0)
                         {
