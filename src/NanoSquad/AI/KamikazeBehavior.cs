@@ -44,8 +44,8 @@ namespace NanoSquad.AI
                 // normalizing it yields NaN.
                 enemy.velocity.Normalize();
 
-                var dt = (float)(Math.Pow(enemy.counter, 1.1) / 60);
-                enemy.velocity *= dt;    
+                var speed = (float)(Math.Pow(enemy.counter, 1.1) / 60);
+                enemy.velocity *= speed;    
             }
             else
             {
