@@ -17,14 +17,14 @@ namespace NanoSquad.AutomatedSprites
     /// </summary>
     public class ArmoredTank : Enemy
     {
-        private ArmoredTankCannon monsterTankCannon;
+        private ArmoredTankCannon cannon;
 
         /// <summary>
         /// Spawns at x = 1280 with a random Y in [-100, 900), since Next excludes the upper bound.
         /// It is rotated by pi to face left and moves 2 px left per update. GenerateEnemyUnits
         /// overrides both X and Y.
         /// </summary>
-        public ArmoredTank(Texture2D texture, Texture2D Cannon)
+        public ArmoredTank(Texture2D texture, Texture2D cannonTexture)
             : base(texture)
         {
             this.position.X = 1280;
@@ -36,10 +36,10 @@ namespace NanoSquad.AutomatedSprites
             this.Attack = 500;
             this.rotationSpeed = 0.05f;
             this.Score = 350;
-            this.monsterTankCannon = new ArmoredTankCannon(Cannon);
+            this.cannon = new ArmoredTankCannon(cannonTexture);
             // The cannon sits 10 px right of the hull centre. Update re-applies this offset each
             // frame so the cannon follows the hull.
-            this.monsterTankCannon.position = position + new Vector2(10, 0);
+            this.cannon.position = position + new Vector2(10, 0);
 
             // Define target lines
             Vector2[] tempTargetLine = { new Vector2(58, 0),
@@ -74,7 +74,7 @@ namespace NanoSquad.AutomatedSprites
 
         public override SpriteManager.Sprite Clone()
         {
-            return new ArmoredTank(this.texture, this.monsterTankCannon.texture);
+            return new ArmoredTank(this.texture, this.cannon.texture);
         }
 
 
@@ -102,8 +102,8 @@ namespace NanoSquad.AutomatedSprites
             // Move first, then place the cannon, so the cannon uses this frame's hull position
             // before it updates.
             this.position += this.velocity;
-            this.monsterTankCannon.position = this.position + new Vector2(10, 0);
-            this.monsterTankCannon.Update(gameTime, spriteManager, soundManager);
+            this.cannon.position = this.position + new Vector2(10, 0);
+            this.cannon.Update(gameTime, spriteManager, soundManager);
 
             base.Update(gameTime, spriteManager, soundManager); 
 
@@ -114,7 +114,7 @@ namespace NanoSquad.AutomatedSprites
         public override void Draw(SpriteBatch spriteBatch, GameTime gameTime)
         {
             base.Draw(spriteBatch, gameTime);
-            this.monsterTankCannon.Draw(spriteBatch, gameTime);
+            this.cannon.Draw(spriteBatch, gameTime);
         }
 
         /// <summary>

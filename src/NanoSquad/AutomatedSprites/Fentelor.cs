@@ -121,7 +121,7 @@ namespace NanoSquad.AutomatedSprites
     {
         MonsterTankCannon monsterTankCannon;
 
-        public MonsterTank(Texture2D texture, Texture2D Cannon)
+        public MonsterTank(Texture2D texture, Texture2D cannonTexture)
             : base(texture)
         {
             position.X = 1280;
@@ -134,7 +134,7 @@ namespace NanoSquad.AutomatedSprites
 
             rotationSpeed = 0.05f;
             Score = 350;
-            monsterTankCannon = new MonsterTankCannon(Cannon);
+            monsterTankCannon = new MonsterTankCannon(cannonTexture);
             // The same 10 px offset is reapplied in Update so the cannon stays with the hull.
             monsterTankCannon.position = position + new Vector2(10, 0);
 
