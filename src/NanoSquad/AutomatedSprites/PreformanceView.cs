@@ -13,7 +13,7 @@ namespace NanoSquad.AutomatedSprites
     {
         int enemyNum;
         int enemyShotNum;
-        int PlayerAircraft;
+        int PlayerNum;
         int PlayerShotNum;
         int GameElementNum;
         int BackgroundElementNum;
@@ -34,7 +34,7 @@ namespace NanoSquad.AutomatedSprites
         {
             enemyNum = spriteManager.EnemySprites.Count;
             enemyShotNum = spriteManager.EnemyShots.Count;
-            PlayerAircraft = spriteManager.PlayerSprites.Count;
+            PlayerNum = spriteManager.PlayerSprites.Count;
             PlayerShotNum = spriteManager.PlayerShots.Count;
             GameElementNum = spriteManager.GameElements.Count;
             BackgroundElementNum = spriteManager.BackgroundElements.Count;
@@ -68,7 +68,7 @@ namespace NanoSquad.AutomatedSprites
             spriteBatch.DrawString(font, "Enemy Shots:", position + new Vector2(10, 50), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
             spriteBatch.DrawString(font, enemyShotNum.ToString(), position + new Vector2(texture.Width - 20, 50), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
             spriteBatch.DrawString(font, "Player:", position + new Vector2(10, 70), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
-            spriteBatch.DrawString(font, PlayerAircraft.ToString(), position + new Vector2(texture.Width - 20, 70), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
+            spriteBatch.DrawString(font, PlayerNum.ToString(), position + new Vector2(texture.Width - 20, 70), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
             spriteBatch.DrawString(font, "Player Shots:", position + new Vector2(10, 90), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
             spriteBatch.DrawString(font, PlayerShotNum.ToString(), position + new Vector2(texture.Width - 20, 90), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
             spriteBatch.DrawString(font, "Game Element:", position + new Vector2(10, 110), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
