@@ -16,12 +16,12 @@ namespace NanoSquad.GameElements
         Texture2D reflection;
         bool reflectionLoaded;
         Vector2 reflectionScale;
-        bool mode;
+        bool reflectionWidening;
         public BubbleShield(Texture2D texture)
             : base(texture)
         {
             HealthPoints = 100;
-            reflectionLoaded = mode = false;
+            reflectionLoaded = reflectionWidening = false;
             reflectionScale = Vector2.One;
             // The collision radius is half the texture width times scale, e.g. a 200-wide texture
             // at scale 1 gives 100.
@@ -59,20 +59,20 @@ namespace NanoSquad.GameElements
             #endregion
             // The reflection's horizontal scale swings between 0 and 1 at 0.005 per frame, 200
             // frames each way, which reads as a rotating glint.
-            if (!mode)
+            if (!reflectionWidening)
             {
                 reflectionScale.X -= .005f;
                 if (reflectionScale.X <= 0)
                 {
-                    mode = true;
+                    reflectionWidening = true;
                 }
             }
-            else if (mode)
+            else if (reflectionWidening)
             {
                 reflectionScale.X += .005f;
                 if (reflectionScale.X >= 1)
                 {
-                    mode = false;
+                    reflectionWidening = false;
                 }
             }
             base.Update(gameTime, spriteManager,soundManager);

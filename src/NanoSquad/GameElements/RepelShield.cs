@@ -17,12 +17,12 @@ namespace NanoSquad.GameElements
 
 
         Vector2 reflectionScale;
-        bool mode;
+        bool reflectionWidening;
 
         public RepelShield(Texture2D texture)
             : base(texture)
         {
-            reflectionLoaded = mode = false;
+            reflectionLoaded = reflectionWidening = false;
             reflectionScale = Vector2.One;
             HealthPoints = 100;
             this.circleRange = (int)((texture.Width / 2) * scale);
@@ -70,21 +70,21 @@ namespace NanoSquad.GameElements
 
             // Reflection width swings between 0 and 1 in steps of 0.005, about 200 frames each
             // way.
-            if (mode == false)
+            if (reflectionWidening == false)
             {
                 reflectionScale.X -= 0.005f;
                 if (reflectionScale.X <= 0)
                 {
-                    mode = true;
+                    reflectionWidening = true;
 
                 }
             }
-            else if (mode == true)
+            else if (reflectionWidening == true)
             {
                 reflectionScale.X += 0.005f;
                 if (reflectionScale.X >= 1)
                 {
-                    mode = false;
+                    reflectionWidening = false;
 
                 }
 
