@@ -22,7 +22,7 @@ namespace NanoSquad.AutomatedSprites
         private ChargingRifle chargingRifle;
         private bool loaded;
         public bool loadTri;
-        private bool loadTri2;
+        private bool triLoaded;
         public bool fire;
 
         #region Constructor
@@ -45,7 +45,7 @@ namespace NanoSquad.AutomatedSprites
             // added.
             opacity = 0x00;
 
-            loadTri2 = false;
+            triLoaded = false;
 
         }
         #endregion
@@ -78,9 +78,9 @@ namespace NanoSquad.AutomatedSprites
         {
             #region make big tri
             
-            // loadTri2 makes this run once, whenever loadTri is first set. Until then the cannon
+            // triLoaded makes this run once, whenever loadTri is first set. Until then the cannon
             // has no hitbox.
-            if (loadTri && !loadTri2)
+            if (loadTri && !triLoaded)
             {
                 Vector2[] tri;
                 Vector2[] triA;
@@ -103,7 +103,7 @@ namespace NanoSquad.AutomatedSprites
                 listOfRelativeTriangles.Add(tri);
                 // Absolute triangle is added at the same index as its relative one.
                 listOfTriangles.Add(triA);
-                loadTri2 = true;
+                triLoaded = true;
                 opacity = 255f;
                 spriteManager.smoke.AddParticles(this.position);
             }
