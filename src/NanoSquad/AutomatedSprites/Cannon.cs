@@ -52,12 +52,12 @@ namespace NanoSquad.AutomatedSprites
 
         public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
         {
-            ControlledSprites.PlayerAircraft ATarget = GetTheNearestAircraft(spriteManager.PlayerSprites);
+            ControlledSprites.PlayerAircraft target = GetTheNearestAircraft(spriteManager.PlayerSprites);
 
-            if (ATarget != null)
+            if (target != null)
             {
-                float distance = Vector2.Distance(position, ATarget.position);
-                AutoTargetSprite(ATarget, distance);
+                float distance = Vector2.Distance(position, target.position);
+                AutoTargetSprite(target, distance);
                 // With counter counting updates, it fires at most once every 10 updates and only
                 // when the target is under 500 units away.
                 if (counter % 10 == 0)

@@ -67,12 +67,12 @@ namespace NanoSquad.AutomatedSprites
 
         public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
         {
-            PlayerAircraft nsprite = GetTheNearestAircraft(spriteManager.PlayerSprites);
+            PlayerAircraft target = GetTheNearestAircraft(spriteManager.PlayerSprites);
             // With no player present the cannon keeps its last aim but still fires.
-            if (nsprite != null)
+            if (target != null)
             {
-                float distance = Vector2.Distance(position, nsprite.position);
-                AutoTargetSprite(nsprite, distance);
+                float distance = Vector2.Distance(position, target.position);
+                AutoTargetSprite(target, distance);
             }
 
             if (loaded == false)
