@@ -39,14 +39,14 @@ namespace NanoSquad.AutomatedSprites
                 new Vector2(-80, 63),
                 new Vector2(-80, -63)
             };
-            Vector2[] localCoords =
+            Vector2[] worldCoords =
             {
                 Vector2.Zero,
                 Vector2.Zero,
                 Vector2.Zero
             };
             listOfRelativeTriangles.Add(coordinatesRelativeToPosition);
-            listOfTriangles.Add(localCoords);
+            listOfTriangles.Add(worldCoords);
         }
 
         public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)

@@ -50,14 +50,14 @@ namespace NanoSquad.AutomatedSprites
                 new Vector2(-95, 55),
                 new Vector2(-95, -55)
             };
-            Vector2[] localCoords =
+            Vector2[] worldCoords =
             {
                 Vector2.Zero,
                 Vector2.Zero,
                 Vector2.Zero
             };
             listOfRelativeTriangles.Add(coordinatesRelativeToPosition);
-            listOfTriangles.Add(localCoords);
+            listOfTriangles.Add(worldCoords);
         }
 
         #endregion

@@ -29,21 +29,21 @@ namespace NanoSquad.AutomatedSprites
 
             // Collision triangle relative to the sprite centre: nose 105 ahead, tail corners 40
             // either side.
-            Vector2[] ner =
+            Vector2[] relativeTriangle =
                     {
                         new Vector2(105,  0),
                         new Vector2(-30, 40),
                         new Vector2(-30, -40)
                     };
             // Three zero points to hold the triangle's world position.
-            Vector2[] curr =
+            Vector2[] triangle =
                 {
                     Vector2.Zero,
                     Vector2.Zero,
                     Vector2.Zero
                 };
-            listOfRelativeTriangles.Add(ner);
-            listOfTriangles.Add(curr);
+            listOfRelativeTriangles.Add(relativeTriangle);
+            listOfTriangles.Add(triangle);
         }
 
         public override void LoadContent()

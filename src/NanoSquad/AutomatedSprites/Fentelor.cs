@@ -61,15 +61,15 @@ namespace NanoSquad.AutomatedSprites
             Score = 10000;
             // The two relative triangles are mirror images in x. Each is added next to a
             // zero-filled array at the same index, keeping the two lists the same length.
-            Vector2[] triangle1 = new Vector2[3] { new Vector2(560, 0), new Vector2(-560, 150), new Vector2(-560, -150) },
-                  realtriangle1 = new Vector2[3] { new Vector2(-560, 0), new Vector2(560, 150), new Vector2(560, -150) },
-                realtriangle1_2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero },
-                   triangle1_2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            Vector2[] relativeTriangle1 = new Vector2[3] { new Vector2(560, 0), new Vector2(-560, 150), new Vector2(-560, -150) },
+                  relativeTriangle2 = new Vector2[3] { new Vector2(-560, 0), new Vector2(560, 150), new Vector2(560, -150) },
+                triangle1 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero },
+                   triangle2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
 
-                listOfRelativeTriangles.Add(triangle1);
-                listOfTriangles.Add(realtriangle1_2);
-                listOfRelativeTriangles.Add(realtriangle1);
-                listOfTriangles.Add(triangle1_2);
+                listOfRelativeTriangles.Add(relativeTriangle1);
+                listOfTriangles.Add(triangle1);
+                listOfRelativeTriangles.Add(relativeTriangle2);
+                listOfTriangles.Add(triangle2);
         }
 
 
@@ -139,14 +139,14 @@ namespace NanoSquad.AutomatedSprites
             monsterTankCannon.position = position + new Vector2(10, 0);
 
             // special collision triangle settings:
-            Vector2[] triangle1 = new Vector2[3] { new Vector2(58, 0), new Vector2(-58, 35), new Vector2(-58, -35) },
-                      realtriangle1 = new Vector2[3] { new Vector2(-58, 0), new Vector2(58, 35), new Vector2(58, -35) },
-                    realtriangle1_2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero },
-                       triangle1_2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            listOfRelativeTriangles.Add(triangle1);
-            listOfTriangles.Add(realtriangle1_2);
-            listOfRelativeTriangles.Add(realtriangle1);
-            listOfTriangles.Add(triangle1_2);
+            Vector2[] relativeTriangle1 = new Vector2[3] { new Vector2(58, 0), new Vector2(-58, 35), new Vector2(-58, -35) },
+                      relativeTriangle2 = new Vector2[3] { new Vector2(-58, 0), new Vector2(58, 35), new Vector2(58, -35) },
+                    triangle1 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero },
+                       triangle2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            listOfRelativeTriangles.Add(relativeTriangle1);
+            listOfTriangles.Add(triangle1);
+            listOfRelativeTriangles.Add(relativeTriangle2);
+            listOfTriangles.Add(triangle2);
             
         }
 
@@ -264,11 +264,11 @@ namespace NanoSquad.AutomatedSprites
             
 
             // special collision triangle settings:
-            Vector2[] triangle1 = new Vector2[3] { new Vector2(55, 0), new Vector2(-55, 45), new Vector2(-55, -45) },
-                      realtriangle1_2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            Vector2[] relativeTriangle = new Vector2[3] { new Vector2(55, 0), new Vector2(-55, 45), new Vector2(-55, -45) },
+                      triangle = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
 
-            listOfRelativeTriangles.Add(triangle1);
-            listOfTriangles.Add(realtriangle1_2);
+            listOfRelativeTriangles.Add(relativeTriangle);
+            listOfTriangles.Add(triangle);
         }
         public override Sprite Clone()
         {

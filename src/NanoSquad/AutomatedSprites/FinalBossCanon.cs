@@ -36,15 +36,15 @@ namespace NanoSquad.AutomatedSprites
 
             // Two collision triangles together cover the barrel. Each is paired with a zero slot
             // in listOfTriangles in the same order.
-            Vector2[] p1 = { new Vector2(160,0), new Vector2(160,45) ,new Vector2(-160,45) };
-            Vector2[] p2 = { new Vector2(-160,0), new Vector2(-160,45) ,new Vector2(160,-45) };
-            Vector2[] p3 = { new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0) };
-            Vector2[] p4 = { new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0) };
-            listOfRelativeTriangles.Add(p1);
-            listOfTriangles.Add(p3);
+            Vector2[] relativeTriangle1 = { new Vector2(160,0), new Vector2(160,45) ,new Vector2(-160,45) };
+            Vector2[] relativeTriangle2 = { new Vector2(-160,0), new Vector2(-160,45) ,new Vector2(160,-45) };
+            Vector2[] triangle1 = { new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0) };
+            Vector2[] triangle2 = { new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0) };
+            listOfRelativeTriangles.Add(relativeTriangle1);
+            listOfTriangles.Add(triangle1);
 
-            listOfRelativeTriangles.Add(p2);
-            listOfTriangles.Add(p4);
+            listOfRelativeTriangles.Add(relativeTriangle2);
+            listOfTriangles.Add(triangle2);
             
         }
 

@@ -26,20 +26,20 @@ namespace NanoSquad.AutomatedSprites
             this.Score = 10000;
             // Hit-box triangles in local coordinates; each is paired with an all-zero triangle
             // added to listOfTriangles for the world-space copy.
-            Vector2[] triangle3 = {new Vector2(35, 0), new Vector2(35, 110), new Vector2(-35, 110)};
-            Vector2[] triangle4 = {new Vector2(-35, 0), new Vector2(-35, 110), new Vector2(35, -110)};
-            Vector2[] trinalge9 ={ Vector2.Zero, Vector2.Zero, Vector2.Zero};
-            Vector2[] trinalge10 ={ Vector2.Zero, Vector2.Zero, Vector2.Zero};
+            Vector2[] relativeTriangle1 = {new Vector2(35, 0), new Vector2(35, 110), new Vector2(-35, 110)};
+            Vector2[] relativeTriangle2 = {new Vector2(-35, 0), new Vector2(-35, 110), new Vector2(35, -110)};
+            Vector2[] triangle1 ={ Vector2.Zero, Vector2.Zero, Vector2.Zero};
+            Vector2[] triangle2 ={ Vector2.Zero, Vector2.Zero, Vector2.Zero};
 
 
 
 
-            this.listOfRelativeTriangles.Add(triangle3);
+            this.listOfRelativeTriangles.Add(relativeTriangle1);
 
-            this.listOfTriangles.Add(trinalge9);
-            this.listOfRelativeTriangles.Add(triangle4);
+            this.listOfTriangles.Add(triangle1);
+            this.listOfRelativeTriangles.Add(relativeTriangle2);
 
-            this.listOfTriangles.Add(trinalge10);
+            this.listOfTriangles.Add(triangle2);
 
 
 

@@ -52,11 +52,11 @@ namespace NanoSquad.AutomatedSprites
             // Collision triangle relative to the sprite's centre, pointing along the facing. The
             // zero triangle is its matching slot in listOfTriangles, which must stay paired
             // one-to-one with it.
-            Vector2[] p1 = { new Vector2(95, 0), new Vector2(-95, 55), new Vector2(-95, -55) };
-            Vector2[] p2 = { new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0) };
+            Vector2[] relativeTriangle = { new Vector2(95, 0), new Vector2(-95, 55), new Vector2(-95, -55) };
+            Vector2[] triangle = { new Vector2(0, 0), new Vector2(0, 0), new Vector2(0, 0) };
 
-            listOfRelativeTriangles.Add(p1);
-            listOfTriangles.Add(p2);
+            listOfRelativeTriangles.Add(relativeTriangle);
+            listOfTriangles.Add(triangle);
               
         }
 

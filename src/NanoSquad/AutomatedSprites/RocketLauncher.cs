@@ -35,10 +35,10 @@ namespace NanoSquad.AutomatedSprites
 
             Score = 10000;
           
-            Vector2[] triangle0 = { new Vector2(95, 0), new Vector2(-95, 55), new Vector2(-95, -55) };
-            Vector2[] triangle0relative = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            listOfRelativeTriangles.Add(triangle0);
-            listOfTriangles.Add(triangle0relative);
+            Vector2[] relativeTriangle = { new Vector2(95, 0), new Vector2(-95, 55), new Vector2(-95, -55) };
+            Vector2[] triangle = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            listOfRelativeTriangles.Add(relativeTriangle);
+            listOfTriangles.Add(triangle);
         }
 
         public override Sprite Clone()

@@ -28,11 +28,11 @@ namespace NanoSquad.AutomatedSprites
             this.HealthPoints = 10000;
             this.Attack = 600;
             this.Score = 250;
-            Vector2[] list1, list2;
-            list1 = new Vector2[3] { new Vector2(55, 0), new Vector2(-55, 45), new Vector2(-55, -45) };
-            list2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            this.listOfRelativeTriangles.Add(list1);
-            this.listOfTriangles.Add(list2);
+            Vector2[] relativeTriangle, triangle;
+            relativeTriangle = new Vector2[3] { new Vector2(55, 0), new Vector2(-55, 45), new Vector2(-55, -45) };
+            triangle = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            this.listOfRelativeTriangles.Add(relativeTriangle);
+            this.listOfTriangles.Add(triangle);
         }
 
         public override Sprite Clone()

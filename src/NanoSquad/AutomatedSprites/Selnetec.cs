@@ -62,14 +62,14 @@ namespace NanoSquad.AutomatedSprites
             Score = 10000;
 
             // Two opposing triangles cover both ends of the body.
-            Vector2[] triangle0 = { new Vector2(440, 0), new Vector2(-440, 300), new Vector2(-440, -300) };
-            Vector2[] triangle0relative = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            Vector2[] triangle1 = { new Vector2(-440, 0), new Vector2(440, 300), new Vector2(440, -300) };
-            Vector2[] triangle1relative = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            listOfRelativeTriangles.Add(triangle0);
-            listOfTriangles.Add(triangle0relative);
-            listOfRelativeTriangles.Add(triangle1);
-            listOfTriangles.Add(triangle1relative);
+            Vector2[] relativeTriangle0 = { new Vector2(440, 0), new Vector2(-440, 300), new Vector2(-440, -300) };
+            Vector2[] triangle0 = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            Vector2[] relativeTriangle1 = { new Vector2(-440, 0), new Vector2(440, 300), new Vector2(440, -300) };
+            Vector2[] triangle1 = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            listOfRelativeTriangles.Add(relativeTriangle0);
+            listOfTriangles.Add(triangle0);
+            listOfRelativeTriangles.Add(relativeTriangle1);
+            listOfTriangles.Add(triangle1);
 
         }
 

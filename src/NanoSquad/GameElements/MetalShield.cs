@@ -20,10 +20,10 @@ namespace NanoSquad.GameElements
             HealthPoints = 100;
             // The collision triangle is given relative to the sprite, with its apex 93 units
             // ahead; the matching zeroed array in listOfTriangles receives the transformed points.
-            Vector2[] a1 = {new Vector2(93, 0),new Vector2(43, 85),new Vector2(43, -85)};
-            Vector2[] b1 = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            listOfRelativeTriangles.Add(a1);
-            listOfTriangles.Add(b1);
+            Vector2[] relativeTriangle = {new Vector2(93, 0),new Vector2(43, 85),new Vector2(43, -85)};
+            Vector2[] triangle = { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            listOfRelativeTriangles.Add(relativeTriangle);
+            listOfTriangles.Add(triangle);
         }
         public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
         {
