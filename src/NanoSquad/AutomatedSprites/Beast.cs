@@ -89,11 +89,11 @@ namespace NanoSquad.AutomatedSprites
 
                 #region wrapAround
                 // 30 to let the beast head leave the screen for a while before wrapping.
-                if (bodyPart[0].position.X < -30) bodyPart[0].position.X = 1280;
-                else if (bodyPart[0].position.X > 1280 + 30) bodyPart[0].position.X = 0;
+                if (bodyPart[0].position.X < -30) bodyPart[0].position.X = SystemSetting.WIDTH_RES;
+                else if (bodyPart[0].position.X > SystemSetting.WIDTH_RES + 30) bodyPart[0].position.X = 0;
 
-                if (bodyPart[0].position.Y < -30) bodyPart[0].position.Y = 720;
-                else if (bodyPart[0].position.Y > 720 + 30) bodyPart[0].position.Y = 0;
+                if (bodyPart[0].position.Y < -30) bodyPart[0].position.Y = SystemSetting.HEIGHT_RES;
+                else if (bodyPart[0].position.Y > SystemSetting.HEIGHT_RES + 30) bodyPart[0].position.Y = 0;
                 #endregion
                 var TargetSprite = bodyPart[0].GetTheNearestAircraft(spriteManager.PlayerSprites);
                 if (TargetSprite != null)

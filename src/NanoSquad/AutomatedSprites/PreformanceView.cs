@@ -27,7 +27,7 @@ namespace NanoSquad.AutomatedSprites
             this.font = font;
             // Anchored near the bottom-right of a 1280×720 screen: 44 px in from the right edge,
             // shifted left by the panel width plus 10, and 50 px above the bottom.
-            position = new Vector2(1280 - 44, 720 - texture.Height - 50) - new Vector2(texture.Width + 10, 0);
+            position = new Vector2(SystemSetting.WIDTH_RES - 44, SystemSetting.HEIGHT_RES - texture.Height - 50) - new Vector2(texture.Width + 10, 0);
             scale = 0.5f;
         }
         public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
