@@ -76,9 +76,8 @@ namespace NanoSquad.AutomatedSprites
                 }
                 else
                 {
-                    var aircraft = a;
-                    if (aircraft.HealthPoints < weakestAircraft.HealthPoints)
-                        weakestAircraft = aircraft;
+                    if (a.HealthPoints < weakestAircraft.HealthPoints)
+                        weakestAircraft = a;
                 }
             }
             return weakestAircraft;
