@@ -48,7 +48,7 @@ namespace NanoSquad.AutomatedSprites
             position.Y = 200;
             wings.position.X = position.X - 10;
             wings.position.Y = position.Y;
-            rotation = 3.1415927f;
+            rotation = MathHelper.Pi;
             velocity.X = 5;
             velocity.Y = 2;
             scale = 0.2f;
@@ -61,15 +61,15 @@ namespace NanoSquad.AutomatedSprites
             Score = 10000;
             // The two relative triangles are mirror images in x. Each is added next to a
             // zero-filled array at the same index, keeping the two lists the same length.
-            Vector2[] triangle1 = new Vector2[3] { new Vector2(560, 0), new Vector2(-560, 150), new Vector2(-560, -150) },
-                  realtriangle1 = new Vector2[3] { new Vector2(-560, 0), new Vector2(560, 150), new Vector2(560, -150) },
-                realtriangle1_2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero },
-                   triangle1_2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            Vector2[] relativeTriangle1 = new Vector2[3] { new Vector2(560, 0), new Vector2(-560, 150), new Vector2(-560, -150) },
+                  relativeTriangle2 = new Vector2[3] { new Vector2(-560, 0), new Vector2(560, 150), new Vector2(560, -150) },
+                triangle1 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero },
+                   triangle2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
 
-                listOfRelativeTriangles.Add(triangle1);
-                listOfTriangles.Add(realtriangle1_2);
-                listOfRelativeTriangles.Add(realtriangle1);
-                listOfTriangles.Add(triangle1_2);
+                listOfRelativeTriangles.Add(relativeTriangle1);
+                listOfTriangles.Add(triangle1);
+                listOfRelativeTriangles.Add(relativeTriangle2);
+                listOfTriangles.Add(triangle2);
         }
 
 
@@ -121,12 +121,12 @@ namespace NanoSquad.AutomatedSprites
     {
         MonsterTankCannon monsterTankCannon;
 
-        public MonsterTank(Texture2D texture, Texture2D Cannon)
+        public MonsterTank(Texture2D texture, Texture2D cannonTexture)
             : base(texture)
         {
             position.X = 1280;
             position.Y = new Random().Next(-100,900);
-            rotation = 3.1415927f;
+            rotation = MathHelper.Pi;
             velocity.X = -2;
             alive = true;
             HealthPoints = 7250;
@@ -134,19 +134,19 @@ namespace NanoSquad.AutomatedSprites
 
             rotationSpeed = 0.05f;
             Score = 350;
-            monsterTankCannon = new MonsterTankCannon(Cannon);
+            monsterTankCannon = new MonsterTankCannon(cannonTexture);
             // The same 10 px offset is reapplied in Update so the cannon stays with the hull.
             monsterTankCannon.position = position + new Vector2(10, 0);
 
             // special collision triangle settings:
-            Vector2[] triangle1 = new Vector2[3] { new Vector2(58, 0), new Vector2(-58, 35), new Vector2(-58, -35) },
-                      realtriangle1 = new Vector2[3] { new Vector2(-58, 0), new Vector2(58, 35), new Vector2(58, -35) },
-                    realtriangle1_2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero },
-                       triangle1_2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
-            listOfRelativeTriangles.Add(triangle1);
-            listOfTriangles.Add(realtriangle1_2);
-            listOfRelativeTriangles.Add(realtriangle1);
-            listOfTriangles.Add(triangle1_2);
+            Vector2[] relativeTriangle1 = new Vector2[3] { new Vector2(58, 0), new Vector2(-58, 35), new Vector2(-58, -35) },
+                      relativeTriangle2 = new Vector2[3] { new Vector2(-58, 0), new Vector2(58, 35), new Vector2(58, -35) },
+                    triangle1 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero },
+                       triangle2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            listOfRelativeTriangles.Add(relativeTriangle1);
+            listOfTriangles.Add(triangle1);
+            listOfRelativeTriangles.Add(relativeTriangle2);
+            listOfTriangles.Add(triangle2);
             
         }
 
@@ -253,7 +253,7 @@ namespace NanoSquad.AutomatedSprites
         {
             position.X = 1280;
             position.Y = new Random().Next(-100, 900);
-            rotation = 3.1415927f;
+            rotation = MathHelper.Pi;
             velocity.X = -1;
             scale = 1.0f;
             alive = true;
@@ -264,11 +264,11 @@ namespace NanoSquad.AutomatedSprites
             
 
             // special collision triangle settings:
-            Vector2[] triangle1 = new Vector2[3] { new Vector2(55, 0), new Vector2(-55, 45), new Vector2(-55, -45) },
-                      realtriangle1_2 = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
+            Vector2[] relativeTriangle = new Vector2[3] { new Vector2(55, 0), new Vector2(-55, 45), new Vector2(-55, -45) },
+                      triangle = new Vector2[3] { Vector2.Zero, Vector2.Zero, Vector2.Zero };
 
-            listOfRelativeTriangles.Add(triangle1);
-            listOfTriangles.Add(realtriangle1_2);
+            listOfRelativeTriangles.Add(relativeTriangle);
+            listOfTriangles.Add(triangle);
         }
         public override Sprite Clone()
         {
@@ -410,7 +410,7 @@ namespace NanoSquad.AutomatedSprites
                         Cell.position.X = r;
                         Cell.position.Y = c;
                         // A random heading in [0, 2π) plus an offset that grows by 0.53 per cell.
-                        Cell.rotation = (float)(new Random().NextDouble()) * 6.2831855f + rotate;
+                        Cell.rotation = (float)(new Random().NextDouble()) * MathHelper.TwoPi + rotate;
                         rotate += 0.53f;
                         if (spriteManager.PlayerSprites.Count > 0)
                         {
@@ -428,7 +428,7 @@ namespace NanoSquad.AutomatedSprites
                         BossCell Cell = new BossCell(texture);
                         Cell.position.X = r;
                         Cell.position.Y = c;
-                        Cell.rotation = (float)(new Random().NextDouble()) * 6.2831855f + rotate;
+                        Cell.rotation = (float)(new Random().NextDouble()) * MathHelper.TwoPi + rotate;
                         rotate += 0.53f;
                         if (spriteManager.PlayerSprites.Count > 0)
                         {

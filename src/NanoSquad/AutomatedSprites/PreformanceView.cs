@@ -13,7 +13,7 @@ namespace NanoSquad.AutomatedSprites
     {
         int enemyNum;
         int enemyShotNum;
-        int PlayerAircraft;
+        int PlayerNum;
         int PlayerShotNum;
         int GameElementNum;
         int BackgroundElementNum;
@@ -27,14 +27,14 @@ namespace NanoSquad.AutomatedSprites
             this.font = font;
             // Anchored near the bottom-right of a 1280×720 screen: 44 px in from the right edge,
             // shifted left by the panel width plus 10, and 50 px above the bottom.
-            position = new Vector2(1280 - 44, 720 - texture.Height - 50) - new Vector2(texture.Width + 10, 0);
+            position = new Vector2(SystemSetting.WIDTH_RES - 44, SystemSetting.HEIGHT_RES - texture.Height - 50) - new Vector2(texture.Width + 10, 0);
             scale = 0.5f;
         }
         public override void Update(GameTime gameTime, SpriteManager.SpriteManager spriteManager, SoundManager.SoundManager soundManager)
         {
             enemyNum = spriteManager.EnemySprites.Count;
             enemyShotNum = spriteManager.EnemyShots.Count;
-            PlayerAircraft = spriteManager.PlayerSprites.Count;
+            PlayerNum = spriteManager.PlayerSprites.Count;
             PlayerShotNum = spriteManager.PlayerShots.Count;
             GameElementNum = spriteManager.GameElements.Count;
             BackgroundElementNum = spriteManager.BackgroundElements.Count;
@@ -68,7 +68,7 @@ namespace NanoSquad.AutomatedSprites
             spriteBatch.DrawString(font, "Enemy Shots:", position + new Vector2(10, 50), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
             spriteBatch.DrawString(font, enemyShotNum.ToString(), position + new Vector2(texture.Width - 20, 50), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
             spriteBatch.DrawString(font, "Player:", position + new Vector2(10, 70), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
-            spriteBatch.DrawString(font, PlayerAircraft.ToString(), position + new Vector2(texture.Width - 20, 70), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
+            spriteBatch.DrawString(font, PlayerNum.ToString(), position + new Vector2(texture.Width - 20, 70), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
             spriteBatch.DrawString(font, "Player Shots:", position + new Vector2(10, 90), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
             spriteBatch.DrawString(font, PlayerShotNum.ToString(), position + new Vector2(texture.Width - 20, 90), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
             spriteBatch.DrawString(font, "Game Element:", position + new Vector2(10, 110), new Color(255, 255, 255, opacity), 0f, Vector2.Zero, scale, SpriteEffects.None, 1f);
