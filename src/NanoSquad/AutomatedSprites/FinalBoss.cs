@@ -53,7 +53,7 @@ namespace NanoSquad.AutomatedSprites
             bossWeapons.Add(new FinalBossMachineGun(machineGun));
             // Staggered start counters, 4*30 = 120 ticks apart, so the three carpets fire at
             // different moments rather than all on the same tick.
-            bossWeapons[0].counter = 0 * 00;
+            bossWeapons[0].counter = 0 * 30;
             bossWeapons[1].counter = 4 * 30;
             bossWeapons[2].counter = 8 * 30;
 

@@ -22,7 +22,7 @@ namespace NanoSquad.ControlledSprites
         /// Shared by all missiles: a short cooldown that stops a volley from stacking the launch
         /// sound.
         /// </summary>
-        static int numberOfSounds = new int();
+        static int numberOfSounds = 0;
 
         public Missile(int attackPower, Texture2D loadedTexture)
             : base(attackPower, loadedTexture)

@@ -26,7 +26,7 @@ namespace NanoSquad.SpriteManager
 
         // Counter
 
-        private int playerHitCounter = new int();
+        private int playerHitCounter = 0;
 
         // Fonts
         public SpriteFont font;
@@ -1684,7 +1684,7 @@ namespace NanoSquad.SpriteManager
                 scoreAmount *= ((PlayerAircraft)shot.Owner).ScoreLevel;
                 scoreAmount /= 100;
                 // This gives text such as "15 x3"; at level 1 or below only the number is shown.
-                multipliedScore = multipliedScore = scoreAmount.ToString() + " x" + ((PlayerAircraft)shot.Owner).ScoreLevel;
+                multipliedScore = scoreAmount.ToString() + " x" + ((PlayerAircraft)shot.Owner).ScoreLevel;
                 if (((PlayerAircraft)shot.Owner).ScoreLevel <= 1)
                 {
                     multipliedScore = scoreAmount.ToString();
