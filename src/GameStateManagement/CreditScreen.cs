@@ -25,12 +25,12 @@ namespace GameStateManagement
         #region Fields
 
         /// <summary>
-        /// Index into craftEntries of the highlighted entry. Up and down wrap it around both ends
+        /// Index into creditEntries of the highlighted entry. Up and down wrap it around both ends
         /// of the list.
         /// </summary>
         int selectedEntry = 0;
         string menuTitle;
-        List<CreditEntry> craftEntries = new List<CreditEntry>();
+        List<CreditEntry> creditEntries = new List<CreditEntry>();
         Texture2D menuTitlebg;
         Texture2D logo;
         public SoundManager soundManager;
@@ -47,7 +47,7 @@ namespace GameStateManagement
         /// </summary>
         protected IList<CreditEntry> CreditEntries
         {
-            get { return craftEntries; }
+            get { return creditEntries; }
         }
 
 
@@ -88,7 +88,7 @@ namespace GameStateManagement
                 selectedEntry--;
 
                 if (selectedEntry < 0)
-                    selectedEntry = craftEntries.Count - 1;
+                    selectedEntry = creditEntries.Count - 1;
                 soundManager.Menu_CHANGE_SELECTION();
             }
 
@@ -97,7 +97,7 @@ namespace GameStateManagement
             {
                 selectedEntry++;
 
-                if (selectedEntry >= craftEntries.Count)
+                if (selectedEntry >= creditEntries.Count)
                     selectedEntry = 0;
                 soundManager.Menu_CHANGE_SELECTION();
             }
@@ -125,7 +125,7 @@ namespace GameStateManagement
         {
             // The selected index field is used here, not the entryIndex argument, so overrides
             // that pass a different index still act on the highlighted entry.
-            craftEntries[selectedEntry].OnSelectEntry(playerIndex);
+            creditEntries[selectedEntry].OnSelectEntry(playerIndex);
         }
 
 
@@ -158,10 +158,10 @@ namespace GameStateManagement
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
 
             // Update each nested MenuEntry object.
-            for (int i = 0; i < craftEntries.Count; i++)
+            for (int i = 0; i < creditEntries.Count; i++)
             {
                 bool isSelected = IsActive && (i == selectedEntry);
-                craftEntries[i].Update(this, isSelected, gameTime);
+                creditEntries[i].Update(this, isSelected, gameTime);
             }
             soundManager.Update();
         }
@@ -195,9 +195,9 @@ namespace GameStateManagement
 
             spriteBatch.Begin();
             // Draw each menu entry in turn.
-            for (int i = 0; i < craftEntries.Count; i++)
+            for (int i = 0; i < creditEntries.Count; i++)
             {
-                CreditEntry menuEntry = craftEntries[i];
+                CreditEntry menuEntry = creditEntries[i];
 
                 bool isSelected = IsActive && (i == selectedEntry);
 

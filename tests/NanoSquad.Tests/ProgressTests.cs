@@ -193,7 +193,7 @@ namespace NanoSquad.Tests
             host.Until(() => host.Screens.GetScreens().Last() is CreditMenuScreen, 240);
 
             CreditEntry credits = host.Do(() =>
-                GameHost.Field<System.Collections.Generic.IList<CreditEntry>>(host.Screens.GetScreens().Last(), "craftEntries")[0]);
+                GameHost.Field<System.Collections.Generic.IList<CreditEntry>>(host.Screens.GetScreens().Last(), "creditEntries")[0]);
             float start = host.Do(() => GameHost.Field<float>(credits, "posY"));
             host.Frames(10);
             Assert.True(host.Do(() => GameHost.Field<float>(credits, "posY")) < start);
